@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DriveCanvas : MonoBehaviour {
+    /// <summary>
+    /// Reloads scene 18, which resets all scene objects. Static fields are not reset by the reload.
+    /// </summary>
+    public void Restartlevel()
+    {
+        Application.LoadLevel(18);
+    }
+}

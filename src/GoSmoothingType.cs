@@ -1,0 +1,8 @@
+/// <summary>
+/// Lerp is 0 and is the default of an unset field.
+/// </summary>
+public enum GoSmoothingType
+{
+	Lerp,
+	Slerp
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Layer1 : MonoBehaviour {
+
+	// Use this for initialization
+	void OnEnable () {
+		// Puts the particle mesh on the "fire" sorting layer at order 50000, every time the object
+		// is enabled.
+		gameObject.GetComponent<ParticleSystem> ().GetComponent<MeshRenderer> ().sortingLayerName = "fire";
+		gameObject.GetComponent<ParticleSystem> ().GetComponent<MeshRenderer> ().sortingOrder = 50000;
+	}
+
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+
+public class LevelUi : MonoBehaviour {
+	public int chapter;
+	[HideInInspector]
+	public int level;
+	public LevelUiData uiData;
+	public UiControl uiControl;
+
+	
+	void Awake()
+	{ 
+	// Level number comes from chapter and position among siblings, e.g. chapter 2, sibling index 3
+	// gives level 14. Reordering children renumbers levels.
+	level=(chapter-1)*10+this.transform.GetSiblingIndex()+1;
+		uiData.textLevel.text=level.ToString();
+
+	}
+	void OnEnable()
+	{
+		uiData.textLevel.color=uiControl.backGround.color;
+		// Levels above levelUnlock get neither branch and keep whatever state the prefab or a
+		// previous enable left them in.
+		if(level<uiData.data.levelUnlock)
+		{
+			uiData.UnLockLevel ();
+			uiData.StarBackGround.gameObject.SetActive(true);
+			uiData.starIma.color=uiControl.gameData.Clock;
+			uiData.StarBackGround.color=uiControl.backGround.color;
+		}
+
+			else if(level==uiData.data.levelUnlock)
+		{
+			uiData.ActiveLevel();
+			uiData.StarBackGround.gameObject.SetActive (false);
+			
+		}
+	}
+
+	public void ButtonLevel()
+	{
+		// The chosen level is written to shared data before loading so the gameplay scene reads
+		// it.
+		uiData.data.currenLevel=level;
+		uiControl.LoadGamePlay ();
+	}
+
+}

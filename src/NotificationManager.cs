@@ -1,0 +1,71 @@
+using System.Collections.Generic;
+using UnityEngine;
+using System.Linq;
+
+/// <summary>
+/// Holds pending reminders keyed by delay, so one message key per delay is kept.
+/// </summary>
+public class NotificationManager: MonoBehaviour, IGameManager
+{ 
+    private Dictionary<long, string> _notifications; 
+    [SerializeField]
+    private long timeThreshold = 15;
+
+    public ManagerStatus status { get; private set; }
+    public void Startup() 
+    { 
+        _notifications = new Dictionary<long, string>(); 
+        status = ManagerStatus.Started; 
+    }
+    public void QueueNotification(long delay, string message)
+    {
+        // A duplicate delay keeps its first message; later ones are silently dropped.
+        if (!_notifications.ContainsKey(delay))
+        {
+            _notifications.Add(delay, message);
+        }
+    }
+
+    public void SendQueuedNotification()
+    {
+        var databaseDelay = _notifications.Keys.ToList();
+        databaseDelay.Sort();
+        
+        foreach (var d in databaseDelay)
+        {
+            // Delays at or below timeThreshold (15 by default) are skipped; since keys are sorted,
+            // the first one above it is sent.
+            if (d <= timeThreshold)
+            {
+                continue;
+            }
+
+            var delay = d;
+            var notifications = Managers.Database.GetStringValue("notification",_notifications[d]);
+            var message = notifications[Random.Range(0, notifications.Count)];
+            SandNotification(delay, message);
+            // Only one notification is sent per call; the whole queue is cleared after it, so the
+            // other entries are discarded.
+            _notifications.Clear();
+            return;
+        }        
+    }
+
+    public void SandNotification(long delay, string message)
+    {
+        // The Android side receives a single "delay-message" string, e.g. 3600 and "Feed me"
+        // become "3600-Feed me".
+        var data = delay + "-" + message;
+        // The Java call runs only outside the editor, where there is no Android activity.
+        if (!Application.isEditor)
+        {
+            using (var androidJC = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            {
+                using (var currentActivity = androidJC.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    currentActivity.Call("SandNotification", data);
+                }
+            }
+        }
+    }
+}

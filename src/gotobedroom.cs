@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class gotobedroom : MonoBehaviour {
+
+	// Use this for initialization
+	Vector2 CurrentPosition;
+	Vector3 mainCam;
+	public GameObject CameraMrda;
+
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		CurrentPosition = Input.mousePosition ;
+
+	}
+
+	/// <summary>
+	/// Stores the camera x at press time so release can tell a tap from a swipe.
+	/// </summary>
+	public void OnMouseDown(){
+		mainCam.x= CameraMrda.transform.position.x;
+
+	}
+
+	public void OnMouseUp(){
+		// Exact float match: any camera movement between press and release cancels the room
+		// change.
+		if (mainCam.x == Camera.main.transform.position.x)
+		{
+			Debug.Log("Kliknuto");
+			Managers.Room.goToBedRoom ();
+		}
+	}
+}
