@@ -1,15 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum Swipe
-{
-    None,
-    Up,
-    Down,
-    Left,
-    Right
-};
-
 /// <summary>
 /// Touch-driven camera pan. Swipes set CameraTarget, and Update eases toward it.
 /// </summary>

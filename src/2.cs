@@ -1,15 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-public enum Swiper
-{
-    None,
-    Up,
-    Down,
-    Left,
-    Right
-};
-
 /// <summary>
 /// Same pan logic as Swipe12, with its own direction enum and wider, uneven limits.
 /// </summary>

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 
 
-using Managers;
+using static Managers;
 
 /// <summary>
 /// Three consecutive years scroll together, and Number2, the middle one, is the selected year.

@@ -6,7 +6,7 @@ using System;
 
 using UnityEngine;
 
-using Managers;
+using static Managers;
 
 
 /// <summary>
