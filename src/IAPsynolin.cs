@@ -50,16 +50,16 @@ class IAPsynolin
             case "1g1.banana.energy1":
                 // Energy packs add the same amount to play, hunger and WC.
                 Managers.Player.play.AddValue(smallEnergy);
-                Managers.Player.starve.AddValue(smallEnergy);
-                Managers.Player.wc.AddValue(smallEnergy); break;
+                Managers.Player.eat.IncEatValue(smallEnergy);
+                Managers.Player.wc.IncWCValue(smallEnergy); break;
             case "1g1.banana.energy2":
                 Managers.Player.play.AddValue(midEnergy);
-                Managers.Player.starve.AddValue(midEnergy);
-                Managers.Player.wc.AddValue(midEnergy); break;
+                Managers.Player.eat.IncEatValue(midEnergy);
+                Managers.Player.wc.IncWCValue(midEnergy); break;
             case "1g1.banana.energy3":
                 Managers.Player.play.AddValue(bigEnergy);
-                Managers.Player.starve.AddValue(bigEnergy);
-                Managers.Player.wc.AddValue(bigEnergy); break;
+                Managers.Player.eat.IncEatValue(bigEnergy);
+                Managers.Player.wc.IncWCValue(bigEnergy); break;
 
             case "1g1.banana.kiksi1":
                 // Kix packs use literals equal to the Kixes constants.

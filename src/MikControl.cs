@@ -14,6 +14,7 @@ public class MikControl : MonoBehaviour
     private Vector3 tempMoveDirection;
     public bool ServerKonekt = false;
     public static bool udarac;
+    public static bool settingsOpen;
 
     public static bool soba = false;
 

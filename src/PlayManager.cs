@@ -94,6 +94,16 @@ public class PlayManager : MonoBehaviour
         percentageText.text = Mathf.Clamp(value, 0, 100).ToString("F0") + "  ";
     }
 
+    /// <summary>
+    /// Adds a whole amount at once (an energy pack), kept within 0-100.
+    /// </summary>
+    public void AddValue(int amount)
+    {
+        value = Mathf.Clamp(value + amount, 0, 100);
+        slid.value = value;
+        SetPercentageText();
+    }
+
     public void IncPlayValue()
     {
         if (!incValueCoroutineIsRunning)

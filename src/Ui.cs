@@ -14,11 +14,14 @@ public class Ui : MonoBehaviour {
 	public GameObject ShopPanelMain, BuyCoinsPanel,SettingsButton, Icons, OpenBuyCoinsPanel, Rooms;
 	public static bool OpenPanel;
 	public bool freecoinsbool, buycoinspanelbool;
+	public GameObject LoaderPanel;
+	private static Ui _instance;
 
 	public Xylophone xili { get; private set; }
 
 	// Use this for initialization
 	void Start () {
+	_instance = this;
 	OpenPanel = false;
 	freecoinsbool = false;
 	buycoinspanelbool = false;
@@ -52,6 +55,14 @@ public class Ui : MonoBehaviour {
 
         }
 
+    }
+
+    /// <summary>
+    /// Shows or hides the loading overlay (the talk-back screen uses it while it opens).
+    /// </summary>
+    public static void Loader(bool show)
+    {
+        _instance.LoaderPanel.SetActive(show);
     }
 
     private void DeacRooms() {
