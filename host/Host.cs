@@ -128,7 +128,8 @@ namespace Start
 					foreach (var k in w.Skip(1))
 						Console.WriteLine(k + " = " + (PlayerPrefs.HasKey(k) ? PlayerPrefs.GetString(k, PlayerPrefs.GetFloat(k, PlayerPrefs.GetInt(k)).ToString(CultureInfo.InvariantCulture)) : "(none)"));
 					break;
-				case "quit": Application.Quit(); return false;
+				case "focus": Engine.Focus(w[1] == "on"); Engine.Frame(); break;
+				case "quit": Engine.Focus(false); Application.Quit(); return false;
 				default: Console.WriteLine("unknown command: " + w[0]); break;
 			}
 			return !Application.quitRequested;
@@ -147,6 +148,6 @@ namespace Start
 		}
 
 		public static readonly string Commands =
-			"commands: wait S | frames N | tap OBJ|X,Y | drag FROM TO [S] | press P | move P | release [P] | pinch A B A2 B2 | click OBJ | send OBJ METHOD [ARG] | key Escape | show OBJ | prefs KEY.. | quit";
+			"commands: wait S | frames N | tap OBJ|X,Y | drag FROM TO [S] | press P | move P | release [P] | pinch A B A2 B2 | click OBJ | send OBJ METHOD [ARG] | key Escape | focus on|off | show OBJ | prefs KEY.. | quit";
 	}
 }

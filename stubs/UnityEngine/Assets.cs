@@ -53,6 +53,7 @@ namespace UnityEngine
 		public Texture mainTexture;
 		public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
 		readonly Dictionary<string, object> props = new Dictionary<string, object>();
+		internal Material() { }
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; }
 		public void SetColor(string prop, Color c) { if (prop == "_Color") color = c; props[prop] = c; }

@@ -102,6 +102,12 @@ namespace UnityEngine
 			Input.EndFrame();
 		}
 
+		/// <summary>The app gains or loses focus (goes to the background): OnApplicationFocus to every behaviour.</summary>
+		public static void Focus(bool focus)
+		{
+			foreach (var mb in behaviours.ToArray()) if (!mb.destroyed && mb.awoken) Call(mb, "OnApplicationFocus", focus);
+		}
+
 		static IEnumerable<MonoBehaviour> Live()
 		{
 			foreach (var mb in behaviours.ToArray())
@@ -231,7 +237,7 @@ namespace UnityEngine
 		{
 			string msg = ex.GetType().Name + ": " + ex.Message + " (" + (ctx != null ? ctx.GetType().Name + "." : "") + where + ")";
 			errors.Add(msg + "\n" + ex.StackTrace);
-			Console.Error.WriteLine("[exception] " + msg);
+			Console.Error.WriteLine("[exception] " + msg + (ex.StackTrace != null ? "\n" + ex.StackTrace.Split('\n')[0] : ""));
 			if (ThrowExceptions) throw new Exception(msg, ex);
 		}
 		/// <summary>Rethrow the scripts' exceptions (tests) instead of logging them as Unity does.</summary>

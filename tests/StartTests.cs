@@ -1,0 +1,37 @@
+using Start;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class StartTests : Play
+	{
+		[Fact]
+		public void LoadingSceneOpensTheHouseWithEveryManagerStartedAndSavedStateBack()
+		{
+			PlayerPrefs.SetInt("coins", 321);
+			PlayerPrefs.SetInt("firstLaunch", 1);
+			PlayerPrefs.SetFloat("eatValue", 77f);
+			var now = System.DateTime.Now;
+			PlayerPrefs.SetInt("timeOnSave", now.Second + now.Minute * 60 + now.Hour * 3600 + now.Day * 86400);
+			PlayerPrefs.SetString("lastRoom", "BedRoom");
+			PlayerPrefs.Save();
+
+			Host.Load(Host.SplashScene);
+			Do("wait 13");
+			Assert.Equal(5, PlayerPrefs.GetInt("intCount"));
+			Assert.Equal(0, Application.loadedLevel);
+			Assert.True(Get("Continue").activeInHierarchy);
+			Do("click Continue", "wait 1");
+
+			Assert.Equal(1, Application.loadedLevel);
+			foreach (var manager in Get("GameManagers").GetComponents<IGameManager>())
+				Assert.Equal(ManagerStatus.Started, manager.status);
+			Assert.Equal(321, Managers.Coin.value);
+			Assert.InRange(Managers.Player.eat.value, 75f, 77f);
+			Assert.True(Managers.Room.BedRoom.activeSelf);
+			Assert.False(Managers.Room.livingRoom.activeSelf);
+			Assert.Empty(Engine.Errors);
+		}
+	}
+}
