@@ -59,8 +59,7 @@ public class Painter : MonoBehaviour
     public GameObject Quad;
 
     /// <summary>
-    /// Sized width by width when a picture loads, so a non-square picture would give a mask that
-    /// does not cover its height.
+    /// Sized height by width when a picture loads and indexed [y, x], like grayscales2.
     /// </summary>
     public static bool[,] isPixelPainted;
     public static bool[,] isrecentlyPainted;
@@ -271,7 +270,7 @@ public class Painter : MonoBehaviour
         }
         else
         {
-            baseTex = assetScr.imageSet[ID];
+            baseTex = Instantiate(assetScr.imageSet[ID]);
         }
 
         Debug.Log("is downloading : " + isDownloading);
@@ -285,9 +284,9 @@ public class Painter : MonoBehaviour
                 Debug.Log(ID + "ANEOVDE");
                 spiralaTop.anchoredPosition = MainColoringScript.spiralAnchor;
                 spiralaTop.sizeDelta = MainColoringScript.spiralSizeDelta;
-                // Both masks are sized width by width, which assumes a square picture.
-                isPixelPainted = new bool[baseTex.width, baseTex.width];
-                isrecentlyPainted = new bool[baseTex.width, baseTex.width];
+                // Both masks are indexed [y, x], like grayscales2.
+                isPixelPainted = new bool[baseTex.height, baseTex.width];
+                isrecentlyPainted = new bool[baseTex.height, baseTex.width];
 
                 float H = 0f;
                 float S = 0f;
@@ -300,7 +299,7 @@ public class Painter : MonoBehaviour
                 // so white areas remain white. Example: V 0.85 becomes 0.7, and V 0.3 becomes 0.1.
                 originalPixelsForFlood = baseTex.GetPixels();
 
-                grayscales = new float[baseTex.width * baseTex.width];
+                grayscales = new float[baseTex.width * baseTex.height];
 
                 for (int i = 0; i < originalPixelsForFlood.Length; i++)
                 {
@@ -440,8 +439,8 @@ public class Painter : MonoBehaviour
                 spiralaTop.anchoredPosition = MainColoringScript.spiralAnchor;
                 spiralaTop.sizeDelta = MainColoringScript.spiralSizeDelta;
 
-                isPixelPainted = new bool[baseTex.width, baseTex.width];
-                isrecentlyPainted = new bool[baseTex.width, baseTex.width];
+                isPixelPainted = new bool[baseTex.height, baseTex.width];
+                isrecentlyPainted = new bool[baseTex.height, baseTex.width];
 
                 float H = 0f;
                 float S = 0f;
@@ -449,7 +448,7 @@ public class Painter : MonoBehaviour
 
                 originalPixelsForFlood = baseTex.GetPixels();
 
-                grayscales = new float[baseTex.width * baseTex.width];
+                grayscales = new float[baseTex.width * baseTex.height];
 
                 for (int i = 0; i < originalPixelsForFlood.Length; i++)
                 {
@@ -637,21 +636,21 @@ public class Painter : MonoBehaviour
         }
         else
         {
-            baseTex = assetScr.imageSet[ID];
+            baseTex = Instantiate(assetScr.imageSet[ID]);
         }
         // Same preparation as in picture selection. The saved file is applied after quantizing, so
         // the saved colours are not darkened.
         if (!isDownloading)
         {
-            isPixelPainted = new bool[baseTex.width, baseTex.width];
-            isrecentlyPainted = new bool[baseTex.width, baseTex.width];
+            isPixelPainted = new bool[baseTex.height, baseTex.width];
+            isrecentlyPainted = new bool[baseTex.height, baseTex.width];
             float H = 0f;
             float S = 0f;
             float V = 0f;
 
             originalPixelsForFlood = baseTex.GetPixels();
 
-            grayscales = new float[baseTex.width * baseTex.width];
+            grayscales = new float[baseTex.width * baseTex.height];
 
             for (int i = 0; i < originalPixelsForFlood.Length; i++)
             {
@@ -827,6 +826,8 @@ public class Painter : MonoBehaviour
                     directoryInfo.CreateSubdirectory("Assets");
                     var dest = Path.Combine(Application.persistentDataPath, "Assets/talkingassetbundle");
                     File.WriteAllBytes(dest, tmpwww.bytes);
+                    // The pack loaded before is let go, so the selection reads the new one from disk.
+                    if (bundle != null) { bundle.Unload(false); bundle = null; }
 
                     SlikaDownload1.SetActive(false);
                     SlikaDownload2.SetActive(false);
@@ -870,6 +871,7 @@ public class Painter : MonoBehaviour
                 else
                 {
                     Debug.LogWarning("NETWORK ERROR!");
+                    finishedUpdating = true;
 
                     SlikaDownload1.SetActive(false);
                     SlikaDownload2.SetActive(false);
@@ -1248,7 +1250,7 @@ public class Painter : MonoBehaviour
                                 // The marker clears the recently painted mask for each stroke, so
                                 // overlap within one stroke does not build up but a new stroke can
                                 // darken the earlier one.
-                                isrecentlyPainted = new bool[baseTex.width, baseTex.width];
+                                isrecentlyPainted = new bool[baseTex.height, baseTex.width];
                             }
                             else if (tool == Tool.Spray)
                             {
@@ -1262,7 +1264,7 @@ public class Painter : MonoBehaviour
                     }
                     else
                     {
-                        dragStart = Vector2.zero;
+                        start = Vector2.zero;
 
                     }
                 }

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// Scanline flood fills driven by Painter.grayscales, indexed x + y * width. Any value below limit
 /// counts as outline and stops the fill.
 /// </summary>
-public class TextureExtension
+public static class TextureExtension
 {
     public struct Point
     {
@@ -17,7 +17,7 @@ public class TextureExtension
     /// aX, aY must lie inside the texture. Each popped point fills its row rightwards, then
     /// leftwards, and pushes unvisited pixels above and below.
     /// </summary>
-    public static void FloodFillAreaNew(Texture2D aTex, int aX, int aY, Color aFillColor)
+    public static void FloodFillAreaNew(this Texture2D aTex, int aX, int aY, Color aFillColor)
     {
         float limit = 0.2f;//0.45f = an ok amount
 
@@ -143,7 +143,7 @@ public class TextureExtension
     /// Same traversal with a queue, but it only sets Painter.paintableArea to true and leaves the
     /// texture untouched. Earlier marks are never cleared.
     /// </summary>
-    public static void GetDrawableArea(Texture2D aTex, int aX, int aY)
+    public static void GetDrawableArea(this Texture2D aTex, int aX, int aY)
     {
         float limit = 0.2f;//0.45f = an ok amount
 
@@ -250,7 +250,7 @@ public class TextureExtension
     /// pixelDataBuffer states: 0 unvisited, 1 outline, 2 to be filled. Pixels are copied from
     /// fillTex after the traversal.
     /// </summary>
-    public static void FloodFillWithTexture(Texture2D aTex, int aX, int aY, Texture2D fillTex)//Not default fill type
+    public static void FloodFillWithTexture(this Texture2D aTex, int aX, int aY, Texture2D fillTex)//Not default fill type
     {
         float limit = 0.2f;//0.45f = an ok amount
 
@@ -372,7 +372,7 @@ public class TextureExtension
                 if (pixelDataBuffer[x + (row * w)] == 2)
                 {
 
-                    Color fillUsedColor = fillTex.GetPixel(Mathf.FloorToInt(x / fillW) + (x % fillW), Mathf.FloorToInt(row / fillH) + (row % fillH));
+                    Color fillUsedColor = fillTex.GetPixel(x % fillW, row % fillH);
 
                     aTex.SetPixel(x, row, fillUsedColor);
                 }

@@ -47,9 +47,11 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isDone { get { return task.IsCompleted; } }
-		public float progress { get { return task.IsCompleted ? 1f : 0.5f; } }
-		public override bool keepWaiting { get { return !task.IsCompleted; } }
+		/// <summary>A frame of the stand-in takes no real time: a request still under way is given up to one frame's length (Time.step) of real time each time it is polled.</summary>
+		bool Done() { return task.IsCompleted || ((IAsyncResult)task).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(Time.step)); }
+		public bool isDone { get { return Done(); } }
+		public float progress { get { return Done() ? 1f : 0.5f; } }
+		public override bool keepWaiting { get { return !Done(); } }
 		public string error { get { return !task.IsCompleted ? null : task.IsFaulted ? (task.Exception.InnerException ?? task.Exception).Message : null; } }
 		public byte[] bytes { get { return task.IsCompleted && !task.IsFaulted ? task.Result : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
