@@ -39,11 +39,10 @@ public class DataObject
 
     public DataObject(int p0, int p1, int p2, int p3, int s0, int s1, int s2, int s3)
     {
-        // Decoding divides the fraction by 60, while encoding multiplied by 100. For {1, 25} that
-        // gives 1.4166 instead of 1.25, so positions saved and reloaded come back different.
-        position = new Vector3(p0 + p1 / 60f, p2 + p3 / 60f, 0);
+        // The fraction was stored times 100, so {1, 25} gives back 1.25.
+        position = new Vector3(p0 + p1 / 100f, p2 + p3 / 100f, 0);
         // Z scale is fixed at 2 and is not taken from the file.
-        scale = new Vector3(s0 + s1 / 60f, s2 + s3 / 60f, 2f);
+        scale = new Vector3(s0 + s1 / 100f, s2 + s3 / 100f, 2f);
     }
 }
 
@@ -53,7 +52,7 @@ public class LevelControl : MonoBehaviour
     public Pont point;
     public GameManagerData gameData;
     public UiControl uiControl;
-    public SoundManager soundManager;
+    public SoundManager1 soundManager;
     public bool suvival;
 
     [HideInInspector]
@@ -259,7 +258,8 @@ public class LevelControl : MonoBehaviour
     public void CheckWinGame()
     {
         // The level counts as won when one clock or none is left, i.e. the last one was tapped.
-        if (CountClock <= 1)
+        // Survival puts every clock back, so it has no win.
+        if (CountClock <= 1 && !suvival)
         {
             LoadWinGame();
         }
@@ -328,5 +328,6 @@ public class LevelControl : MonoBehaviour
     public void AddScore(int addScore)
     {
         score += addScore;
+        uiControl.uiData.Score.text = score.ToString();
     }
 }

@@ -12,16 +12,15 @@ public class LevelUi : MonoBehaviour {
 	void Awake()
 	{ 
 	// Level number comes from chapter and position among siblings, e.g. chapter 2, sibling index 3
-	// gives level 14. Reordering children renumbers levels.
-	level=(chapter-1)*10+this.transform.GetSiblingIndex()+1;
+	// gives level 24. Reordering children renumbers levels.
+	level=(chapter-1)*20+this.transform.GetSiblingIndex()+1;
 		uiData.textLevel.text=level.ToString();
 
 	}
 	void OnEnable()
 	{
 		uiData.textLevel.color=uiControl.backGround.color;
-		// Levels above levelUnlock get neither branch and keep whatever state the prefab or a
-		// previous enable left them in.
+		// Levels above levelUnlock are shown locked.
 		if(level<uiData.data.levelUnlock)
 		{
 			uiData.UnLockLevel ();
@@ -36,6 +35,8 @@ public class LevelUi : MonoBehaviour {
 			uiData.StarBackGround.gameObject.SetActive (false);
 			
 		}
+		else
+			uiData.LockLevel ();
 	}
 
 	public void ButtonLevel()

@@ -18,7 +18,7 @@ public class ScrollViewControl : MonoBehaviour {
 	{
         // Integer division: each page holds 20 levels and is 800 units wide, so level 25 gives
         // page 1 and x = -800.
-        _rectTran.localPosition = new Vector3(-gameData.currenLevel / 20 * delta, _rectTran.localPosition.y, _rectTran.localPosition.z);
+        _rectTran.localPosition = new Vector3(-(gameData.currenLevel - 1) / 20 * delta, _rectTran.localPosition.y, _rectTran.localPosition.z);
 	}
 
 	// Update is called once per frame

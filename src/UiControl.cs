@@ -176,8 +176,8 @@ public class UiControl : MonoBehaviour
     {
 
         // With rewarded video available and coins earned, the double-coins offer shows instead of
-        // the game-over panel, whatever bol is.
-        if (adsUnity.IMA_rewardVideo)
+        // the game-over panel; hiding (bol false) only hides the panel.
+        if (adsUnity.IMA_rewardVideo && bol)
         {
             if (CoinsNumber > 0)
             {
