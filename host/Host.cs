@@ -94,6 +94,7 @@ namespace Start
 		{
 			var b = go.GetComponent<Button>();
 			if (b == null) throw new ArgumentException(go.name + " has no Button");
+			if (!b.interactable || !b.isActiveAndEnabled) { Console.WriteLine(go.name + " cannot be pressed now"); return; }
 			b.onClick.Invoke();
 		}
 

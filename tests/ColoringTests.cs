@@ -80,6 +80,9 @@ namespace Tests
 			Same(Color.white, Painter.baseTex.GetPixel(30, 60));
 			Assert.Equal(2, UndoRedoControl.actions.Count);
 
+			// back in the scene, the same picture opens again from its asset
+			Host.Load(Coloring.Index);
+			Get<AssetScript>("AssetScript").imageSet[1] = asset;
 			Do("wait 0.1", "click Picture1", "wait 0.3");
 			Assert.Single(UndoRedoControl.actions);
 			Same(Color.white, Painter.baseTex.GetPixel(20, 20));
