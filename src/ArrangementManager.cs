@@ -419,7 +419,7 @@ public class ArrangementManager : MonoBehaviour, IGameManager
     {
         // The first branch already covers every affordable case, so the second branch is reached
         // only when funds are short and its own test then fails.
-        if (_itemPrice <= Managers.Coin.value)
+        if (_itemPrice <= Managers.Coin.value || skidaPare == false)
         {
            // With skidaPare false the item is granted for free, which is used after a watched ad.
            if(skidaPare == true ){Managers.Coin.RemoveCoins(_itemPrice);}

@@ -74,7 +74,7 @@ public class DatabaseManager : MonoBehaviour, IGameManager {
 		List<Item> list = new List<Item>();
 		for (int i = 0; i < array.Count; i++) {
 			JsonData it = array[i];
-			list.Add(new Item((string)it["id"], (string)it["title"], (int)it["levelUnlock"], (int)it["price"], false, false));
+			list.Add(new Item((string)it["id"], (string)it["title"], (int)it["levelUnlock"], (int)it["price"], PlayerPrefs.GetInt((string)it["id"], 0) == 1, false));
 		}
 		return list;
 	}

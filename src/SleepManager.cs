@@ -144,15 +144,15 @@ public class SleepManager : MonoBehaviour
     public void IncSleepValue()
     {
         Debug.Log("Rastessss");
-        // The Coroutine handles, not the running flags, guard start and stop here, so the handle
-        // is cleared when the coroutine is stopped.
+        // The Coroutine handles guard the stop and are cleared when it is stopped; a run that
+        // ended by itself (its running flag false) is started again.
         if (DecValueCorutine != null)
         {
             StopCoroutine(DecValueCorutine);
             DecValueCorutine = null;
         }
 
-        if (IncValueCorutine == null)
+        if (IncValueCorutine == null || !incValueCoroutineIsRunning)
         {
             IncValueCorutine = StartCoroutine(IncValue());
         }
@@ -170,7 +170,7 @@ public class SleepManager : MonoBehaviour
             IncValueCorutine = null;
         }
 
-        if (DecValueCorutine == null)
+        if (DecValueCorutine == null || !decValueCoroutineIsRunning)
         {
             DecValueCorutine = StartCoroutine(DecValue());
         }

@@ -37,6 +37,7 @@ public class WardrobeMenager : MonoBehaviour, IGameManager
     public void Startup()
     {
         _eyesList = Managers.Database.eyesList;
+        _eyesCNTMax = _eyesList.Count;
         // Starts at -1 so that the first CicleEyes call lands on index 0.
         _eyesCNT = -1;
 
