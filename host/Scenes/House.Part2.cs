@@ -53,10 +53,10 @@ namespace Start
 			var balonciki = Obj("Balonciki", WC, 1, -0.4f, 0);
 
 			// The dirt spots: the first is tapped to shake the pet, the others show suds while dirty.
-			Spot("Fleka", pet, -0.45f, -0.35f).AddComponent<UnistyTrigger>();
-			Spot("Fleka1", pet, 0.45f, -0.35f).With<UnistyTrigger1>(u => u.Sapunica = Obj("Sapunica1", pet, 0.45f, -0.35f));
-			Spot("Fleka2", pet, -0.45f, 1.45f).With<UnistyTrigger2>(u => u.Sapunica = Obj("Sapunica2", pet, -0.45f, 1.45f));
-			Spot("Fleka3", pet, 0.45f, 1.45f).With<UnistyTrigger3>(u => u.Sapunica = Obj("Sapunica3", pet, 0.45f, 1.45f));
+			Spot("Fleka", pet, -0.3f, -0.35f).AddComponent<UnistyTrigger>();
+			Spot("Fleka1", pet, 0.3f, -0.35f).With<UnistyTrigger1>(u => u.Sapunica = Obj("Sapunica1", pet, 0.3f, -0.35f));
+			Spot("Fleka2", pet, -0.3f, 1.45f).With<UnistyTrigger2>(u => u.Sapunica = Obj("Sapunica2", pet, -0.3f, 1.45f));
+			Spot("Fleka3", pet, 0.3f, 1.45f).With<UnistyTrigger3>(u => u.Sapunica = Obj("Sapunica3", pet, 0.3f, 1.45f));
 
 			var soap = Box("Sapun", WC, 1, -1, 0.8f, 0.5f, 0);
 			soap.tag = "sapun";
@@ -93,7 +93,7 @@ namespace Start
 			unistivac.tag = "Unistivac";
 			unistivac.layer = 2;   // water: taps go through it
 			var ub = unistivac.AddComponent<BoxCollider>();
-			ub.isTrigger = true; ub.center = new Vector3(0, -3, 3); ub.size = new Vector3(0.8f, 7, 8);
+			ub.isTrigger = true; ub.center = new Vector3(0, -3, 3); ub.size = new Vector3(1.6f, 7, 8);
 			unistivac.AddComponent<DestroySoap>();
 
 			var tus = Box("Tus", WC, -3.76f, 1.604f, 1, 1, -8.01f);
@@ -102,7 +102,7 @@ namespace Start
 			var mlaz = Obj("Mlaz", tus);
 			mlaz.layer = 2;
 			var mb = mlaz.AddComponent<BoxCollider>();
-			mb.isTrigger = true; mb.center = new Vector3(0, -3.2f, 8); mb.size = new Vector3(1.2f, 7, 18);
+			mb.isTrigger = true; mb.center = new Vector3(0, -3.2f, 8); mb.size = new Vector3(1.6f, 7, 18);
 			mlaz.AddComponent<ParticleCollider>();
 			tus.With<ShowerController>(s => { s.soap = soapScript; s.Unistivac = unistivac; s.emit = mlaz.AddComponent<ParticleSystem>(); });
 			tus.SetActive(false);
