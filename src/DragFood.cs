@@ -148,7 +148,7 @@ public class DragFood : MonoBehaviour
             {
                 if (!Managers.Player.anim.GetCurrentAnimatorStateInfo(0).IsName("JedePocetna"))
                 {
-                    if (!Managers.Player.anim.GetCurrentAnimatorStateInfo(0).IsName("neceJedeKrajnje"))
+                    if (!Managers.Player.anim.GetCurrentAnimatorStateInfo(0).IsName("neceJedeKrajne"))
                     {
                         Debug.Log("Ovdeeeee");
 

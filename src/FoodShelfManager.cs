@@ -400,8 +400,8 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
         _shelf2Cnt = 0;
         _shelf3Cnt = 0;
         _foodTypeIndex = 0;
-        Novcici[0].sprite = Managers.Arrangement.Coin;
-        Novcici[1].sprite = Managers.Arrangement.Diamant;
+        Novcici[0].sprite = Managers.Arrangement.Diamant;
+        Novcici[1].sprite = Managers.Arrangement.Coin;
         Novcici[2].sprite = Managers.Arrangement.Coin;
         Novcici[3].sprite = Managers.Arrangement.Coin;
         Novcici[4].sprite = Managers.Arrangement.Coin;
@@ -534,8 +534,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
         P3Slika2.SetActive(true);
         P3Slika3.SetActive(true);
 
-        // These labels are set before AddFood runs, so they show the prices stored by the previous
-        // category, not this one.
+        AddFood(_foodTypeIndex);
         shelf1Price1.text = _shelf1Price.ToString();
         shelf1Price2.text = "3";
         shelf1Price3.text = _shelf1Price.ToString();
@@ -555,7 +554,6 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
         Novcici[6].sprite = Managers.Arrangement.Coin;
         Novcici[7].sprite = Managers.Arrangement.Coin;
         Novcici[8].sprite = Managers.Arrangement.Coin;
-        AddFood(_foodTypeIndex);
     }
 
 

@@ -13,7 +13,7 @@ public class HeadTouch : MonoBehaviour
 
     /// <summary>
     /// _cnt counts taps 1, 2, 3. The third resets it to 0 before the hit, so glavaUdarac gets 1, 2,
-    /// then 0. It also sets canHit, which blocks taps until cleared elsewhere.
+    /// then 0. It also sets canHit, which blocks taps until the release's Stop clears it.
     /// </summary>
     public void OnMouseDown()
     {
@@ -97,6 +97,7 @@ public class HeadTouch : MonoBehaviour
         MikControl.udarac = true;
         yield return new WaitForSeconds(5f);
         MikControl.udarac = false;
+        Managers.Room.canHit = false;
 
     }
 

@@ -37,16 +37,16 @@ public class Managers : MonoBehaviour {
 		Inventory = GetComponent<InventoryManager>();
 		Wardrobe = GetComponent<WardrobeMenager>();
 
-		// Pokretanje redom: baza prva, jer je ostali citaju.
+		// Pokretanje redom: baza prva, jer je ostali citaju; inventar pre sobe, jer kuhinja puni tanjire.
 		_startSequence = new List<IGameManager>();
 		_startSequence.Add(Database);
 		_startSequence.Add(GetComponent<PrefsManager>());
+		_startSequence.Add(Inventory);
 		_startSequence.Add(Room);
 		_startSequence.Add(Level);
 		_startSequence.Add(Player);
 		_startSequence.Add(Coin);
 		_startSequence.Add(DiamantCoins);
-		_startSequence.Add(Inventory);
 		_startSequence.Add(FoodShelf);
 		_startSequence.Add(Arrangement);
 		_startSequence.Add(Wardrobe);

@@ -63,8 +63,10 @@ public class RoomManager : MonoBehaviour, IGameManager {
 		Character.transform.eulerAngles = Vector3.zero;
 	}
 
+	/// <summary>The plates are filled from the inventory, so food bought in the supermarket is on them.</summary>
 	public void goToKitchen() {
 		ShowRoom(Kitchen, CharacterKitchenPostion);
+		Managers.Inventory.FillEmptySlots();
 	}
 
 	public void goToWC() {

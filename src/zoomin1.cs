@@ -70,7 +70,7 @@ public class zoomin1 : MonoBehaviour
                 return;
             }
 
-            if (!Input.GetMouseButton(0)) return;
+            if (!Input.GetMouseButton(0) && !Input.GetMouseButtonUp(0)) return;
 
             // The drag delta is converted to viewport units. A drag across the full screen width
             // gives pos.x of 1, which times the default dragSpeed of 2 is a 2 unit move.

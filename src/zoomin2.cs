@@ -71,9 +71,9 @@ public class zoomin2 : MonoBehaviour
             {
                 if (transform.position.x <outerRight)
                 {
-                    // CameraTarget takes the viewport delta pos.x as is, without dragSpeed. It is
-                    // only updated for rightward drags while x is below outerRight.
-                    CameraTarget = pos.x;
+                    // The target lies move.x ahead of the current x. It is only updated for
+                    // rightward drags while x is below outerRight.
+                    CameraTarget = transform.position.x + move.x;
                     Debug.Log(pos.x);
                 }
             }
