@@ -226,14 +226,18 @@ public class InventoryManager : MonoBehaviour, IGameManager {
 	}
 
 	/// <summary>
-	/// Format is key*count* repeated, so keys must not contain '*'.
+	/// Format is key*count* repeated, so keys must not contain '*'. The unit each plate shows is
+	/// counted with its entry.
 	/// </summary>
 	public void Save()
     {
 		string listForSave = "";
 		foreach (KeyValuePair<string, int> name in _items)
         {
-			listForSave += name.Key + "*" + name.Value + "*";
+			int count = name.Value;
+			foreach (FoodContainer plate in foodContainers)
+				if (plate.container.GetComponent<MeshRenderer>().enabled && plate.container.GetComponent<Renderer>().material.mainTexture.name == name.Key) count++;
+			listForSave += name.Key + "*" + count + "*";
 		}
 		PlayerPrefs.SetString("_items", listForSave);
 		PlayerPrefs.Save();

@@ -87,7 +87,7 @@ namespace Start
 			Box("fotelja1", MiniGamesRoom, 5, 2, 1.5f, 1.5f, -1);
 			Pan<cam_scroll1>(BedRoom, "BedRoomView", (p, t) => p.target = t);
 			Pan<cam_scroll>(WC, "WCView", (p, t) => p.target = t);
-			Pan<Swipe4>(BathRoom, "BathView", (p, t) => p.target = t);
+			Pan<Swipe4>(SettingsRoom, "SettingsView2", (p, t) => p.target = t);
 			Pan<Swipe12>(Presvlacenje, "PresvlacenjeView", (p, t) => p.target = t);
 			Pan<Swipe2>(SettingsRoom, "SettingsView", (p, t) => p.target = t);
 			Pan<zoomin1>(Supermarket, "SupermarketView", (p, t) => { p.target = t; p.outerLeft = -5; p.outerRight = 5; });
@@ -97,9 +97,9 @@ namespace Start
 			var dots = new Transform[5];
 			for (int i = 0; i < dots.Length; i++) dots[i] = UI("Dot" + i, pages, -200 + 100 * i, -300, 20, 20).transform;
 			pages.With<ScrollRectSnap>(s => { s.screens = 5; s.dots = dots; s.activeDot = UI("ActiveDot", pages, 0, -300, 20, 20).transform; });
-			UI("MainLeft", Canvas, 80, 540).With<mainLeft>(m => m.Expand = true);
-			UI("MainRight", Canvas, 1840, 540).With<mainRight>(m => m.Expand = true);
-			UI("MainUp", Canvas, 960, 1000).With<mainUp>(m => m.Expand = true);
+			UI("MainLeft", Canvas, -880, 0).With<mainLeft>(m => m.Expand = true);
+			UI("MainRight", Canvas, 880, 0).With<mainRight>(m => m.Expand = true);
+			UI("MainUp", Canvas, 0, 460).With<mainUp>(m => m.Expand = true);
 
 			// ---- 6 touching: head, hand, feet, belly, cheek, and the pet's own message targets ----
 			Room.headCollider.AddComponent<HeadTouch>();
