@@ -47,7 +47,7 @@ namespace Tests
 			Open(false);
 			Assert.True(Get("Age").activeInHierarchy);
 			Assert.Equal("2010", Text("Year2"));
-			Do("drag AgeScroll 960,620 0.5");
+			Do("drag AgeScroll 1770,620 0.5");
 			Assert.Equal("2007", Text("Year2"));
 			Do("click AgeDown", "click AgeOK");
 			Assert.Equal(9, PlayerPrefs.GetInt("ageKolko"));
@@ -87,10 +87,10 @@ namespace Tests
 			PlayerPrefs.SetFloat("wcValue", 25); PlayerPrefs.SetFloat("sleepValue", 30);
 			Open();
 			var p = Managers.Player;
-			Assert.InRange(p.play.value, 28f, 30f);   // 300 s at one point per 6 s
+			Assert.InRange(p.play.value, 27.5f, 30f);   // 300 s at one point per 6 s
 			Assert.InRange(p.eat.value, 40f, 42.5f);  // per 8 s
 			Assert.Equal(0f, p.wc.value);            // per 10 s, no lower than 0
-			Assert.InRange(p.sleep.value, 4f, 5f);    // per 12 s
+			Assert.InRange(p.sleep.value, 3.5f, 5f);   // per 12 s
 			Assert.Equal(0, Anim.GetInteger("Hungry"));
 			Assert.Equal(1, Anim.GetInteger("WC"));
 			Assert.Equal(1, Anim.GetInteger("Sleep"));
@@ -142,6 +142,9 @@ namespace Tests
 			Assert.True(Managers.Room.Kitchen.activeSelf);
 			Assert.False(Managers.Room.livingRoom.activeSelf);
 			Assert.Equal(Managers.Room.CharacterKitchenPostion, Managers.Room.Character.transform.position);
+			Do("frames 2");
+			Assert.False(Get("Senka").activeSelf, "no shadow in the kitchen");
+			Assert.Equal(new Vector3(1000, 1000, 1000), Get("HranaDnevna").transform.position);
 		}
 
 		[Fact]

@@ -38,7 +38,7 @@ namespace Start
 			Button("AgeOK", Room.Age, age.OK);
 			Button("AgeYes", Room.Age, age.YesPress);
 			Button("AgeNo", Room.Age, age.NoPress);
-			Box("AgeScroll", Room.Age, -960, -540, 6, 4, -5).AddComponent<TestAge>();
+			Box("AgeScroll", Room.Age, -960 + 7.5f, -540, 2, 4, -5).AddComponent<TestAge>();
 			Room.Age.SetActive(!PlayerPrefs.HasKey("ageKolko"));
 
 			// ---- 3 meters: the face that follows play, the stains that follow the WC meter ----
