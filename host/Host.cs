@@ -89,9 +89,11 @@ namespace Start
 			for (int i = 0; i <= steps; i++) { Input.SetPointer(Vector2.Lerp(from, to, (float)i / steps), true); Engine.Frame(); }
 			Input.SetPointer(to, false); Engine.Frame();
 		}
-		/// <summary>A UI button's click: its onClick listeners, or the message named on the command.</summary>
+		/// <summary>A UI button's click: its onClick listeners; a toggle's click flips it.</summary>
 		public static void Click(GameObject go)
 		{
+			var toggle = go.GetComponent<Toggle>();
+			if (toggle != null) { toggle.isOn = !toggle.isOn; return; }
 			var b = go.GetComponent<Button>();
 			if (b == null) throw new ArgumentException(go.name + " has no Button");
 			b.onClick.Invoke();

@@ -8,11 +8,11 @@ public class GameMiniMAnager : MonoBehaviour {
 	int laze2;
 	int laze1;
 	/// <summary>
-	/// Each mini-game scene starts with the mixer set here: -80 dB is effectively silent when
-	/// IsSound is true, otherwise -3.9 dB.
+	/// Each mini-game scene starts with the mixer set here: -3.9 dB when IsSound is true (sound
+	/// on), otherwise -80 dB, effectively silent.
 	/// </summary>
 	public void Zvuk(){
-		if (MicControlC.IsSound == true) {
+		if (MicControlC.IsSound == false) {
 			mixer.SetFloat ("MasterVolume", -80);
 		} else {
 			mixer.SetFloat ("MasterVolume", -3.9f);

@@ -77,6 +77,8 @@ public class GymWorkOut : MonoBehaviour
         Managers.Level.addXp(7);
         Tegovi1.SetActive(false);
         Tegovi2.SetActive(false);
+        TegIcon.SetActive(true);
+        TrakaIcon.SetActive(true);
     }
     IEnumerator Potion(float Time)
     {
@@ -89,6 +91,8 @@ public class GymWorkOut : MonoBehaviour
      
         TegIcon.SetActive(false);
         TrakaIcon.SetActive(false);
+        Vector3 normalPosition = this.Character.transform.position;
+        Quaternion normalRotation = this.Character.transform.rotation;
         this.Character.transform.position = GymRun;
         this.Character.transform.rotation = Quaternion.Euler(GymRunRotation);
         CameraGym.transform.rotation = Quaternion.Euler(CameraGymRotatioRun);
@@ -103,6 +107,12 @@ public class GymWorkOut : MonoBehaviour
         yield return new WaitForSeconds(vremence);
         Managers.Level.addXp(7);
         Managers.Player.anim.Play("1_Idle");
+        this.Character.transform.position = normalPosition;
+        this.Character.transform.rotation = normalRotation;
+        CameraGym.transform.rotation = Quaternion.Euler(CameraGymRotatioNormal);
+        CameraGym.transform.position = CameraGymPositionNormal;
+        TegIcon.SetActive(true);
+        TrakaIcon.SetActive(true);
 
     }
 }

@@ -10,7 +10,7 @@ public class MicControlC : MonoBehaviour {
 	public AudioMixer mixer;
 	private Microphone MicIn;
 	public static float SoundSave;
-	public static bool IsSound;
+	public static bool IsSound = true;
 	public int Time;
 
 	void Start () {

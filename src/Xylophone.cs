@@ -21,7 +21,7 @@ public class Xylophone : MonoBehaviour {
     void Update()
     {
         // Escape closes the game through Exit, which calls Quit after 0.3 s.
-        if (Input.GetKey(KeyCode.Escape) && IsOpenXyl) {
+        if (Input.GetKeyDown(KeyCode.Escape) && IsOpenXyl) {
             StartCoroutine(Exit(0));
         }
 

@@ -209,7 +209,20 @@ namespace UnityEngine
 		public readonly List<string> played = new List<string>();
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
 		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-		public void Play(string stateName, int layer, float normalizedTime) { state = stateName; playedAt = Time.time; played.Add(stateName); }
+		public void Play(string stateName, int layer, float normalizedTime)
+		{
+			state = stateName; playedAt = Time.time; played.Add(stateName);
+			List<StateMachineBehaviour> entered;
+			if (stateBehaviours.TryGetValue(stateName, out entered))
+				foreach (var b in entered.ToArray()) b.OnStateEnter(this, GetCurrentAnimatorStateInfo(0), Math.Max(0, layer));
+		}
+		readonly Dictionary<string, List<StateMachineBehaviour>> stateBehaviours = new Dictionary<string, List<StateMachineBehaviour>>();
+		/// <summary>Host: a behaviour of the controller's state (as the animator controller holds it); entering the state calls its OnStateEnter.</summary>
+		public void AddStateBehaviour(string stateName, StateMachineBehaviour behaviour)
+		{
+			if (!stateBehaviours.ContainsKey(stateName)) stateBehaviours[stateName] = new List<StateMachineBehaviour>();
+			stateBehaviours[stateName].Add(behaviour);
+		}
 		public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }

@@ -32,6 +32,9 @@ namespace UnityEngine
 		/// <summary>Forgets every object and registered scene, for a new run in the same process.</summary>
 		public static void Reset()
 		{
+			// The last run's objects read as destroyed, as a new process would have none (statics holding them see null).
+			foreach (var mb in behaviours) mb.destroyed = true;
+			foreach (var go in objects) go.destroyed = true;
 			objects.Clear(); behaviours.Clear(); built.Clear(); toDestroy.Clear(); scenes.Clear(); errors.Clear(); LoadedScenes.Clear();
 			pendingScene = -1; pendingOp = null; mouseTarget = null; SceneLoaded = null;
 			Time.Reset(); Input.Reset(); PlayerPrefs.Reload(); Application.Reset();
