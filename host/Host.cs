@@ -131,6 +131,7 @@ namespace Start
 						Console.WriteLine(k + " = " + (PlayerPrefs.HasKey(k) ? PlayerPrefs.GetString(k, PlayerPrefs.GetFloat(k, PlayerPrefs.GetInt(k)).ToString(CultureInfo.InvariantCulture)) : "(none)"));
 					break;
 				case "focus": Engine.Focus(w[1] == "on"); Engine.Frame(); break;
+				case "device": Application.isEditor = w[1] != "on"; break;
 				case "quit": Engine.Focus(false); Application.Quit(); return false;
 				default: Console.WriteLine("unknown command: " + w[0]); break;
 			}
@@ -146,10 +147,12 @@ namespace Start
 			foreach (var t in go.GetComponents<TextMesh>()) parts.Add("text \"" + t.text + "\"");
 			foreach (var s in go.GetComponents<Slider>()) parts.Add("slider " + s.value);
 			foreach (var a in go.GetComponents<Animator>()) parts.Add("animation " + a.state);
+			foreach (var t in go.GetComponents<Toggle>()) parts.Add("toggle " + (t.isOn ? "on" : "off"));
+			foreach (var a in go.GetComponents<AudioSource>()) if (a.played.Count > 0) parts.Add("sound " + a.played.Last());
 			return string.Join(", ", parts);
 		}
 
 		public static readonly string Commands =
-			"commands: wait S | frames N | tap OBJ|X,Y | drag FROM TO [S] | press P | move P | release [P] | pinch A B A2 B2 | click OBJ | send OBJ METHOD [ARG] | key Escape | focus on|off | show OBJ | prefs KEY.. | quit";
+			"commands: wait S | frames N | tap OBJ|X,Y | drag FROM TO [S] | press P | move P | release [P] | pinch A B A2 B2 | click OBJ | send OBJ METHOD [ARG] | key Escape | focus on|off | device on|off (off the editor: the Android calls) | show OBJ | prefs KEY.. | quit";
 	}
 }

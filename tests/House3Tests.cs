@@ -291,6 +291,7 @@ namespace Tests
 			var cam = Camera.main.transform.position;
 			var pet = Managers.Room.Character.transform.position;
 			int xp = Managers.Level.xp;
+			float play = Managers.Player.play.value;
 			Do("click TrakaIcon");
 			Assert.Equal(new Vector3(3f, -1f, 0f), Managers.Room.Character.transform.position);
 			Assert.NotEqual(cam, Camera.main.transform.position);
@@ -301,6 +302,7 @@ namespace Tests
 			Assert.Equal(cam, Camera.main.transform.position);
 			Assert.True(Get("TrakaIcon").activeSelf && Get("TegIcon").activeSelf);
 			Assert.True(Managers.Level.xp > xp || Managers.Level.level > 1);
+			Assert.True(Managers.Player.play.value > play);
 
 			Managers.Player.sleep.value = 20;
 			Do("click TegIcon");
