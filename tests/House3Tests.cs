@@ -296,13 +296,13 @@ namespace Tests
 			Assert.Equal(new Vector3(3f, -1f, 0f), Managers.Room.Character.transform.position);
 			Assert.NotEqual(cam, Camera.main.transform.position);
 			Assert.Equal("traka", Managers.Player.anim.state);
+			Assert.True(Managers.Player.play.value > play);
 			Assert.InRange(Managers.Player.sleep.value, 49f, 50f);
 			Do("wait 5.1");
 			Assert.Equal(pet, Managers.Room.Character.transform.position);
 			Assert.Equal(cam, Camera.main.transform.position);
 			Assert.True(Get("TrakaIcon").activeSelf && Get("TegIcon").activeSelf);
 			Assert.True(Managers.Level.xp > xp || Managers.Level.level > 1);
-			Assert.True(Managers.Player.play.value > play);
 
 			Managers.Player.sleep.value = 20;
 			Do("click TegIcon");
