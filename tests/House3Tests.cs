@@ -286,6 +286,9 @@ namespace Tests
 		[Fact]
 		public void GymRunGivesXpAndComesBackWhileATiredPetGetsThePotionHint()
 		{
+			var now = System.DateTime.Now;
+			PlayerPrefs.SetInt("timeOnSave", now.Second + now.Minute * 60 + now.Hour * 3600 + now.Day * 86400);
+			PlayerPrefs.SetFloat("playValue", 50f);
 			House();
 			Managers.Player.sleep.value = 80; Managers.Player.eat.value = 80;
 			var cam = Camera.main.transform.position;
