@@ -267,6 +267,7 @@ namespace UnityEngine
 			Vector2 d = direction.sqrMagnitude > 0 ? direction.normalized : Vector2.zero;
 			foreach (var c in Engine.SceneObjects().SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.Live).ToArray())
 			{
+				if (c.gameObject.layer == 2) continue; // the default layer mask leaves out "Ignore Raycast"
 				float? t;
 				if (d == Vector2.zero) t = c.OverlapPoint(origin) ? 0f : (float?)null;
 				else

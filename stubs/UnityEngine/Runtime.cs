@@ -245,14 +245,18 @@ namespace UnityEngine
 		public TextAsset(string text) { this.text = text; bytes = Encoding.UTF8.GetBytes(text); }
 	}
 
-	/// <summary>Text files under Resources/ beside the game's code come back as TextAsset; anything else is a blank placeholder.</summary>
+	/// <summary>Text files under Resources/ beside the game's code come back as TextAsset; anything else is a prefab the host gave or a blank placeholder.</summary>
 	public static class Resources
 	{
 		public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		/// <summary>Host: prefabs of the project's Resources folders by path, made by a scene builder; Load gives these before a blank.</summary>
+		public static readonly Dictionary<string, Object> Prefabs = new Dictionary<string, Object>();
 		public static Object Load(string path, Type type)
 		{
+			Object prefab;
+			if (Prefabs.TryGetValue(path, out prefab) && prefab && type.IsInstanceOfType(prefab)) return prefab;
 			if (type == typeof(Object) || type == typeof(TextAsset))
 			{
 				foreach (var ext in new[] { ".txt", ".json", ".xml", ".bytes", ".csv", "" })
