@@ -21,6 +21,7 @@ public class DrawLinesManager : MonoBehaviour {
     public GameObject[] Grid3x3Level;
     public GameObject[] Grid4x4Level;
     public GameObject[] Grid5x5Level;
+    GameObject[] GridLevel { get { return Scroller.on5x5 ? Grid5x5Level : Scroller.on4x4 ? Grid4x4Level : Grid3x3Level; } }
     public int PickLeveL;
     public int Pare;
     public static int PareCuvaj;
@@ -336,8 +337,7 @@ public class DrawLinesManager : MonoBehaviour {
         GameObject.Find("FindAndDestroy").SendMessage("UnistiZelene");
         GameObject.Find("FindAndDestroy").SendMessage("UnistiCrvene");
         GameObject.Find("FindAndDestroy").SendMessage("UnistiPlave");
-        // Only the 3x3 level objects are deactivated here.
-        foreach (GameObject target in Grid3x3Level)
+        foreach (GameObject target in GridLevel)
         {
             target.SetActive(false);
         }
@@ -347,7 +347,7 @@ public class DrawLinesManager : MonoBehaviour {
     public void Continue()
     {
         GridBackground.SetActive(true);
-        // The level wraps after 9 back to 0, so Grid3x3Level needs at least 10 entries.
+        // The level wraps after 9 back to 0, so each size's level array needs at least 10 entries.
         PickLeveL++;
         if(PickLeveL > 9)
         {
@@ -357,7 +357,7 @@ public class DrawLinesManager : MonoBehaviour {
         PlayerPrefs.SetInt("LevelBroj", PickLeveL);
 
         Completed.SetActive(false);
-        Grid3x3Level[PickLeveL].SetActive(true);
+        GridLevel[PickLeveL].SetActive(true);
     }
 
     public void Score()
@@ -384,7 +384,7 @@ public class DrawLinesManager : MonoBehaviour {
     public void ContinueOver()
     {
         PickLeveL = PlayerPrefs.GetInt("LevelBroj", 0);
-        Grid3x3Level[PickLeveL].SetActive(true);
+        GridLevel[PickLeveL].SetActive(true);
 
         Completed.SetActive(false);
         GameOver.SetActive(false);
@@ -395,8 +395,8 @@ public class DrawLinesManager : MonoBehaviour {
 
     public void GameOverFunc()
     {
-        // Grid1 sends this message on every frame while Timer is below 0. The whole body therefore
-        // repeats each frame until the timer is reset or the scene changes.
+        // Grid1 sends this message on every frame while Timer is below 0 and its level is active;
+        // the level is deactivated below, so the body runs once.
         KockaEnter.Zavrseno = false;
         KockaEnter.ZavrsenoC = false;
         KockaEnter.ZavrsenoZ = false;
@@ -431,7 +431,7 @@ public class DrawLinesManager : MonoBehaviour {
         // saves the prefs.
         PlayerPrefs.SetInt("DrawPare", PareCuvaj);
 
-        foreach (GameObject target in Grid3x3Level)
+        foreach (GameObject target in GridLevel)
         {
             target.SetActive(false);
         }
@@ -490,6 +490,7 @@ public class DrawLinesManager : MonoBehaviour {
 
     public void Restart()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(18);
         odgledanoB = false;
     }

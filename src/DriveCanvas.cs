@@ -6,6 +6,7 @@ public class DriveCanvas : MonoBehaviour {
     /// </summary>
     public void Restartlevel()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(18);
     }
 }

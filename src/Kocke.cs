@@ -168,6 +168,11 @@ public class KockaEnter : MonoBehaviour
             
         }
 
+        // Reaching the other ball of the colour being drawn finishes that colour.
+        if (LopticaPClicked && other.gameObject.name.StartsWith("LopticaP") && other.gameObject.name != KojaLoptica) { Zavrseno = true; CompleteDrawing = true; }
+        if (LopticaCClicked && other.gameObject.name.StartsWith("LopticaC") && other.gameObject.name != KojaLopticaC) { ZavrsenoC = true; CompleteDrawing = true; }
+        if (LopticaZClicked && other.gameObject.name.StartsWith("LopticaZ") && other.gameObject.name != KojaLopticaZ) { ZavrsenoZ = true; CompleteDrawing = true; }
+
         // The Zavrseno flags stop drawing for a colour once it is finished, so a completed path is
         // never painted over.
         if(StartDrawing == true)
