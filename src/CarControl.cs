@@ -63,9 +63,15 @@ public class CarControl : MonoBehaviour {
         GameObject prijatelj = Instantiate(Protivnici[Protivnik], (Vector3)ProtivniciPozicija[PozProtivnik], Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
         MainCar.transform.position = Pozicija[PozMain];
     }
+    public void OnTriggerEnter2D(Collider2D other)
+    {
+        // The car hitting traffic ends the run; a coin it picks up is counted and saved.
+        if (other.gameObject.tag == "protivnik") StartCoroutine(GameOver());
+        if (other.gameObject.tag == "novac") { CoinBroji++; dodajNovac++; Destroy(other.gameObject); }
+    }
     public void OnDestroy()
     {
-        PlayerPrefs.SetInt("ScoreNovi", dodajNovac);
+        PlayerPrefs.SetInt("dodajNovac", dodajNovac);
     }
     void Update()
     {
