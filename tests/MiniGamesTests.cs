@@ -1,3 +1,5 @@
+// Scenes 18 and 8 wait, with DrawLinesManager and CarControl (src/Game.csproj), for adsUnity: drop this line when they compile.
+#define ADS_WAITING
 using System.Linq;
 using Start;
 using UnityEngine;
@@ -51,5 +53,147 @@ namespace Tests
 			}
 			Assert.True(won && drew);
 		}
+
+#if !ADS_WAITING
+		static void DrawPath(string colour) { Do("drag Loptica" + colour + "(Clone) Loptica" + colour + "Z(Clone) 0.6"); }
+
+		[Fact]
+		public void DrawLinesBoardCompletedPaysCoins()
+		{
+			Host.Load(18);
+			Do("click Play3x3", "frames 3");
+			Assert.True(Get("GridSve/Object3x3/Level1").activeInHierarchy);
+			DrawPath("P"); DrawPath("C"); DrawPath("Z");
+			Assert.True(Get("Completed").activeSelf);
+			Assert.Equal("2", Get<Text>("PareText").text);
+			Assert.Equal(2, PlayerPrefs.GetInt("DrawPare"));
+			Do("click ContinueButton", "frames 3");
+			Assert.True(Get("Object3x3/Level2").activeInHierarchy);
+			Assert.False(Get("Object3x3/Level1").activeInHierarchy);
+		}
+
+		[Fact]
+		public void DrawLinesWrongPathClearedFinishedColourShowsCells()
+		{
+			Host.Load(18);
+			Do("click Play3x3", "frames 3", "drag LopticaP(Clone) 960,648 0.4", "frames 1");
+			Assert.Empty(GameObject.FindGameObjectsWithTag("plava"));
+			Assert.All(GameObject.FindGameObjectsWithTag("PlavChild"), c => Assert.False(c.GetComponent<SpriteRenderer>().enabled));
+			DrawPath("P");
+			Assert.Equal(2, GameObject.FindGameObjectsWithTag("plava").Length);
+			Assert.All(GameObject.FindGameObjectsWithTag("PlavChild"), c => Assert.True(c.GetComponent<SpriteRenderer>().enabled));
+			Assert.All(GameObject.FindGameObjectsWithTag("CrvenChild"), c => Assert.False(c.GetComponent<SpriteRenderer>().enabled));
+			Assert.False(Get("Completed").activeSelf);
+		}
+
+		[Fact]
+		public void DrawLinesTimerEndsGameOnceOnAnyBoard()
+		{
+			Host.Load(18);
+			Do("click Next", "frames 1", "click Play4x4", "frames 2");
+			Grid1.Timer = 0.5f;
+			Do("wait 1", "wait 1");
+			Assert.True(Get("GameOver").activeSelf);
+			Assert.False(Get("Object4x4/Level1").activeInHierarchy);
+			Assert.Single(Get<AudioSource>("ManagerDriveLine").played);
+			Assert.Equal("0", Get<Text>("TextScore").text);
+			Do("click TryAgain", "frames 2");
+			Assert.True(Get("Object4x4/Level1").activeInHierarchy);
+			Assert.Equal(10f, Grid1.Timer, 0);
+		}
+
+		[Fact]
+		public void DrawLinesPauseStopsTimerRestartRunsTimeAgain()
+		{
+			Host.Load(18);
+			Do("click Play3x3", "wait 1", "click PauseButton", "frames 1");
+			float left = Grid1.Timer;
+			Do("wait 2");
+			Assert.Equal(left, Grid1.Timer);
+			Assert.False(Get("GridSve").activeSelf);
+			Do("click PauseRestart", "frames 1");
+			Assert.Equal(1f, Time.timeScale);
+			Assert.Equal(new[] { "18 DrawLines", "18 DrawLines" }, Engine.LoadedScenes);
+		}
+
+		[Fact]
+		public void DrawLinesVideoDoublesCoins()
+		{
+			Host.Load(18);
+			Do("click Play3x3", "frames 3");
+			DrawPath("P"); DrawPath("C"); DrawPath("Z");
+			adsUnity.IMA_rewardVideo = true;
+			Do("click ContinueButton", "frames 2");
+			Grid1.Timer = 0.5f;
+			Do("wait 1");
+			Assert.True(Get("WatchVideo").activeSelf);
+			Do("click WatchVideoYes", "send ManagerDriveLine Odgledano", "click ThanksOk", "wait 0.2");
+			Assert.Equal(4, PlayerPrefs.GetInt("DrawPare"));
+			Assert.Equal("4", Get<Text>("TextScore").text);
+		}
+
+		static GameObject[] Movers() { return new[] { "protivnik", "novac", "diamant" }.SelectMany(GameObject.FindGameObjectsWithTag).Where(g => g.transform.position.y > -1.4f).OrderBy(g => g.transform.position.y).ToArray(); }
+		/// <summary>Taps Levo or Desno once toward the lane at x.</summary>
+		static void Steer(float x)
+		{
+			var car = Get<CarControl>("MainManager");
+			float lane = car.Pozicija[car.PozMain].x;
+			if (x < lane - 0.1f) Do("click Levo"); else if (x > lane + 0.1f) Do("click Desno");
+		}
+
+		[Fact]
+		public void CarsCrashEndsRun()
+		{
+			Host.Load(8);
+			Do("frames 1");
+			for (int i = 0; i < 300 && !Get("Eksplodiren").activeSelf; i++)
+			{
+				var car = Movers().FirstOrDefault(g => g.tag == "protivnik");
+				if (car != null) Steer(car.transform.position.x);
+				Do("frames 3");
+			}
+			Assert.True(Get("Eksplodiren").activeSelf);
+			Assert.Equal(0f, PutSkripta.Speed);
+			Assert.Equal(0f, CarControl.SpeedPr);
+			Assert.Contains("boom", Get<AudioSource>("audio").played);
+			Do("wait 3.1");
+			Assert.True(Get("GameOverPanel").activeSelf);
+			Do("click Restart", "frames 2");
+			Assert.Equal(new[] { "8 Cars", "8 Cars" }, Engine.LoadedScenes);
+			Assert.Equal(0.5f, PutSkripta.Speed);
+			Assert.False(Get("GameOverPanel").activeSelf);
+		}
+
+		[Fact]
+		public void CarsCoinCountedAndKeptTrafficComesAndGoes()
+		{
+			Host.Load(8);
+			Do("frames 1");
+			var seen = new System.Collections.Generic.HashSet<GameObject>();
+			for (int i = 0; i < 600 && (CarControl.CoinBroji == 0 || !seen.Any(g => g == null && g.tag != "novac")); i++)
+			{
+				var next = Movers();
+				seen.UnionWith(next);
+				var car = Get<CarControl>("MainManager");
+				var safe = car.Pozicija.Select(p => p.x).Where(x => !GameObject.FindGameObjectsWithTag("protivnik").Any(g => g.transform.position.y < 2.5f && Mathf.Abs(g.transform.position.x - x) < 0.1f)).ToList();
+				var coin = next.FirstOrDefault(g => g.tag == "novac" && safe.Contains(g.transform.position.x));
+				if (coin != null && CarControl.CoinBroji == 0) Steer(coin.transform.position.x);
+				else if (safe.Count > 0) Steer(safe.OrderBy(x => Mathf.Abs(x - car.Pozicija[car.PozMain].x)).First());
+				Do("frames 3");
+			}
+			int coins = CarControl.CoinBroji;
+			Assert.False(Get("Eksplodiren").activeSelf);
+			Assert.True(coins > 0);
+			Assert.Equal(coins.ToString(), Get<Text>("Coin").text);
+			Assert.True(seen.Count > 2);
+			Do("key Escape");
+			Assert.Equal("9 Scene9", Engine.LoadedScenes.Last());
+			Assert.Equal(coins, PlayerPrefs.GetInt("dodajNovac"));
+			Host.Load(8);
+			Do("frames 1");
+			Assert.Equal(coins, CarControl.dodajNovac);
+			Assert.Equal("0", Get<Text>("Coin").text);
+		}
+#endif
 	}
 }
