@@ -90,8 +90,8 @@ namespace Tests
 			Assert.True(Get("Gameover").activeSelf);
 			int score = Control.score;
 			Assert.Equal(score, PlayerPrefs.GetInt("HighScore"));
-			Assert.Equal("Score:" + score, Text("ScoreOver"));
-			Assert.Equal("Best score:" + score, Text("BestOver"));
+			Assert.Equal(TextManager.GetText("SCORE") + ":" + score, Text("ScoreOver"));
+			Assert.Equal(TextManager.GetText("BEST SCORE") + ":" + score, Text("BestOver"));
 			Assert.Empty(Engine.Errors);
 		}
 

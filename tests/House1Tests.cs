@@ -128,7 +128,7 @@ namespace Tests
 			}
 			Do("click GoMiniGames", "tap kuca_2");
 			Assert.True(r.Kitchen.activeSelf);
-			Do("click CloseMiniGames");
+			Do("click GoMiniGames", "click CloseMiniGames");
 			Assert.True(r.livingRoom.activeSelf);
 
 			// A press on the door that becomes a drag leaves the room as it is.
@@ -322,7 +322,7 @@ namespace Tests
 			Assert.Equal("1", Text("PlateCount2"));
 			Do("click GoSupermarket", "click ShelfNext");
 			Assert.Equal("Fruits", Text("FoodType"));
-			Do("click Kategorija7", "wait 0.5");
+			Do("click Kategorije", "click Kategorija7", "wait 0.5");
 			Assert.Equal("Potions", Text("FoodType"));
 			Assert.False(Get("ShelfPrice1_1").activeSelf);
 			Assert.Empty(Engine.Errors);

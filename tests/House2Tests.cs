@@ -37,8 +37,8 @@ namespace Tests
 		public void SoapBubblesThePetAndTheShowerWashesBubblesAndDirtAwayForThreeCoins()
 		{
 			Home(coins: 100);
-			Do("send GameManagers goToWC", "drag Zavesa Character", "drag Sapun Character");
-			Assert.Equal(-2.64f, Get("Zavesa").transform.position.x, 2);
+			Do("send GameManagers goToWC", "drag TusZavesa Character", "drag Sapun Character");
+			Assert.Equal(-2.64f, Get("TusZavesa").transform.position.x, 2);
 			Assert.True(Soap.KOlkoBalonceta > 3);
 			Assert.Contains("SapunjaSe", Managers.Player.anim.played);
 			Assert.True(Get("Tus").activeInHierarchy);

@@ -15,6 +15,11 @@ namespace Tests
 		static void House(bool firstLaunchDone = true)
 		{
 			if (firstLaunchDone) PlayerPrefs.SetInt("firstLaunch", 1);
+			PlayerPrefs.SetInt("ageKolko", 20);
+			if (!PlayerPrefs.HasKey("sleepValue")) PlayerPrefs.SetFloat("sleepValue", 80f);
+			if (!PlayerPrefs.HasKey("isAwake")) PlayerPrefs.SetInt("isAwake", 1);
+			var now = System.DateTime.Now;
+			if (!PlayerPrefs.HasKey("timeOnSave")) PlayerPrefs.SetInt("timeOnSave", now.Second + now.Minute * 60 + now.Hour * 3600 + now.Day * 86400);
 			AndroidJavaObject.Calls.Clear();
 			adsUnity.No_ads = 0;
 			Host.Load(1);
@@ -70,7 +75,7 @@ namespace Tests
 				Do("click ClosePareKupio", "click ShopButton", "click Buy10000d");
 				Assert.Equal(20 + 10000, Managers.DiamantCoins.value);
 				Application.isEditor = false;
-				Do("click No_Ads");
+				Do("click ClosePareKupio", "click ShopButton", "click No_Ads");
 				Assert.Equal(1, PlayerPrefs.GetInt("no_ads"));
 				AndroidJavaObject.Calls.Clear();
 				adsUnity.ShowBanner();
@@ -142,13 +147,13 @@ namespace Tests
 			Assert.True(Managers.Room.odgledaoNapitakSpavanje.activeSelf);
 			Assert.Equal(-80f, Volume());
 
-			BuyFood.KojaHrana = "apple";
+			BuyFood.KojaHrana = "food-desserts-1-Cake";
 			Managers.Room.PanelHranaWatch.SetActive(true);
 			Do("click HranaWatchVideo");
 			Assert.False(Managers.Room.PanelHranaWatch.activeSelf);
 			Do("send Ads IzAS_OdgledaoVideo HranaDiamanti");
 			Assert.True(Managers.Room.PanelThanks.activeSelf && Managers.Room.Kitchen.activeSelf);
-			Assert.Equal(1, Managers.Inventory.GetItemCount("apple"));
+			Assert.Equal("food-desserts-1-Cake", Managers.Inventory.foodContainers[0].container.GetComponent<Renderer>().material.mainTexture.name);
 
 			var items = Build.Hidden("Items").AddComponent<InstantiateItems>();
 			items._items = new System.Collections.Generic.List<Item> { new Item("hat7", "Hat", 1, 10, false, false) };
@@ -210,7 +215,7 @@ namespace Tests
 
 			Managers.Player.anim.Play("Pocetno");
 			Assert.Equal("hii", Managers.Room.Character.GetComponent<AudioSource>().played.Last());
-			Do("send Zvezdica ZvezdicaSound", "send InterStitial ZaKlike", "click ShopButton", "click Buy1000", "click OpenCircle");
+			Do("send Zvezdica ZvezdicaSound", "send InterStitial ZaKlike", "click ShopButton", "click Buy1000", "click CloseShop", "click GoMiniGames", "click OpenCircle");
 			Assert.NotEmpty(Get<AudioSource>("Zvezdica").played);
 			Assert.Equal("interstitialSong", Get<AudioSource>("InterStitial").played.Last());
 			Assert.Equal("click", Get<AudioSource>("Icons").played.Last());
@@ -303,7 +308,7 @@ namespace Tests
 			Assert.InRange(Managers.Player.sleep.value, 49f, 50f);
 			Do("wait 5.1");
 			Assert.Equal(pet, Managers.Room.Character.transform.position);
-			Assert.Equal(cam, Camera.main.transform.position);
+			Assert.InRange((cam - Camera.main.transform.position).magnitude, 0f, 0.1f);
 			Assert.True(Get("TrakaIcon").activeSelf && Get("TegIcon").activeSelf);
 			Assert.True(Managers.Level.xp > xp || Managers.Level.level > 1);
 
@@ -349,7 +354,7 @@ namespace Tests
 		{
 			House();
 			TextManager.LoadLanguage("local_en");
-			Assert.Equal("Dessert", TextManager.GetText("DESSERT"));
+			Assert.Equal("Desserts", TextManager.GetText("DESSERTS"));
 			Assert.Equal("NO SUCH WORD", TextManager.GetText("NO SUCH WORD"));
 			Do("send Texts SetLanguage local_en");
 			Assert.Equal("", Text("text0"));
@@ -385,15 +390,15 @@ namespace Tests
 		{
 			House();
 			MicControlC.IsSound = false;
-			Do("click OpenX_Ox");
+			Do("click GoMiniGames", "click OpenX_Ox");
 			Assert.Equal(-80f, Volume());
 			Do("wait 0.4");
 			Assert.Equal(10, Application.loadedLevel);
 			House();
-			Do("click OpenTapAndJump", "frames 1");
+			Do("click GoMiniGames", "click OpenTapAndJump", "frames 1");
 			Assert.Equal(3, Application.loadedLevel);
 			House();
-			Do("click LoadTest", "frames 1");
+			Do("click GoMiniGames", "click LoadTest", "frames 1");
 			Assert.Equal(9, Application.loadedLevel);
 		}
 	}

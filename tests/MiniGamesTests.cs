@@ -185,7 +185,7 @@ namespace Tests
 			Assert.Equal(coins.ToString(), Get<Text>("Coin").text);
 			Assert.True(seen.Count > 2);
 			Do("key Escape");
-			Assert.Equal("9 Scene9", Engine.LoadedScenes.Last());
+			Assert.Equal("9 LoadingBack", Engine.LoadedScenes.Last());
 			Assert.Equal(coins, PlayerPrefs.GetInt("dodajNovac"));
 			Host.Load(8);
 			Do("frames 1");

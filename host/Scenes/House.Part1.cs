@@ -22,10 +22,6 @@ namespace Start
 			var level = mgr.GetComponent<LevelManager>();
 			var ui = mgr.GetComponent<Ui>();
 
-			// Panels the core leaves to the parts; the touch and tap checks need them closed.
-			if (Room.NapitakSpavanje == null) Room.NapitakSpavanje = Hidden("NapitakSpavanje", Canvas);
-			var arrangement = mgr.GetComponent<ArrangementManager>();
-			if (arrangement.BuyNowPanel == null) arrangement.BuyNowPanel = Hidden("BuyNowPanel", Canvas);
 
 			// ---- 2 age gate: shown until an age is saved; years, arrows, OK, a vertical drag ----
 			var age = mgr.GetComponent<AgeGenerator>();
@@ -151,7 +147,6 @@ namespace Start
 			});
 
 			// ---- 8 supermarket: categories, price and restore tags, the cart, the video offer ----
-			shelf.foodTypes = new[] { "desserts", "fruits", "vegetables", "meals", "drinks", "dairy", "potions" };
 			var f = typeof(FoodShelfManager);
 			for (int r = 1; r <= 3; r++)
 				for (int c = 1; c <= 3; c++)
@@ -199,8 +194,6 @@ namespace Start
 				m.MeckaMala = new Vector3(0.8f, 0.8f, 0.8f); m.MackaVelia = Vector3.one;
 				m.MackaPozicijaMala = new Vector3(0, -0.2f, 0); m.mackaPozicijaVelika = Vector3.zero;
 			});
-			var panda = Box("Panda", LivingRoom, -5.5f, -3, 1, 1, -1);
-			panda.With<PandaSmrdi>(p => { p.MusicLive = panda.AddComponent<AudioSource>(); p.Anim_1 = Clip("Anim_1"); p._anim = panda.AddComponent<Animator>(); });
 		}
 
 		/// <summary>A room's pan object with the empty target it returns to when idle.</summary>

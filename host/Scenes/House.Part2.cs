@@ -108,7 +108,7 @@ namespace Start
 			tus.SetActive(false);
 			Room.Tus = tus;
 
-			var zavesa = Box("Zavesa", WC, -3, -2.6f, 0.8f, 1.2f, -2);
+			var zavesa = Box("TusZavesa", WC, -3, -2.6f, 0.8f, 1.2f, -2);
 			zavesa.AddComponent<Animator>();
 			zavesa.With<DragObject>(d => d._audioSrc = zavesa.AddComponent<AudioSource>());
 
@@ -260,7 +260,9 @@ namespace Start
 			var closer = Managers.GetComponent<closewarderobeandarangmant>();
 			Func<GameObject, string, string, string, bool, InstantiateItems> item = (room, name, level0, level1, texture) =>
 			{
-				var go = Obj(name, room, 0, 0, 2);
+				// the kitchen table is the one the plates stand on (Part1), if it is there
+				var found = room.transform.Find(name);
+				var go = found != null ? found.gameObject : Obj(name, room, 0, 0, 2);
 				go.tag = "item-container";
 				return go.With<InstantiateItems>(i =>
 				{

@@ -17,17 +17,12 @@ namespace Start
 		static partial void Part3()
 		{
 			var ui = Managers.GetComponent<Ui>();
-			var level = Managers.GetComponent<LevelManager>();
-			var arrangement = Managers.GetComponent<ArrangementManager>();
 
 			// One mixer for every script that sets "MasterVolume"; the panels a toy's tap checks start hidden.
-			if (Room.mixer == null) Room.mixer = new AudioMixer { name = "MainMixer" };
+			if (Room.mixer == null) Room.mixer = new AudioMixer { name = "Mixer" };
 			var mixer = Room.mixer;
 			var age = Managers.GetComponent<AgeGenerator>();
 			if (age.mixer == null) age.mixer = mixer;
-			if (Room.NapitakSpavanje == null) Room.NapitakSpavanje = Hidden("NapitakSpavanje", Canvas);
-			if (level.levelUpCanvas == null) level.levelUpCanvas = Hidden("LevelUpCanvas", Canvas);
-			if (arrangement.BuyNowPanel == null) arrangement.BuyNowPanel = Hidden("BuyNowPanel", Canvas);
 			if (Room.Baner == null) Room.Baner = UI("Baner", Canvas).AddComponent<Animator>();
 			Room.Baner.gameObject.AddComponent<sakrijvidi>();
 			if (Room.Boing == null) Room.Boing = Clip("Boing");
@@ -77,8 +72,6 @@ namespace Start
 			}
 			ui.PareKupioText = Label("PareKupioText", Room.PareKupio);
 			Button("ClosePareKupio", Room.PareKupio, ui.Close1);
-			ui.LoaderPanel = UI("LoaderPanel", Canvas);
-			ui.LoaderPanel.SetActive(false);
 		}
 
 		static void BuyButton(string method, GameObject parent, UISoundPlayer uiSound)

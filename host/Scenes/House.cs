@@ -106,7 +106,7 @@ namespace Start
 			inventory.DrugiText = inventory.foodContainers[1].count;
 			inventory.TreciText = inventory.foodContainers[2].count;
 
-			shelf.foodTypes = new[] { "dessert", "fruit", "vegetables", "fast-food", "drinks", "dairy", "potions" };
+			shelf.foodTypes = new[] { "desserts", "fruits", "vegetables", "meals", "drinks", "dairy", "potions" };
 			shelf.foodShelf1 = ShelfRow(1); shelf.foodShelf2 = ShelfRow(2); shelf.foodShelf3 = ShelfRow(3);
 			shelf.foodContainers = new GameObject[12];
 			for (int i = 0; i < shelf.foodContainers.Length; i++)
