@@ -141,6 +141,21 @@ public class RoomManager : MonoBehaviour, IGameManager {
 		Managers.Coin.AddCoins(VideoNagrada);
 	}
 
+	/// <summary>
+	/// The button of the panel shown after the sleep-potion video: the potion fills the sleep
+	/// meter, the sound the video muted comes back, and the pet returns to the room.
+	/// </summary>
+	public void NapitakOdgledan() {
+		odgledaoNapitakSpavanje.SetActive(false);
+		Managers.Player.sleep.value = 100;
+		Managers.Player.sleep.slid.value = Managers.Player.sleep.value;
+		Managers.Player.sleep.SetPercentageText();
+		if (MicControlC.IsSound) mixer.SetFloat("MasterVolume", -3.9f);
+		if (livingRoom.activeInHierarchy) goToLivingRoom();
+		else goToBedRoom();
+		PlayerPrefs.Save();
+	}
+
 	/// <summary>Removes the sleep "Z" effects (objects carrying destroyz).</summary>
 	public void DestroyZEf() {
 		foreach (destroyz z in FindObjectsOfType<destroyz>()) {

@@ -129,7 +129,9 @@ namespace Tests
 			Do("send Ads IzAS_OdgledaoVideo zaSpavanje", "frames 1");
 			Assert.True(Managers.Room.odgledaoNapitakSpavanje.activeSelf);
 			Assert.Equal(Managers.Room.PausePosition, Managers.Room.Character.transform.position);
+			Sleep.value = 30f;
 			Do("click NapitakOdgledaoOK");
+			Assert.Equal(100f, Sleep.value);   // the watched video gives the potion
 			Assert.False(Managers.Room.odgledaoNapitakSpavanje.activeSelf);
 			Assert.Equal(Managers.Room.CharacterBedRoomPostion, Managers.Room.Character.transform.position);
 		}

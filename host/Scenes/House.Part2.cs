@@ -168,9 +168,7 @@ namespace Start
 			Button("NapitakVideo", popup, () => napitak.Yes());
 			Button("NapitakNe", popup, () => napitak.No());
 			// After the watched video adsUnity shows this notice; its button closes it back to the room.
-			var odgledao = Room.odgledaoNapitakSpavanje.AddComponent<NapitakSpavanje>();
-			odgledao.Napitak1 = Room.odgledaoNapitakSpavanje;
-			Button("NapitakOdgledaoOK", Room.odgledaoNapitakSpavanje, () => odgledao.No());
+			Button("NapitakOdgledaoOK", Room.odgledaoNapitakSpavanje, Room.NapitakOdgledan);
 			arrangement.NAPITCI = Obj("NAPITCI", Canvas);
 		}
 
