@@ -85,28 +85,8 @@ namespace Start
 		{
 			Object.DestroyImmediate(Room.Gift);
 			Object.DestroyImmediate(Room.Gift2);
-			var chest = Box("LivingChest", LivingRoom, -3.5f, -3.5f);
-			chest.SetActive(false);
-			Room.Gift = chest;
-			chest.With<Gift>(g =>
-			{
-				g.Kocka = chest.GetComponent<BoxCollider>();
-				g.Gift1 = UI("GiftPopup", Canvas);
-				g.Gift1.SetActive(false);
-				Button("GiftNo", g.Gift1, g.NoPress);
-				Button("GiftVideo", g.Gift1, g.ShowVideo1);
-			});
-			var chest1 = Box("Chest1", BedRoom, -4f, -3f);
-			chest1.SetActive(false);
-			Room.Gift2 = chest1;
-			chest1.With<Gift12>(g =>
-			{
-				g.Kocka = chest1.GetComponent<BoxCollider>();
-				g.Gift1 = UI("Gift2Popup", Canvas);
-				g.Gift1.SetActive(false);
-				Button("Gift2No", g.Gift1, g.NoPress);
-				Button("Gift2Video", g.Gift1, g.ShowVideo1);
-			});
+			Room.Gift = Chest<Gift>("LivingChest", LivingRoom, -3.5f, -3.5f, "Gift", (g, chest, popup) => { g.Kocka = chest; g.Gift1 = popup; return new System.Action[] { g.NoPress, g.ShowVideo1 }; });
+			Room.Gift2 = Chest<Gift12>("Chest1", BedRoom, -4f, -3f, "Gift2", (g, chest, popup) => { g.Kocka = chest; g.Gift1 = popup; return new System.Action[] { g.NoPress, g.ShowVideo1 }; });
 			var hrana = Room.PanelHranaWatch.AddComponent<watchvideohrana>();
 			Button("HranaWatchVideo", Room.PanelHranaWatch, hrana.WatchVideo);
 			var reklama = Button("ReklamaIcons", icons, null).AddComponent<ReklamaIcons>();
@@ -276,6 +256,22 @@ namespace Start
 			var t = MiniGamesRoom.With<test>();
 			Button("OpenTest", MiniGamesRoom, t.OpenTest);
 			Button("LoadTest", MiniGamesRoom, t.LoadTest);
+		}
+
+		/// <summary>A hidden gift chest in a room, its popup on the canvas with the No and Video buttons.</summary>
+		static GameObject Chest<T>(string name, GameObject room, float x, float y, string popupName, System.Func<T, BoxCollider, GameObject, System.Action[]> link) where T : Component
+		{
+			var chest = Box(name, room, x, y);
+			chest.SetActive(false);
+			chest.With<T>(g =>
+			{
+				var popup = UI(popupName + "Popup", Canvas);
+				popup.SetActive(false);
+				var actions = link(g, chest.GetComponent<BoxCollider>(), popup);
+				Button(popupName + "No", popup, actions[0]);
+				Button(popupName + "Video", popup, actions[1]);
+			});
+			return chest;
 		}
 	}
 }

@@ -206,32 +206,24 @@ namespace UnityEngine
 
 		internal static void Step()
 		{
-			var cs = Colliders().ToArray();
+			touching3 = Triggers(Colliders().ToArray(), c => c.isTrigger, (a, b) => a.Overlaps(b), touching3, "");
+			touching2 = Triggers(Colliders2D().ToArray(), c => c.isTrigger, (a, b) => a.Overlaps(b), touching2, "2D");
+		}
+		/// <summary>Enter, Stay and Exit messages for the pairs that overlap now, one of them a trigger; gives the pairs touching now.</summary>
+		static HashSet<long> Triggers<T>(T[] cs, Func<T, bool> trigger, Func<T, T, bool> overlaps, HashSet<long> before, string suffix) where T : Component
+		{
 			var now = new HashSet<long>();
 			for (int i = 0; i < cs.Length; i++)
 				for (int j = i + 1; j < cs.Length; j++)
 				{
-					if (!(cs[i].isTrigger || cs[j].isTrigger) || cs[i].gameObject == cs[j].gameObject || !cs[i].Overlaps(cs[j])) continue;
+					if (!(trigger(cs[i]) || trigger(cs[j])) || cs[i].gameObject == cs[j].gameObject || !overlaps(cs[i], cs[j])) continue;
 					long key = Key(cs[i], cs[j]);
 					now.Add(key);
-					string m = touching3.Contains(key) ? "OnTriggerStay" : "OnTriggerEnter";
+					string m = (before.Contains(key) ? "OnTriggerStay" : "OnTriggerEnter") + suffix;
 					Send(cs[i].gameObject, m, cs[j]); Send(cs[j].gameObject, m, cs[i]);
 				}
-			Exits(touching3, now, "OnTriggerExit");
-			touching3 = now;
-			var ds = Colliders2D().ToArray();
-			var now2 = new HashSet<long>();
-			for (int i = 0; i < ds.Length; i++)
-				for (int j = i + 1; j < ds.Length; j++)
-				{
-					if (!(ds[i].isTrigger || ds[j].isTrigger) || ds[i].gameObject == ds[j].gameObject || !ds[i].Overlaps(ds[j])) continue;
-					long key = Key(ds[i], ds[j]);
-					now2.Add(key);
-					string m = touching2.Contains(key) ? "OnTriggerStay2D" : "OnTriggerEnter2D";
-					Send(ds[i].gameObject, m, ds[j]); Send(ds[j].gameObject, m, ds[i]);
-				}
-			Exits(touching2, now2, "OnTriggerExit2D");
-			touching2 = now2;
+			Exits(before, now, "OnTriggerExit" + suffix);
+			return now;
 		}
 		static readonly Dictionary<long, Component[]> pairs = new Dictionary<long, Component[]>();
 		static long Key(Component a, Component b)
