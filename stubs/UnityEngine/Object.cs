@@ -49,7 +49,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				if (type.IsAssignableFrom(typeof(GameObject))) all.Add(go);
 				foreach (var c in go.components)
-					if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) all.Add(c);
+					if (type.IsInstanceOfType(c) && !c.destroyed) all.Add(c);
 			}
 			return all.ToArray();
 		}
