@@ -11,7 +11,6 @@ namespace Tests
 	public class ClocksTests : Play
 	{
 		static LevelControl Control { get { return Get<LevelControl>("LevelControl"); } }
-		static string Text(string name) { return Get<Text>(name).text; }
 
 		/// <summary>Waits, as a player watches, until the current clock's hand points along dir.</summary>
 		static void Aim(Func<Vector3, Vector3> dir)

@@ -17,11 +17,6 @@ namespace Tests
 			adsUnity.IMA_rewardVideo = false; global::Play.NeSwipe = false; EatFood.TutorijalKupio = false;
 		}
 
-		static int Now(int secondsAgo = 0)
-		{
-			var n = DateTime.Now.AddSeconds(-secondsAgo);
-			return n.Second + n.Minute * 60 + n.Hour * 3600 + n.Day * 86400;
-		}
 		static void Pref(string key, int value) { if (!PlayerPrefs.HasKey(key)) PlayerPrefs.SetInt(key, value); }
 		static void Pref(string key, float value) { if (!PlayerPrefs.HasKey(key)) PlayerPrefs.SetFloat(key, value); }
 
@@ -38,7 +33,6 @@ namespace Tests
 		}
 		static float CameraX { get { return Camera.main.transform.position.x; } }
 		static Animator Anim { get { return Managers.Player.anim; } }
-		static string Text(string name) { var t = Get(name); return t.GetComponent<Text>() != null ? t.GetComponent<Text>().text : t.GetComponent<TextMesh>().text; }
 
 		// ---- job 2 ----
 		[Fact]

@@ -21,8 +21,7 @@ namespace Tests
 			PlayerPrefs.SetFloat("sleepValue", sleep);
 			PlayerPrefs.SetFloat("eatValue", 60);
 			PlayerPrefs.SetFloat("playValue", 60);
-			var now = System.DateTime.Now;
-			PlayerPrefs.SetInt("timeOnSave", now.Second + now.Minute * 60 + now.Hour * 3600 + now.Day * 86400);
+			PlayerPrefs.SetInt("timeOnSave", Now());
 			Soap.KOlkoBalonceta = 0;
 			ArrangementManager.skidaPare = true;
 			adsUnity.IMA_rewardVideo = false;

@@ -18,15 +18,13 @@ namespace Tests
 			PlayerPrefs.SetInt("ageKolko", 20);
 			if (!PlayerPrefs.HasKey("sleepValue")) PlayerPrefs.SetFloat("sleepValue", 80f);
 			if (!PlayerPrefs.HasKey("isAwake")) PlayerPrefs.SetInt("isAwake", 1);
-			var now = System.DateTime.Now;
-			if (!PlayerPrefs.HasKey("timeOnSave")) PlayerPrefs.SetInt("timeOnSave", now.Second + now.Minute * 60 + now.Hour * 3600 + now.Day * 86400);
+			if (!PlayerPrefs.HasKey("timeOnSave")) PlayerPrefs.SetInt("timeOnSave", Now());
 			AndroidJavaObject.Calls.Clear();
 			adsUnity.No_ads = 0;
 			Host.Load(1);
 			Start.Host.Do("wait 1");
 		}
 		static float Volume() { float v; Managers.Room.mixer.GetFloat("MasterVolume", out v); return v; }
-		static string Text(string name) { return Get<Text>(name).text; }
 
 		[Fact]
 		public void ShopOpensHidesThePetsCollidersAsksTheStoreUnpaidAndClosesBack()
@@ -291,8 +289,7 @@ namespace Tests
 		[Fact]
 		public void GymRunGivesXpAndComesBackWhileATiredPetGetsThePotionHint()
 		{
-			var now = System.DateTime.Now;
-			PlayerPrefs.SetInt("timeOnSave", now.Second + now.Minute * 60 + now.Hour * 3600 + now.Day * 86400);
+			PlayerPrefs.SetInt("timeOnSave", Now());
 			PlayerPrefs.SetFloat("playValue", 50f);
 			House();
 			Managers.Player.sleep.value = 80; Managers.Player.eat.value = 80;

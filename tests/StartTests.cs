@@ -12,8 +12,7 @@ namespace Tests
 			PlayerPrefs.SetInt("coins", 321);
 			PlayerPrefs.SetInt("firstLaunch", 1);
 			PlayerPrefs.SetFloat("eatValue", 77f);
-			var now = System.DateTime.Now;
-			PlayerPrefs.SetInt("timeOnSave", now.Second + now.Minute * 60 + now.Hour * 3600 + now.Day * 86400);
+			PlayerPrefs.SetInt("timeOnSave", Now());
 			PlayerPrefs.SetString("lastRoom", "BedRoom");
 			PlayerPrefs.Save();
 
