@@ -146,11 +146,8 @@ namespace Tests
 		/// <summary>Opens the colouring book, waits for its version check to be answered and picks picture 5.</summary>
 		static void OpenPackPicture(Server server)
 		{
-			int asked = server.Requests.FindAll(p => p == VersionPath).Count;
 			Host.Load(Coloring.Index);
-			for (int i = 0; i < 50 && server.Requests.FindAll(p => p == VersionPath).Count == asked; i++) Do("wait 0.1");
-			Do("wait 0.5", "click Picture5");
-			for (int i = 0; i < 50 && !Get("Quad").activeSelf; i++) Do("wait 0.2");
+			Do("wait 0.5", "click Picture5", "wait 1");
 			Assert.True(Get("Quad").activeSelf, "the pack picture opens");
 		}
 

@@ -47,8 +47,8 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>A frame of the stand-in takes no real time: a request still under way is given up to one frame's length (Time.step) of real time each time it is polled.</summary>
-		bool Done() { return task.IsCompleted || ((IAsyncResult)task).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(Time.step)); }
+		/// <summary>A frame of the stand-in takes no real time: a request still under way is finished (or has failed, at the latest by the client's timeout) before the frame goes on, so the outcome does not hang on the machine's speed.</summary>
+		bool Done() { ((IAsyncResult)task).AsyncWaitHandle.WaitOne(); return true; }
 		public bool isDone { get { return Done(); } }
 		public float progress { get { return Done() ? 1f : 0.5f; } }
 		public override bool keepWaiting { get { return !Done(); } }
