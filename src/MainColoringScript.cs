@@ -45,6 +45,48 @@ public class MainColoringScript : MonoBehaviour
         }
     }
 
+    void Update()
+    {
+        // Escape leaves the open picture, or from the picture selection goes back to the house.
+        if (Input.GetKeyDown(KeyCode.Escape))
+        {
+            if (coloringMenu.activeSelf)
+            {
+                Back();
+            }
+            else
+            {
+                Application.LoadLevel(9);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Leaves the open picture: saves it under the name Painter reads, the picture's ID,
+    /// "coloringPictureedit", editID and ".png" (a new editID when it is a copy, continueOn false),
+    /// adds its artwork child and shows the picture selection.
+    /// </summary>
+    public void Back()
+    {
+        gameOn = false;
+        if (!continueOn)
+        {
+            editID = 0;
+            while (File.Exists(Application.persistentDataPath + "/" + picBeingUsed + "coloringPictureedit" + editID + ".png")) editID++;
+            continueOn = true;
+        }
+        string name = picBeingUsed + "coloringPictureedit" + editID;
+        File.WriteAllBytes(Application.persistentDataPath + "/" + name + ".png", Painter.baseTex.EncodeToPNG());
+        if (artworkgParent.Find(name) == null)
+        {
+            new GameObject(name).transform.SetParent(artworkgParent, false);
+        }
+        FindObjectOfType<Painter>().Quad.SetActive(false);
+        coloringMenu.SetActive(false);
+        selectPictureMenu.SetActive(true);
+        navigationMenu.SetActive(true);
+    }
+
     public void _PaintAudio()
     {
         effectsAudioSource.PlayOneShot(paintAudio);

@@ -104,6 +104,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void LeavingAPictureSavesItsPaintWhichComesBackAfterARestart()
+		{
+			Host.Load(Coloring.Index);
+			Do("wait 0.1", "click Picture1", "wait 0.3", "click Color5", "tap " + At(100, 100));
+			Do("click Brush", "click Color7", "drag " + At(50, 300) + " " + At(400, 300));
+			var painted = Painter.baseTex.GetPixels32();
+			Do("key Escape");
+			Assert.True(Get("SelectPictureMenu").activeSelf && !Get("ColoringMenu").activeSelf && !Get("Quad").activeSelf);
+			Assert.NotNull(Host.Find("Content/1coloringPictureedit0"));
+			Do("click Picture1", "wait 0.3");
+			Assert.Equal(painted, Painter.baseTex.GetPixels32());
+			Do("click Back", "key Escape", "frames 1");
+			Assert.Equal(9, Application.loadedLevel);
+
+			Host.Setup(Data);
+			Host.Load(Coloring.Index);
+			Do("wait 0.1", "click Picture1", "wait 0.3");
+			Assert.Equal(painted, Painter.baseTex.GetPixels32());
+		}
+
+		[Fact]
 		public void PackIsFetchedKeptAndFetchedAgainWhenItsVersionGrows()
 		{
 			using (var server = new Server())

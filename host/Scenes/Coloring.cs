@@ -7,7 +7,7 @@ namespace Start
 	/// <summary>
 	/// Scene 13, the colouring book (cam_scroll2 opens it from the armchair "fotelja1"). The picture
 	/// menu (Picture1..Picture9; above 3 from the downloaded pack), and the colouring menu: tools
-	/// Bucket, Spray, Marker, Brush, Pattern, Eraser, Clear; colours Color0..Color99 in ten grids;
+	/// Bucket, Spray, Marker, Brush, Pattern, Eraser, Clear, Back; colours Color0..Color99 in ten grids;
 	/// patterns Pattern0..Pattern10; the colour slider. Pictures and patterns are blank placeholders.
 	/// </summary>
 	public static class Coloring
@@ -77,6 +77,7 @@ namespace Start
 			Button("Pattern", menu, painter.SetTexture);
 			Button("Eraser", menu, painter.SetEreaser);
 			Button("Clear", menu, painter.Clear);
+			Button("Back", menu, main.Back);
 			painter.bottomPanel = UI("BottomPanel", menu);
 			painter.markers = new Image[100];
 			for (int g = 0; g < 10; g++)

@@ -134,6 +134,21 @@ namespace UnityEngine
 			}
 			catch (Exception) { return false; }
 		}
+		/// <summary>The texture as PNG bytes, RGBA, its top row first (StbImageWriteSharp).</summary>
+		public byte[] EncodeToPNG()
+		{
+			var data = new byte[width * height * 4];
+			for (int y = 0; y < height; y++)
+				for (int x = 0; x < width; x++)
+				{
+					Color32 c = pixels[y * width + x];
+					int i = ((height - 1 - y) * width + x) * 4;
+					data[i] = c.r; data[i + 1] = c.g; data[i + 2] = c.b; data[i + 3] = c.a;
+				}
+			var png = new System.IO.MemoryStream();
+			new StbImageWriteSharp.ImageWriter().WritePng(data, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, png);
+			return png.ToArray();
+		}
 	}
 	public class Sprite : Object
 	{
