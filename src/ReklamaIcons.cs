@@ -24,4 +24,13 @@ public class ReklamaIcons : MonoBehaviour
         Managers.Room.InterStitial.SetActive(true);
     
     }
+
+    /// <summary>
+    /// The close button of the interstitial panel: hides it and shows the banner again.
+    /// </summary>
+    public void ZatvoriReklamu()
+    {
+        Managers.Room.InterStitial.SetActive(false);
+        adsUnity.ShowBanner();
+    }
 }

@@ -142,6 +142,23 @@ public class RoomManager : MonoBehaviour, IGameManager {
 	}
 
 	/// <summary>
+	/// The button of the panel after the gift video: the sound the video muted comes back and the
+	/// pet returns to the room from the place the video parked it.
+	/// </summary>
+	public void ZatvoriOdgledaoVideo() {
+		OdgledaoVideoPanel.SetActive(false);
+		if (MicControlC.IsSound) mixer.SetFloat("MasterVolume", -3.9f);
+		if (livingRoom.activeInHierarchy) goToLivingRoom();
+		else goToBedRoom();
+	}
+
+	/// <summary>The button of the panel after the food video: the pet returns to its place in the kitchen.</summary>
+	public void ZatvoriHvala() {
+		PanelThanks.SetActive(false);
+		goToKitchen();
+	}
+
+	/// <summary>
 	/// The button of the panel shown after the sleep-potion video: the potion fills the sleep
 	/// meter, the sound the video muted comes back, and the pet returns to the room.
 	/// </summary>

@@ -101,9 +101,11 @@ namespace Tests
 			House();
 			Application.isEditor = false;
 			adsUnity.ShowInterstitial("KsilofonOpenLok");
-			adsUnity.HideBanner();
-			Do("wait 15");
-			foreach (var call in new[] { "Eclipse_Reklame(KsilofonOpenLok)", "HideBanner()", "ImaLiVideoReward()" }) Assert.Contains(call, AndroidJavaObject.Calls);
+			Do("click ReklamaIcons");
+			Assert.True(Managers.Room.InterStitial.activeSelf);
+			Do("click ZatvoriReklamu", "wait 15");
+			Assert.False(Managers.Room.InterStitial.activeSelf);
+			foreach (var call in new[] { "Eclipse_Reklame(KsilofonOpenLok)", "HideBanner()", "ShowBanner()", "ImaLiVideoReward()" }) Assert.Contains(call, AndroidJavaObject.Calls);
 			Assert.False(Managers.Room.Gift.activeSelf);
 			Do("send Ads IzAS_statusRewardVideo 1");
 			Assert.True(adsUnity.IMA_rewardVideo && Managers.Room.Gift.activeSelf && Managers.Room.Gift2.activeSelf);
@@ -119,6 +121,10 @@ namespace Tests
 			Assert.False(Managers.Room.Gift.activeSelf);
 			Assert.Equal(60, Managers.Coin.value);
 			Assert.Equal(60, PlayerPrefs.GetInt("coins"));
+			Do("click OdgledaoVideoOK");
+			Assert.False(Managers.Room.OdgledaoVideoPanel.activeSelf);
+			Assert.Equal(Managers.Room.CharacterLivingRoomPostion, Managers.Room.Character.transform.position);
+			Assert.Equal(-3.9f, Volume());
 			Assert.Empty(Engine.Errors);
 		}
 
@@ -152,6 +158,9 @@ namespace Tests
 			Do("send Ads IzAS_OdgledaoVideo HranaDiamanti");
 			Assert.True(Managers.Room.PanelThanks.activeSelf && Managers.Room.Kitchen.activeSelf);
 			Assert.Equal("food-desserts-1-Cake", Managers.Inventory.foodContainers[0].container.GetComponent<Renderer>().material.mainTexture.name);
+			Do("click HvalaOK");
+			Assert.False(Managers.Room.PanelThanks.activeSelf);
+			Assert.Equal(Managers.Room.CharacterKitchenPostion, Managers.Room.Character.transform.position);
 
 			var items = Build.Hidden("Items").AddComponent<InstantiateItems>();
 			items._items = new System.Collections.Generic.List<Item> { new Item("hat7", "Hat", 1, 10, false, false) };

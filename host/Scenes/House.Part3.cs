@@ -80,7 +80,7 @@ namespace Start
 			Button(method, parent, () => { uiSound.PlayConfirmationSound(); m.Invoke(adsUnity.Instance, null); });
 		}
 
-		/// <summary>Job 16: the gift chests (living room, bedroom) shown when a video is ready, their popups, the video offer for food and the interstitial panel's icons.</summary>
+		/// <summary>Job 16: the gift chests (living room, bedroom) shown when a video is ready, their popups, the video offer for food, the interstitial panel's icons, and the close buttons of the interstitial and of the panels after a watched video.</summary>
 		static void GiftsPart(GameObject icons)
 		{
 			Object.DestroyImmediate(Room.Gift);
@@ -91,6 +91,9 @@ namespace Start
 			Button("HranaWatchVideo", Room.PanelHranaWatch, hrana.WatchVideo);
 			var reklama = Button("ReklamaIcons", icons, null).AddComponent<ReklamaIcons>();
 			reklama.GetComponent<Button>().onClick.AddListener(reklama.OpenReklama);
+			Button("ZatvoriReklamu", Room.InterStitial, reklama.ZatvoriReklamu);
+			Button("OdgledaoVideoOK", Room.OdgledaoVideoPanel, Room.ZatvoriOdgledaoVideo);
+			Button("HvalaOK", Room.PanelThanks, Room.ZatvoriHvala);
 			Room.InterStitial.With<zainter>(z => { z.Zvuk = z.gameObject.AddComponent<AudioSource>(); z.Pesma = Clip("interstitialSong"); });
 		}
 
