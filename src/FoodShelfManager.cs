@@ -184,8 +184,8 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
                         foodShelf1[_shelf1Cnt].GetComponent<MeshRenderer>().enabled = true;
                         foodShelf1[_shelf1Cnt].GetComponent<BuyFood>().food = new Food(_food[i].ID, _food[i].Title, _food[i].LevelUnlock, _food[i].Price, _food[i].Restors, _food[i].Shelf);
                         // Only the last item placed on each shelf sets its price and restore
-                        // value, so every label on a shelf shows that one item's numbers; items on
-                        // one shelf are assumed to share them.
+                        // value, so every restore label on a shelf shows that one item's number;
+                        // items on one shelf are assumed to share them.
                         _shelf1Price = _food[i].Price;
                         _shelf1Restors = _food[i].Restors;
                         _shelf1Cnt++;
@@ -386,6 +386,13 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
         shelf3Restors1.text = "+" + _shelf3Restors + "%";
         shelf3Restors2.text = "+" + _shelf3Restors + "%"; ;
         shelf3Restors3.text = "+" + _shelf3Restors + "%"; ;
+        // Each price label shows the price of the food its slot sells, the one buying takes.
+        TextMesh[] cene = { shelf1Price1, shelf1Price2, shelf1Price3, shelf2Price1, shelf2Price2, shelf2Price3, shelf3Price1, shelf3Price2, shelf3Price3 };
+        for (int a = 0; a < cene.Length; a++)
+        {
+            GameObject[] polica = a < 3 ? foodShelf1 : a < 6 ? foodShelf2 : foodShelf3;
+            cene[a].text = polica[a % 3].GetComponent<BuyFood>().food.Price.ToString();
+        }
     }
 
     public void goToShleft1()
@@ -508,8 +515,6 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
         Novcici[6].sprite = Managers.Arrangement.Coin;
         Novcici[7].sprite = Managers.Arrangement.Coin;
         Novcici[8].sprite = Managers.Arrangement.Coin;
-        // No price labels are set for this category, so they keep whatever an earlier category
-        // wrote.
         AddFood(_foodTypeIndex);
     }
 
@@ -577,6 +582,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
         P3Slika1.SetActive(true);
         P3Slika2.SetActive(true);
         P3Slika3.SetActive(true);
+        AddFood(_foodTypeIndex);
         shelf1Price1.text = "6";
         shelf1Price2.text = _shelf1Price.ToString();
         shelf1Price3.text = _shelf1Price.ToString();
@@ -595,7 +601,6 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
         Novcici[6].sprite = Managers.Arrangement.Coin;
         Novcici[7].sprite = Managers.Arrangement.Coin;
         Novcici[8].sprite = Managers.Arrangement.Coin;
-        AddFood(_foodTypeIndex);
     }
 
     public void goToShleft6()

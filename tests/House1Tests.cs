@@ -316,9 +316,14 @@ namespace Tests
 			Assert.Equal("1", Text("PlateCount2"));
 			Do("click GoSupermarket", "click ShelfNext");
 			Assert.Equal("Fruits", Text("FoodType"));
+			Assert.Equal("2", Text("ShelfPrice1_1"));
 			Do("click Kategorije", "click Kategorija7", "wait 0.5");
 			Assert.Equal("Potions", Text("FoodType"));
 			Assert.False(Get("ShelfPrice1_1").activeSelf);
+			Do("click Kategorije", "click Kategorija5");
+			Assert.Equal(new[] { "6", "5", "8" }, new[] { "1_1", "1_2", "2_1" }.Select(s => Text("ShelfPrice" + s)));
+			Do("click Kategorije", "click Kategorija3");
+			Assert.Equal("5", Text("ShelfPrice1_1"));
 			Assert.Empty(Engine.Errors);
 		}
 
