@@ -5,8 +5,8 @@ using LitJson;
 
 /// <summary>
 /// Managers.Level: the pet's level and XP. Care actions add XP; when it reaches the current level's
-/// Xp the level rises, the level-up popup shows, its coins are paid, and the rooms and the
-/// wardrobe get a "new items" notice for what the new level unlocks. Levels come from
+/// Xp the level rises, the level-up popup shows, its coins are paid, and the rooms, their pickers
+/// and the wardrobe get a "new items" notice for what the new level unlocks. Levels come from
 /// Resources/levels.json; level and XP are saved.
 /// </summary>
 public class LevelManager : MonoBehaviour, IGameManager {
@@ -58,9 +58,9 @@ public class LevelManager : MonoBehaviour, IGameManager {
 		levelUpCanvas.SetActive(true);
 		Managers.Coin.AddCoins(_levels[level - 1].Coins);
 
-		StvariKujna += NewItems("kitchen", "sto", "zid", "pod", "prozori");
-		StvariSpavaca += NewItems("bedroom", "krevet", "zid");
-		Garderoba += NewItems("wardrobe", "clothes", "fur", "maska", "hats", "glasses", "spiner");
+		StvariKujna += NewItems("kitchen", new[] { "sto", "zid", "pod", "prozori" }, StoKujna, ZidKujna, PodKujna, ProzoriKujna);
+		StvariSpavaca += NewItems("bedroom", new[] { "krevet", "zid" }, krevetBed, ZidBed);
+		Garderoba += NewItems("wardrobe", new[] { "clothes", "fur", "maska", "hats", "glasses", "spiner" });
 		KujnaCetka.SetActive(StvariKujna > 0);
 		SpavacaCetka.SetActive(StvariSpavaca > 0);
 		WarderobeIcon.SetActive(Garderoba > 0);
@@ -72,11 +72,14 @@ public class LevelManager : MonoBehaviour, IGameManager {
 		PoceoLevel = false;
 	}
 
-	private int NewItems(string level0, params string[] categories) {
+	/// <summary>Counts the items the new level unlocks; a category's picker marker (when given) shows if it has any.</summary>
+	private int NewItems(string level0, string[] categories, params GameObject[] markers) {
 		int count = 0;
-		foreach (string category in categories) {
-			foreach (Item item in Managers.Database.GetItemList(level0, category)) {
-				if (item.LevelUnlock == level) count++;
+		for (int i = 0; i < categories.Length; i++) {
+			foreach (Item item in Managers.Database.GetItemList(level0, categories[i])) {
+				if (item.LevelUnlock != level) continue;
+				count++;
+				if (i < markers.Length) markers[i].SetActive(true);
 			}
 		}
 		return count;

@@ -209,12 +209,13 @@ namespace Tests
 		[Fact]
 		public void KitchenFurnitureIsBoughtInArrangementModeAndTheNewItemsNoticeGoes()
 		{
+			PlayerPrefs.SetInt("xp", 19);
 			Home(coins: 100, level: 2);
-			Managers.Level.addXp(20);
+			Do("tap Head");
 			Assert.Equal(3, Managers.Level.level);
 			Assert.True(Managers.Level.KujnaCetka.activeSelf);
-			Managers.Level.StoKujna.SetActive(true);
-			Managers.Level.ZatvoriLevelUp();
+			Assert.True(Managers.Level.StoKujna.activeSelf && Managers.Level.ZidBed.activeSelf);
+			Do("click LevelUpClose");
 			int coins = Managers.Coin.value;
 
 			Do("send GameManagers goToKitchen", "click CetkaKujna", "frames 1");
