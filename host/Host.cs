@@ -148,6 +148,7 @@ namespace Start
 			foreach (var t in go.GetComponents<TextMesh>()) parts.Add("text \"" + t.text + "\"");
 			foreach (var s in go.GetComponents<Slider>()) parts.Add("slider " + s.value);
 			foreach (var a in go.GetComponents<Animator>()) parts.Add("animation " + a.state);
+			foreach (var r in go.GetComponents<Renderer>()) if (r.material.mainTexture != null) parts.Add("texture " + r.material.mainTexture.name);
 			foreach (var t in go.GetComponents<Toggle>()) parts.Add("toggle " + (t.isOn ? "on" : "off"));
 			foreach (var a in go.GetComponents<AudioSource>()) if (a.played.Count > 0) parts.Add("sound " + a.played.Last());
 			return string.Join(", ", parts);

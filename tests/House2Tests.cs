@@ -170,6 +170,7 @@ namespace Tests
 			var eyes = typeof(WardrobeMenager).GetField("_eyesCNT", BindingFlags.NonPublic | BindingFlags.Instance);
 			Do("click BirajOci", "click BirajOci");
 			Assert.Equal(1, eyes.GetValue(Managers.Wardrobe));
+			Assert.Equal("right", Get<Renderer>("OkoL").material.mainTexture.name);
 
 			Do("click IzlazGarderoba", "frames 1");
 			Assert.Equal(2, PlayerPrefs.GetInt("wardrobe.glasses.0._selectedItem"));

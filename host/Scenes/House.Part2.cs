@@ -243,6 +243,8 @@ namespace Start
 			Button("BirajNaocare", canvas, glasses.CicleItems);
 			Button("BirajSpiner", canvas, spinners.CicleItems);
 			Button("BirajOci", canvas, w.CicleEyes);
+			w.leftEye = Pet.transform.Find("Glava/OkoL").GetComponent<Renderer>().material;
+			w.rightEye = Pet.transform.Find("Glava/OkoD").GetComponent<Renderer>().material;
 			w.ExitWardrobeMode = Button("IzlazGarderoba", Canvas, () => { Room.goToLivingRoom(); closer.Close(); });
 			w.ExitWardrobeMode.SetActive(false);
 			var enter = Button("Garderoba", LivingRoom, () => { gasi.GasiGarderobu(); Room.goToPresvlacenje(); w.JebiSe(); });
