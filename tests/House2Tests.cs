@@ -170,6 +170,7 @@ namespace Tests
 			var eyes = typeof(WardrobeMenager).GetField("_eyesCNT", BindingFlags.NonPublic | BindingFlags.Instance);
 			Do("click BirajOci", "click BirajOci");
 			Assert.Equal(1, eyes.GetValue(Managers.Wardrobe));
+			Assert.Equal("right", Get<Renderer>("OkoL").material.mainTexture.name);
 
 			Do("click IzlazGarderoba", "frames 1");
 			Assert.Equal(2, PlayerPrefs.GetInt("wardrobe.glasses.0._selectedItem"));
@@ -209,12 +210,13 @@ namespace Tests
 		[Fact]
 		public void KitchenFurnitureIsBoughtInArrangementModeAndTheNewItemsNoticeGoes()
 		{
+			PlayerPrefs.SetInt("xp", 19);
 			Home(coins: 100, level: 2);
-			Managers.Level.addXp(20);
+			Do("tap Head");
 			Assert.Equal(3, Managers.Level.level);
 			Assert.True(Managers.Level.KujnaCetka.activeSelf);
-			Managers.Level.StoKujna.SetActive(true);
-			Managers.Level.ZatvoriLevelUp();
+			Assert.True(Managers.Level.StoKujna.activeSelf && Managers.Level.ZidBed.activeSelf);
+			Do("click LevelUpClose");
 			int coins = Managers.Coin.value;
 
 			Do("send GameManagers goToKitchen", "click CetkaKujna", "frames 1");
