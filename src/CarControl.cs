@@ -65,9 +65,10 @@ public class CarControl : MonoBehaviour {
     }
     public void OnTriggerEnter2D(Collider2D other)
     {
-        // The car hitting traffic ends the run; a coin it picks up is counted and saved.
+        // The car hitting traffic ends the run; a coin or a diamond it picks up is counted and saved.
         if (other.gameObject.tag == "protivnik") StartCoroutine(GameOver());
         if (other.gameObject.tag == "novac") { CoinBroji++; dodajNovac++; Destroy(other.gameObject); }
+        if (other.gameObject.tag == "diamant") { PlayerPrefs.SetInt("DiamantMini", PlayerPrefs.GetInt("DiamantMini", 0) + 1); Destroy(other.gameObject); }
     }
     public void OnDestroy()
     {

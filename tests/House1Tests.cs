@@ -374,21 +374,52 @@ namespace Tests
 		}
 
 		// ---- job 14 ----
-		[Fact]
-		public void WalletsStartAtFiftyAndTwentyAndFoldInTheMiniGameEarnings()
+		/// <summary>Steers the car to a coin or diamond in a lane clear of traffic, else out of the traffic's way.</summary>
+		static void Drive(Func<bool> done)
 		{
-			Open(false);
+			var car = Get<CarControl>("MainManager");
+			for (int i = 0; i < 3000 && !done(); i++)
+			{
+				float at = car.Pozicija[car.PozMain].x;
+				var near = new[] { "protivnik", "novac", "diamant" }.SelectMany(GameObject.FindGameObjectsWithTag).Where(g => g.transform.position.y > -3.2f).ToList();
+				var safe = car.Pozicija.Select(p => p.x).Where(x => !near.Any(g => g.tag == "protivnik" && g.transform.position.y < 3f && g.transform.position.x == x)).ToList();
+				var prize = near.FirstOrDefault(g => g.tag != "protivnik" && g.transform.position.y > -1.4f && safe.Contains(g.transform.position.x));
+				float to = prize != null ? prize.transform.position.x : safe.Contains(at) || safe.Count == 0 ? at : safe.OrderBy(x => Mathf.Abs(x - at)).First();
+				if (to != at && safe.Contains(at + Mathf.Sign(to - at) * 1.5f)) Do(to < at ? "click Levo" : "click Desno");
+				Do("frames 3");
+			}
+		}
+
+		[Fact]
+		public void MiniGameCoinsDiamondsAndPlayReachTheHouseOnce()
+		{
+			Open();
 			Assert.Equal(50, Managers.Coin.value);
 			Assert.Equal(20, Managers.DiamantCoins.value);
-			Assert.Equal("50", Text("Coins"));
+			Do("click GoMiniGames", "click OpenKola", "wait 1");
+			Drive(() => CarControl.CoinBroji > 0 && PlayerPrefs.GetInt("DiamantMini") > 0);
+			int coins = 50 + CarControl.CoinBroji;
+			Do("key Escape", "wait 3");
+			Assert.Equal(coins, Managers.Coin.value);
+			Assert.Equal(coins, PlayerPrefs.GetInt("coins"));
+			Assert.Equal(coins.ToString(), Text("Coins"));
+			Assert.Equal(21, PlayerPrefs.GetInt("Diamant"));
 
-			PlayerPrefs.SetInt("MoneyCircle", 30); PlayerPrefs.SetInt("DiamantMini", 5); PlayerPrefs.SetInt("DiamantMiniPticica", 2);
-			Host.Load(1); Do("wait 1.5");
-			Assert.Equal(80, Managers.Coin.value);
-			Assert.Equal(27, Managers.DiamantCoins.value);
-			foreach (var key in new[] { "MoneyCircle", "CircleCoins", "DiamantMini", "DiamantMiniPticica" }) Assert.Equal(0, PlayerPrefs.GetInt(key));
-			Assert.Equal(80, PlayerPrefs.GetInt("coins"));
-			Assert.Equal(27, PlayerPrefs.GetInt("Diamant"));
+			float play = Managers.Player.play.value;
+			Do("click GoMiniGames", "click OpenDrawLines", "wait 1", "click Play3x3", "frames 3");
+			foreach (var c in new[] { "P", "C", "Z" }) Do("drag Loptica" + c + "(Clone) Loptica" + c + "Z(Clone) 0.6");
+			Do("click PauseButton", "click PauseQuit", "wait 3");
+			Assert.Equal(coins + 2, Managers.Coin.value);
+			// Play rose in the mini-game: above where the time away alone leaves it, which is below where it was.
+			Assert.True(Managers.Player.play.value > play);
+
+			Do("click GoMiniGames", "click OpenSatici", "wait 1", "click Level1", "wait 0.5");
+			var control = Get<LevelControl>("LevelControl");
+			var target = control.GetComponentsInChildren<ClockControl>().First(c => c != control.currenClock).transform.position;
+			for (int i = 0; i < 600 && Vector3.Dot(control.currenClock.clockData.kim.transform.up, (target - control.currenClock.transform.position).normalized) < 0.999f; i++) Do("frames 1");
+			Do("click Tap", "wait 2", "key Escape", "wait 3");
+			Assert.Equal(coins + 3, Managers.Coin.value);
+			Assert.Equal(21, Managers.DiamantCoins.value);
 		}
 	}
 }

@@ -40,6 +40,7 @@ namespace Start
 			var canvas = Obj("Canvas");
 			var ui = canvas.AddComponent<UiControl>();
 			MainCamera();
+			Obj("HappinesMiniGames").AddComponent<HappinesMiniGames>();
 			var background = Obj("BackGround", null, 0, 0, 1).AddComponent<SpriteRenderer>();
 			background.color = data.BackGround[0];
 			var sound = Obj("SoundManager").With<SoundManager1>(s => { s.gameData = data; s.audioSound = s.gameObject.AddComponent<AudioSource>(); });

@@ -18,6 +18,7 @@ namespace Start
 		static void Scene()
 		{
 			var cam = MainCamera(0, 0, 7);
+			Obj("HappinesMiniGames").AddComponent<HappinesMiniGames>();
 			cam.transform.position = new Vector3(0, 0, -20);
 			var painter = cam.gameObject.AddComponent<Painter>();
 

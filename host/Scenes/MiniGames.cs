@@ -22,6 +22,7 @@ namespace Start
 		static void TicTacToe()
 		{
 			MainCamera();
+			Obj("HappinesMiniGames").AddComponent<HappinesMiniGames>();
 			var canvas = UI("Canvas", null, 0, 0, 1920, 1080);
 			var cont = Obj("GameController").AddComponent<GameCont>();
 			var click = cont.gameObject.AddComponent<AudioSource>();
@@ -101,6 +102,7 @@ namespace Start
 		static void DrawLines()
 		{
 			MainCamera();
+			Obj("HappinesMiniGames").AddComponent<HappinesMiniGames>();
 			var prefabs = Hidden("Prefabs");
 			var kocka = Obj("Kocka");
 			kocka.layer = 2;
@@ -255,6 +257,7 @@ namespace Start
 		static void Cars()
 		{
 			MainCamera();
+			Obj("HappinesMiniGames").AddComponent<HappinesMiniGames>();
 			var prefabs = Hidden("Prefabs");
 			var put = Obj("Put");
 			put.transform.localScale = new Vector3(6, 10, 1);
