@@ -40,6 +40,7 @@ public class RoomManager : MonoBehaviour, IGameManager {
 
 	public void Startup() {
 		Age1 = PlayerPrefs.GetInt("ChildMode", 0);
+		Age.SetActive(!PlayerPrefs.HasKey("ageKolko"));
 		LoadLastRoom();
 		status = ManagerStatus.Started;
 	}
@@ -90,7 +91,9 @@ public class RoomManager : MonoBehaviour, IGameManager {
 		ShowRoom(SettingsSoba, PausePosition);
 	}
 
+	/// <summary>The room the player leaves is saved first, as the mini-games room hides it.</summary>
 	public void gotoMiniGames() {
+		SaveLastRoom();
 		ShowRoom(MiniGamesSoba, PausePosition);
 	}
 
@@ -99,8 +102,9 @@ public class RoomManager : MonoBehaviour, IGameManager {
 		goToBedRoom();
 	}
 
-	/// <summary>Remembers the shown room before a mini-game scene loads.</summary>
+	/// <summary>Remembers the shown room before a mini-game scene loads; in the mini-games room the one saved on entering it stays.</summary>
 	public void SaveLastRoom() {
+		if (MiniGamesSoba.activeSelf) return;
 		string room = "livingRoom";
 		if (Kitchen.activeSelf) room = "Kitchen";
 		else if (WC.activeSelf) room = "WC";

@@ -129,9 +129,8 @@ namespace Tests
 			Do("press vrata-wc", "move 700,540", "move 400,540", "release 400,540");
 			Assert.True(r.livingRoom.activeSelf);
 
-			// Before a mini-game the room is saved; back through the loading scene it returns.
-			Do("click GoKitchen", "send GameManagers SaveLastRoom");
-			Host.Load(9); Do("wait 3");
+			// A mini-game launched after the kitchen: back through the loading scene, the kitchen returns.
+			Do("click GoKitchen", "click GoMiniGames", "click OpenKola", "wait 0.5", "key Escape", "wait 3");
 			Assert.Equal(1, Application.loadedLevel);
 			Assert.True(Managers.Room.Kitchen.activeSelf);
 			Assert.False(Managers.Room.livingRoom.activeSelf);

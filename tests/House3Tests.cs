@@ -370,14 +370,15 @@ namespace Tests
 		{
 			House(firstLaunchDone: false);
 			MicControlC.IsSound = true;
+			Do("click GoBedRoom", "click Prekidac", "wait 3", "click Prekidac");   // a first launch sleeps before the mini-games
 			Managers.Player.eat.value = 42f;
-			Do("send GameManagers gotoMiniGames", "click OpenKola");
+			Do("click GoMiniGames", "click OpenKola");
 			Assert.Equal(1, Application.loadedLevel);
-			Do("wait 0.3");
+			Do("wait 0.4");
 			Assert.Equal(8, Application.loadedLevel);
 			Assert.Equal(1, PlayerPrefs.GetInt("firstLaunch"));
 			Assert.InRange(PlayerPrefs.GetFloat("eatValue"), 41.5f, 42f);
-			Assert.Equal("livingRoom", PlayerPrefs.GetString("lastRoom"));
+			Assert.Equal("BedRoom", PlayerPrefs.GetString("lastRoom"));
 			Assert.Equal(-3.9f, Volume());
 			Assert.Empty(Engine.Errors);
 		}

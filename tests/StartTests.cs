@@ -13,8 +13,12 @@ namespace Tests
 			PlayerPrefs.SetInt("firstLaunch", 1);
 			PlayerPrefs.SetFloat("eatValue", 77f);
 			PlayerPrefs.SetInt("timeOnSave", Now());
-			PlayerPrefs.SetString("lastRoom", "BedRoom");
-			PlayerPrefs.Save();
+			PlayerPrefs.SetInt("isAwake", 1);
+			PlayerPrefs.SetFloat("sleepValue", 50f);
+			// The last session launched a mini-game from the bedroom.
+			Host.Load(1);
+			Do("wait 1", "click GoBedRoom", "click GoMiniGames", "click OpenKola", "wait 0.4");
+			Host.Setup(Data);
 
 			Host.Load(Host.SplashScene);
 			Do("wait 13");

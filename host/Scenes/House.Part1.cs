@@ -23,7 +23,7 @@ namespace Start
 			var ui = mgr.GetComponent<Ui>();
 
 
-			// ---- 2 age gate: shown until an age is saved; years, arrows, OK, a vertical drag ----
+			// ---- 2 age gate (RoomManager shows it until an age is saved): years, arrows, OK, a vertical drag ----
 			var age = mgr.GetComponent<AgeGenerator>();
 			if (Room.mixer == null) Room.mixer = new AudioMixer { name = "Mixer" };
 			age.mixer = Room.mixer;
@@ -35,7 +35,6 @@ namespace Start
 			Button("AgeYes", Room.Age, age.YesPress);
 			Button("AgeNo", Room.Age, age.NoPress);
 			Box("AgeScroll", Room.Age, -960 + 7.5f, -540, 2, 4, -5).AddComponent<TestAge>();
-			Room.Age.SetActive(!PlayerPrefs.HasKey("ageKolko"));
 
 			// ---- 3 meters: the face that follows play, the stains that follow the WC meter ----
 			var face = UI("Smajli", Canvas).AddComponent<Image>();
