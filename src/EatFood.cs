@@ -156,6 +156,7 @@ public class EatFood : MonoBehaviour
                     Managers.Player.sleep.value = 100f;
                     Managers.Player.sleep.slid.value = Managers.Player.sleep.value;
                     Managers.Player.sleep.SetPercentageText();
+                    Managers.Player.sleep.IncDecSleepValue();
                   
                         other.gameObject.GetComponent<MeshRenderer>().enabled = false;
                     _anim.Play("Zvace");
@@ -176,6 +177,7 @@ public class EatFood : MonoBehaviour
                         Managers.Player.sleep.value = 100f;
                         Managers.Player.sleep.slid.value = Managers.Player.sleep.value;
                         Managers.Player.sleep.SetPercentageText();
+                        Managers.Player.sleep.IncDecSleepValue();
 
                         Managers.Player.wc.value = 100f;
                         Managers.Player.wc.slid.value = Managers.Player.sleep.value;

@@ -46,6 +46,7 @@ public class InventoryManager : MonoBehaviour, IGameManager {
 			// If item does not exist yet, add it to inventory
 			_items[name] = 1;
 		}
+		Save();
 	}
 
     private void Update()

@@ -99,6 +99,7 @@ public class NapitakSpavanje : MonoBehaviour
         Managers.Player.sleep.value = 100;
         Managers.Player.sleep.slid.value = Managers.Player.sleep.value;
         Managers.Player.sleep.SetPercentageText();
+        Managers.Player.sleep.IncDecSleepValue();
         Managers.Coin.RemoveCoins(70);
         PlayerPrefs.Save();
     }

@@ -17,6 +17,21 @@ public class NotificationManager: MonoBehaviour, IGameManager
         _notifications = new Dictionary<long, string>(); 
         status = ManagerStatus.Started; 
     }
+    /// <summary>
+    /// Leaving the game queues a reminder for each need, due when its meter runs out, and sends
+    /// the queue.
+    /// </summary>
+    void OnApplicationFocus(bool focus)
+    {
+        if (focus) return;
+        PlayerManager p = Managers.Player;
+        QueueNotification((long)(p.eat.value * p.eat.decSpeed), "hungry");
+        QueueNotification((long)(p.sleep.value * p.sleep.decSpeed), "sleepy");
+        QueueNotification((long)(p.play.value * p.play.decSpeed), "play");
+        QueueNotification((long)(p.wc.value * p.wc.decSpeed), "dirty");
+        SendQueuedNotification();
+    }
+
     public void QueueNotification(long delay, string message)
     {
         // A duplicate delay keeps its first message; later ones are silently dropped.

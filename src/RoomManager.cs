@@ -154,6 +154,7 @@ public class RoomManager : MonoBehaviour, IGameManager {
 		Managers.Player.sleep.value = 100;
 		Managers.Player.sleep.slid.value = Managers.Player.sleep.value;
 		Managers.Player.sleep.SetPercentageText();
+		Managers.Player.sleep.IncDecSleepValue();
 		if (MicControlC.IsSound) mixer.SetFloat("MasterVolume", -3.9f);
 		if (livingRoom.activeInHierarchy) goToLivingRoom();
 		else goToBedRoom();

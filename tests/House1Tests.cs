@@ -307,6 +307,7 @@ namespace Tests
 			Do("tap Shelf1Food2", "tap Shelf1Food1");
 			Assert.Equal(45, PlayerPrefs.GetInt("coins"));
 			Assert.Equal(16, PlayerPrefs.GetInt("Diamant"));
+			Assert.Equal("food-desserts-1-Cake*1*food-desserts-1-Cake21*1*", PlayerPrefs.GetString("_items"));
 			Assert.Equal(2, shelf.foodInCart.Count);
 			Do("click SupermarketBack");
 			Assert.True(Managers.Room.Kitchen.activeSelf);

@@ -141,7 +141,7 @@ namespace Tests
 			Home(coins: 100, sleep: 1);
 			Do("wait 13");
 			Assert.True(Sleep.value <= 0f);
-			Do("send GameManagers goToBedRoom", "frames 1", "click NapitakPare", "frames 2", "click NapitakKupi", "wait 3", "focus off", "focus on", "wait 13");
+			Do("send GameManagers goToBedRoom", "frames 1", "click NapitakPare", "frames 2", "click NapitakKupi", "wait 3", "wait 13");
 			Assert.InRange(Sleep.value, 97f, 99.5f);
 		}
 

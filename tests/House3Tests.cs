@@ -330,20 +330,17 @@ namespace Tests
 		}
 
 		[Fact]
-		public void QueuedRemindersSendTheFirstDelayAboveTheThresholdWithADatabaseText()
+		public void LeavingTheGameSendsOneReminderForTheFirstNeedToRunOutPastTheThreshold()
 		{
+			PlayerPrefs.SetFloat("eatValue", 1f);   // 8 s: within the threshold
+			PlayerPrefs.SetFloat("playValue", 50f);
+			PlayerPrefs.SetFloat("wcValue", 60f);
 			House();
-			Application.isEditor = false;
-			var reminders = Get<NotificationManager>("GameManagers");
-			Assert.Equal(ManagerStatus.Started, reminders.status);
-			reminders.QueueNotification(10, "play");
-			reminders.QueueNotification(7200, "sleepy");
-			reminders.QueueNotification(3600, "hungry");
-			reminders.SendQueuedNotification();
-			reminders.SendQueuedNotification();
-			var texts = Managers.Database.GetStringValue("notification", "hungry");
-			var call = Assert.Single(AndroidJavaObject.Calls);
-			Assert.Contains(call, texts.Select(t => "SandNotification(3600-" + t + ")"));
+			Do("device on", "focus off");
+			var call = Assert.Single(AndroidJavaObject.Calls, c => c.StartsWith("SandNotification("));
+			var sent = call.Substring(17).TrimEnd(')').Split(new[] { '-' }, 2);
+			Assert.InRange(long.Parse(sent[0]), 285, 300);   // play: about 49 points, one each 6 s
+			Assert.Contains(sent[1], Managers.Database.GetStringValue("notification", "play"));
 		}
 
 		[Fact]
