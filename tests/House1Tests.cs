@@ -129,9 +129,8 @@ namespace Tests
 			Do("press vrata-wc", "move 700,540", "move 400,540", "release 400,540");
 			Assert.True(r.livingRoom.activeSelf);
 
-			// Before a mini-game the room is saved; back through the loading scene it returns.
-			Do("click GoKitchen", "send GameManagers SaveLastRoom");
-			Host.Load(9); Do("wait 3");
+			// A mini-game launched after the kitchen: back through the loading scene, the kitchen returns.
+			Do("click GoKitchen", "click GoMiniGames", "click OpenKola", "wait 0.5", "key Escape", "wait 3");
 			Assert.Equal(1, Application.loadedLevel);
 			Assert.True(Managers.Room.Kitchen.activeSelf);
 			Assert.False(Managers.Room.livingRoom.activeSelf);
@@ -308,6 +307,7 @@ namespace Tests
 			Do("tap Shelf1Food2", "tap Shelf1Food1");
 			Assert.Equal(45, PlayerPrefs.GetInt("coins"));
 			Assert.Equal(16, PlayerPrefs.GetInt("Diamant"));
+			Assert.Equal("food-desserts-1-Cake*1*food-desserts-1-Cake21*1*", PlayerPrefs.GetString("_items"));
 			Assert.Equal(2, shelf.foodInCart.Count);
 			Do("click SupermarketBack");
 			Assert.True(Managers.Room.Kitchen.activeSelf);
