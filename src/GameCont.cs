@@ -76,6 +76,13 @@ public class GameCont : MonoBehaviour {
 		RestartGame();
 	}
 
+	/// <summary>Escape goes back to scene 9, as the other mini-games do.</summary>
+	void Update() {
+		if (Input.GetKeyDown(KeyCode.Escape)) {
+			Application.LoadLevel(9);
+		}
+	}
+
 	/// <summary>The side buttons call this with "X" or "O".</summary>
 	public void SetStartingSide(string side) {
 		playerSide = side;

@@ -53,6 +53,14 @@ namespace Tests
 			Assert.True(won && drew);
 		}
 
+		[Fact]
+		public void TicTacToeEscapeGoesBack()
+		{
+			Host.Load(10);
+			Do("click PlayerX", "key Escape");
+			Assert.Equal("9 LoadingBack", Engine.LoadedScenes.Last());
+		}
+
 		static void DrawPath(string colour) { Do("drag Loptica" + colour + "(Clone) Loptica" + colour + "Z(Clone) 0.6"); }
 
 		[Fact]
