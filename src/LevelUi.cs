@@ -42,8 +42,9 @@ public class LevelUi : MonoBehaviour {
 	public void ButtonLevel()
 	{
 		// The chosen level is written to shared data before loading so the gameplay scene reads
-		// it.
+		// it; a level picked here starts with no score.
 		uiData.data.currenLevel=level;
+		uiControl.control.score=0;
 		uiControl.LoadGamePlay ();
 	}
 

@@ -152,8 +152,8 @@ public class UiControl : MonoBehaviour
 		uiData.TimeGame.gameObject.SetActive(bol);
 		uiData.Score.gameObject.SetActive(bol);
 		control.gameObject.SetActive (bol);
-        // Entering gameplay recomputes round coins from the current score, so a fresh round starts
-        // with the running score.
+        // Entering gameplay recomputes round coins from the current score, so the next level after
+        // a win keeps the running score; a level picked from the menu starts at 0 (LevelUi).
         if (bol)
         {
             uiData.Score.text = control.score.ToString();

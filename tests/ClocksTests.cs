@@ -111,6 +111,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ALevelPickedFromTheMenuPaysOnlyWhatIsScoredInIt()
+		{
+			Host.Load(5);
+			Do("click Level1", "wait 0.5");
+			HitAClock();
+			Do("wait 14");
+			Assert.Equal(1, PlayerPrefs.GetInt("ukupnoCoinsClocks"));
+			Do("click Home", "click Level1");
+			Assert.Equal("0", Text("Score"));
+			Do("wait 13");
+			Assert.True(Get("Gameover").activeSelf);
+			Assert.Equal(1, PlayerPrefs.GetInt("ukupnoCoinsClocks"));
+		}
+
+		[Fact]
 		public void DoubleCoinsOfferClosesOnWatchAndTheRewardDoublesTheCoins()
 		{
 			adsUnity.IMA_rewardVideo = true;
