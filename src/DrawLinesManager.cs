@@ -358,6 +358,7 @@ public class DrawLinesManager : MonoBehaviour {
 
         Completed.SetActive(false);
         GridLevel[PickLeveL].SetActive(true);
+        Grid1.Timer = 10;
     }
 
     public void Score()
@@ -388,6 +389,8 @@ public class DrawLinesManager : MonoBehaviour {
 
         Completed.SetActive(false);
         GameOver.SetActive(false);
+        GridBackground.SetActive(true);
+        menuSnd.volume = zvuk ? 0.5f : 0;
 
         // This matches the 10-second value Grid1 sets in Start.
         Grid1.Timer = 10;
@@ -400,6 +403,7 @@ public class DrawLinesManager : MonoBehaviour {
         KockaEnter.Zavrseno = false;
         KockaEnter.ZavrsenoC = false;
         KockaEnter.ZavrsenoZ = false;
+        odgledanoB = false;
 
         GridBackground.SetActive(false);
         menuSnd.volume = 0;
@@ -458,8 +462,9 @@ public class DrawLinesManager : MonoBehaviour {
         Time.timeScale = 1;
         
         // PareCuvaj already includes this session's coins, so adding Pare counts them a second
-        // time. For example, a total of 20 that includes 6 from this session is saved as 26.
-        PlayerPrefs.SetInt("DrawPare", PareCuvaj + Pare);
+        // time. For example, a total of 20 that includes 6 from this session is kept as 26.
+        PareCuvaj = PareCuvaj + Pare;
+        PlayerPrefs.SetInt("DrawPare", PareCuvaj);
         PlayerPrefs.Save();
 
         odgledanoB = true;

@@ -62,6 +62,14 @@ namespace Tests
 		}
 
 		static void DrawPath(string colour) { Do("drag Loptica" + colour + "(Clone) Loptica" + colour + "Z(Clone) 0.6"); }
+		/// <summary>Draws a colour from its ball in the 3x3 board's centre round the right column to its pair below.</summary>
+		static void DrawRound(string colour)
+		{
+			int[] x = { 960, 1068, 1068, 960 }, y = { 540, 540, 432, 432 };
+			Do("press Loptica" + colour + "(Clone)");
+			for (int i = 1; i < 4; i++) for (int k = 1; k <= 12; k++) Do("move " + (x[i - 1] + (x[i] - x[i - 1]) * k / 12) + "," + (y[i - 1] + (y[i] - y[i - 1]) * k / 12));
+			Do("release");
+		}
 
 		[Fact]
 		public void DrawLinesBoardCompletedPaysCoins()
@@ -123,19 +131,34 @@ namespace Tests
 		}
 
 		[Fact]
-		public void DrawLinesVideoDoublesCoins()
+		public void DrawLinesVideoDoublesCoinsOnceAndEachBoardGetsItsTime()
 		{
 			Host.Load(18);
 			Do("click Play3x3", "frames 3");
-			DrawPath("P"); DrawPath("C"); DrawPath("Z");
+			for (int i = 0; i < 10; i++)
+			{
+				// Every third board bends one colour round the right column: "Z", then "C", then "P".
+				foreach (var c in new[] { "P", "C", "Z" }) if (i % 3 == 2 && c == "ZCP".Substring(i / 3, 1)) DrawRound(c); else DrawPath(c);
+				Do("click ContinueButton", "frames 2");
+			}
+			Assert.True(Get("Object3x3/Level1").activeInHierarchy);
+			Assert.Equal(10f, Grid1.Timer, 0);
 			adsUnity.IMA_rewardVideo = true;
-			Do("click ContinueButton", "frames 2");
 			Grid1.Timer = 0.5f;
 			Do("wait 1");
 			Assert.True(Get("WatchVideo").activeSelf);
 			Do("click WatchVideoYes", "send ManagerDriveLine Odgledano", "click ThanksOk", "wait 0.2");
-			Assert.Equal(4, PlayerPrefs.GetInt("DrawPare"));
-			Assert.Equal("4", Get<Text>("TextScore").text);
+			Assert.Equal(40, PlayerPrefs.GetInt("DrawPare"));
+			Assert.Equal("40", Get<Text>("TextScore").text);
+			Do("click TryAgain", "frames 2");
+			Assert.True(Get("GridBackground").activeSelf);
+			Assert.Equal(0.5f, Get<AudioSource>("ManagerDriveLine/menuSnd").volume);
+			DrawPath("P"); DrawPath("C"); DrawPath("Z");
+			Assert.Equal(42, PlayerPrefs.GetInt("DrawPare"));
+			Do("click ContinueButton", "frames 2");
+			Grid1.Timer = 0.5f;
+			Do("wait 1");
+			Assert.Equal("22", Get<Text>("TextScore").text);
 		}
 
 		static GameObject[] Movers() { return new[] { "protivnik", "novac", "diamant" }.SelectMany(GameObject.FindGameObjectsWithTag).Where(g => g.transform.position.y > -1.4f).OrderBy(g => g.transform.position.y).ToArray(); }
