@@ -398,17 +398,19 @@ namespace Tests
 		[Fact]
 		public void MiniGameCoinsDiamondsAndPlayReachTheHouseOnce()
 		{
+			UnityEngine.Random.InitState(14); // the cars' traffic, coins and diamonds come the same way each run
 			Open();
 			Assert.Equal(50, Managers.Coin.value);
 			Assert.Equal(20, Managers.DiamantCoins.value);
 			Do("click GoMiniGames", "click OpenKola", "wait 1");
 			Drive(() => CarControl.CoinBroji > 0 && PlayerPrefs.GetInt("DiamantMini") > 0);
-			int coins = 50 + CarControl.CoinBroji;
+			int coins = 50 + CarControl.CoinBroji, diamonds = 20 + PlayerPrefs.GetInt("DiamantMini");
 			Do("key Escape", "wait 3");
 			Assert.Equal(coins, Managers.Coin.value);
 			Assert.Equal(coins, PlayerPrefs.GetInt("coins"));
 			Assert.Equal(coins.ToString(), Text("Coins"));
-			Assert.Equal(21, PlayerPrefs.GetInt("Diamant"));
+			Assert.True(coins > 50 && diamonds > 20);
+			Assert.Equal(diamonds, PlayerPrefs.GetInt("Diamant"));
 
 			float play = Managers.Player.play.value;
 			Do("click GoMiniGames", "click OpenDrawLines", "wait 1", "click Play3x3", "frames 3");
@@ -424,7 +426,7 @@ namespace Tests
 			for (int i = 0; i < 600 && Vector3.Dot(control.currenClock.clockData.kim.transform.up, (target - control.currenClock.transform.position).normalized) < 0.999f; i++) Do("frames 1");
 			Do("click Tap", "wait 2", "key Escape", "wait 3");
 			Assert.Equal(coins + 3, Managers.Coin.value);
-			Assert.Equal(21, Managers.DiamantCoins.value);
+			Assert.Equal(diamonds, Managers.DiamantCoins.value);
 		}
 	}
 }
