@@ -151,9 +151,7 @@ public class RoomManager : MonoBehaviour, IGameManager {
 	/// </summary>
 	public void ZatvoriOdgledaoVideo() {
 		OdgledaoVideoPanel.SetActive(false);
-		if (MicControlC.IsSound) mixer.SetFloat("MasterVolume", -3.9f);
-		if (livingRoom.activeInHierarchy) goToLivingRoom();
-		else goToBedRoom();
+		PosleVidea();
 	}
 
 	/// <summary>The button of the panel after the food video: the pet returns to its place in the kitchen.</summary>
@@ -172,10 +170,15 @@ public class RoomManager : MonoBehaviour, IGameManager {
 		Managers.Player.sleep.slid.value = Managers.Player.sleep.value;
 		Managers.Player.sleep.SetPercentageText();
 		Managers.Player.sleep.IncDecSleepValue();
+		PosleVidea();
+		PlayerPrefs.Save();
+	}
+
+	/// <summary>After a video's panel: the sound the video muted comes back and the pet returns from where the video parked it to the room.</summary>
+	void PosleVidea() {
 		if (MicControlC.IsSound) mixer.SetFloat("MasterVolume", -3.9f);
 		if (livingRoom.activeInHierarchy) goToLivingRoom();
 		else goToBedRoom();
-		PlayerPrefs.Save();
 	}
 
 	/// <summary>Removes the sleep "Z" effects (objects carrying destroyz).</summary>
