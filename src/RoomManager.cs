@@ -4,8 +4,8 @@ using System.Collections;
 
 /// <summary>
 /// Managers.Room: the rooms and panels of the house, the shared audio, the pet's place in each
-/// room, and the room switches. One room is shown at a time; the last one is saved in "lastRoom"
-/// before a mini-game and shown again when the house starts.
+/// room, and the room switches. One room is shown at a time; the last one shown is saved in
+/// "lastRoom" before a mini-game and shown again when the house starts.
 /// </summary>
 public class RoomManager : MonoBehaviour, IGameManager {
 
@@ -38,6 +38,9 @@ public class RoomManager : MonoBehaviour, IGameManager {
 	// Nagrada za odgledan video (generic gift video), u novcicima
 	public int VideoNagrada = 10;
 
+	// Soba koju je ljubimac poslednju video (dnevna, kujna, WC, kupatilo, spavaca)
+	string zadnjaSoba;
+
 	public void Startup() {
 		Age1 = PlayerPrefs.GetInt("ChildMode", 0);
 		Age.SetActive(!PlayerPrefs.HasKey("ageKolko"));
@@ -54,14 +57,21 @@ public class RoomManager : MonoBehaviour, IGameManager {
 			if (r != null && r != room) r.SetActive(false);
 		}
 		room.SetActive(true);
+		int i = System.Array.IndexOf(new GameObject[] { livingRoom, Kitchen, WC, BathRoom, BedRoom }, room);
+		if (i >= 0) zadnjaSoba = new[] { "livingRoom", "Kitchen", "WC", "BathRoom", "BedRoom" }[i];
 		Character.transform.position = characterPosition;
 		Transform canvas = room.transform.Find("ArrangementCanvas");
 		if (canvas != null) currentArrangementCanvas = canvas.gameObject;
 	}
 
+	/// <summary>With no mode open, the wardrobe, the guitar and the mini-games are back, as leaving arrangement in the living room leaves them.</summary>
 	public void goToLivingRoom() {
 		ShowRoom(livingRoom, CharacterLivingRoomPostion);
 		Character.transform.eulerAngles = Vector3.zero;
+		if (Managers.Arrangement.isActiveArrangment || Managers.Wardrobe.isActiveWarderobe) return;
+		Managers.Arrangement.EnterWardrobeMode.SetActive(true);
+		Guitar.SetActive(true);
+		Managers.Arrangement.MiniGames.SetActive(true);
 	}
 
 	/// <summary>The plates are filled from the inventory, so food bought in the supermarket is on them.</summary>
@@ -91,7 +101,7 @@ public class RoomManager : MonoBehaviour, IGameManager {
 		ShowRoom(SettingsSoba, PausePosition);
 	}
 
-	/// <summary>The room the player leaves is saved first, as the mini-games room hides it.</summary>
+	/// <summary>The room the player leaves is saved first: not every game of the mini-games room saves it.</summary>
 	public void gotoMiniGames() {
 		SaveLastRoom();
 		ShowRoom(MiniGamesSoba, PausePosition);
@@ -102,21 +112,15 @@ public class RoomManager : MonoBehaviour, IGameManager {
 		goToBedRoom();
 	}
 
-	/// <summary>Remembers the shown room before a mini-game scene loads; in the mini-games room the one saved on entering it stays.</summary>
+	/// <summary>Remembers the room last shown before a mini-game scene loads; the mini-games room keeps the one the player left from.</summary>
 	public void SaveLastRoom() {
-		if (MiniGamesSoba.activeSelf) return;
-		string room = "livingRoom";
-		if (Kitchen.activeSelf) room = "Kitchen";
-		else if (WC.activeSelf) room = "WC";
-		else if (BathRoom.activeSelf) room = "BathRoom";
-		else if (BedRoom.activeSelf) room = "BedRoom";
-		PlayerPrefs.SetString("lastRoom", room);
+		PlayerPrefs.SetString("lastRoom", zadnjaSoba ?? "livingRoom");
 		PlayerPrefs.Save();
 	}
 
-	/// <summary>Shows the room saved by SaveLastRoom, the living room when none is saved.</summary>
+	/// <summary>Shows the room last shown; as the house starts, the one saved by SaveLastRoom (the living room when none is saved).</summary>
 	public void LoadLastRoom() {
-		switch (PlayerPrefs.GetString("lastRoom", "livingRoom")) {
+		switch (zadnjaSoba ?? PlayerPrefs.GetString("lastRoom", "livingRoom")) {
 			case "Kitchen": goToKitchen(); break;
 			case "WC": goToWC(); break;
 			case "BathRoom": ShowRoom(BathRoom, CharacterWCPostion); break;
@@ -154,10 +158,11 @@ public class RoomManager : MonoBehaviour, IGameManager {
 		PosleVidea();
 	}
 
-	/// <summary>The button of the panel after the food video: the pet returns to its place in the kitchen.</summary>
+	/// <summary>The button of the panel after the food video: the pet returns to its place in the kitchen, in the kitchen's idle.</summary>
 	public void ZatvoriHvala() {
 		PanelThanks.SetActive(false);
 		goToKitchen();
+		Managers.Player.anim.Play("Idle");
 	}
 
 	/// <summary>

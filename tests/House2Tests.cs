@@ -236,6 +236,11 @@ namespace Tests
 			Assert.Equal(Managers.Room.CharacterKitchenPostion, Managers.Room.Character.transform.position);
 			Assert.Equal(1, PlayerPrefs.GetInt("kitchen.sto.0._selectedItem"));
 			Assert.Equal("sto1(Clone)", Get("Sto").transform.GetChild(0).name);
+
+			Do("click GoHome");
+			Assert.True(Get("Guitar").activeInHierarchy, "the living room's guitar is back");
+			Do("click Garderoba");
+			Assert.True(Managers.Room.Presvlacenje1.activeSelf, "and so is the wardrobe");
 		}
 	}
 }

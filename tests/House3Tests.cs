@@ -161,6 +161,7 @@ namespace Tests
 			Do("click HvalaOK");
 			Assert.False(Managers.Room.PanelThanks.activeSelf);
 			Assert.Equal(Managers.Room.CharacterKitchenPostion, Managers.Room.Character.transform.position);
+			Assert.Equal("Idle", Managers.Player.anim.state);
 
 			var items = Build.Hidden("Items").AddComponent<InstantiateItems>();
 			items._items = new System.Collections.Generic.List<Item> { new Item("hat7", "Hat", 1, 10, false, false) };
@@ -185,6 +186,16 @@ namespace Tests
 			Assert.Equal(Managers.Room.PausePosition, Managers.Room.Character.transform.position);
 			Do("click Gift2No");
 			Assert.False(Get("Gift2Popup").activeInHierarchy);
+			Assert.Equal(Managers.Room.CharacterBedRoomPostion, Managers.Room.Character.transform.position);
+		}
+
+		[Fact]
+		public void BedroomGiftVideoEndsBackInTheBedroom()
+		{
+			House();
+			Do("click GoBedRoom", "send Ads IzAS_statusRewardVideo 1", "tap Chest1", "click Gift2Video");
+			Do("send Ads IzAS_OdgledaoVideo MainScena", "click OdgledaoVideoOK");
+			Assert.True(Managers.Room.BedRoom.activeSelf && !Managers.Room.livingRoom.activeSelf);
 			Assert.Equal(Managers.Room.CharacterBedRoomPostion, Managers.Room.Character.transform.position);
 		}
 
