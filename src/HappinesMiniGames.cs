@@ -27,9 +27,11 @@ public class HappinesMiniGames : MonoBehaviour {
     }
 
 	void OnDisable (){
-		// Session value is folded into the total only once, when disabled.
+		// Session value is folded into the total when disabled, then cleared, so a later disable
+		// does not add it again.
 		ValueGlobal += ValueAdd;
 		PlayerPrefs.SetFloat ("playValue", ValueGlobal);
 		PlayerPrefs.Save();
+		value = ValueAdd = 0;
 	}
 }
