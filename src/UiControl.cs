@@ -154,11 +154,13 @@ public class UiControl : MonoBehaviour
 		control.gameObject.SetActive (bol);
         // Entering gameplay recomputes round coins from the current score, so the next level after
         // a win keeps the running score; a level picked from the menu starts at 0 (LevelUi).
+        // A run from 0 starts on the saved total; a run that goes on (a win, a restart with stars
+        // after game over saved its coins) keeps the total it began with, less the coins counted.
         if (bol)
         {
             uiData.Score.text = control.score.ToString();
+            ukupanSkor = (control.score == 0 ? PlayerPrefs.GetInt("ukupnoCoinsClocks") : ukupanSkor - CoinsNumber) + control.score;
             CoinsNumber = control.score;
-            ukupanSkor = PlayerPrefs.GetInt("ukupnoCoinsClocks") + control.score;
         }
     }
     void ShowHome(bool bol)

@@ -111,12 +111,17 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ALevelPickedFromTheMenuPaysOnlyWhatIsScoredInIt()
+		public void ALevelPickedFromTheMenuOrRestartedWithStarsPaysOnlyWhatIsScoredInIt()
 		{
+			PlayerPrefs.SetInt("Star", 10);
 			Host.Load(5);
 			Do("click Level1", "wait 0.5");
 			HitAClock();
 			Do("wait 14");
+			Assert.Equal(1, PlayerPrefs.GetInt("ukupnoCoinsClocks"));
+			// the restart keeps the score, whose coin game over has saved already
+			Do("click RestartStar", "wait 13");
+			Assert.True(Get("Gameover").activeSelf);
 			Assert.Equal(1, PlayerPrefs.GetInt("ukupnoCoinsClocks"));
 			Do("click Home", "click Level1");
 			Assert.Equal("0", Text("Score"));
