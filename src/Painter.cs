@@ -1208,6 +1208,9 @@ public class Painter : MonoBehaviour
             if (Input.touchCount == 1)
             {
                 #region touch 1
+                // Every press first drops the stroke before it, so a press in the menu bands or off
+                // the picture starts none; only the press branch below, on the picture, starts one.
+                if (Input.GetMouseButtonDown(0)) start = Vector2.zero;
                 // A tap only counts once frameCounter is above 2. After a two-finger gesture the
                 // counter is reset, so a finger lifted late from a pinch does not paint. It needs
                 // three frames with no touch first.

@@ -79,6 +79,9 @@ namespace Tests
 			Do("press 100,540", "move " + At(30, 100), "release " + At(30, 100));
 			Same(Color.white, Painter.baseTex.GetPixel(30, 60));
 			Assert.Equal(2, UndoRedoControl.actions.Count);
+			// nor does a press on the menu band below it, after a stroke that ended on the picture
+			Do("drag " + At(10, 40) + " " + At(30, 40), "press 960,100", "move " + At(30, 100), "release " + At(30, 100));
+			Same(Color.white, Painter.baseTex.GetPixel(30, 60));
 
 			// back in the scene, the same picture opens again from its asset
 			Host.Load(Coloring.Index);
