@@ -36,6 +36,8 @@ public class AssetBundleDemo : MonoBehaviour {
             // The download runs as its own coroutine; this one finishes without waiting for it.
             StartCoroutine(DownloadAssetBundle(category));
         }
+        // The loaded bundle outlives the request, so its buffers are let go here.
+        tmpwww.Dispose();
     }
 
     IEnumerator DownloadAssetBundle(int assetBundleId)
@@ -62,5 +64,6 @@ public class AssetBundleDemo : MonoBehaviour {
             Debug.Log("NETWORK ERROR!");
             Debug.Log(tmpwww.error);
         }
+        tmpwww.Dispose();
     }
 }

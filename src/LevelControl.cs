@@ -219,9 +219,10 @@ public class LevelControl : MonoBehaviour
             _clock.SetActive(true);
             _clock.GetComponent<ClockControl>().Restart();
         }
+        // The count is put back first, so Reset picks among all the clocks again.
+        CountClock = CountClockConst;
         Reset();
         timeGame = gameData.timeLevel[Level - 1];
-        CountClock = CountClockConst;
         StartCoroutine(UpdateTime());
     }
     public void LoadGameOver()
