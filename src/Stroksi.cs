@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Keeps a static level, saved under "StrokaLevel1", that a coroutine lowers by one every DecSpeed
-/// seconds down to 0 and another sets back to 100.
+/// seconds down to 0 and another sets back to 100 once it is there.
 /// </summary>
 public class Stroksi : MonoBehaviour
 {
@@ -41,7 +41,7 @@ public class Stroksi : MonoBehaviour
     IEnumerator IncValue()
     {
         incValueRunning = true;
-        while (StrokaLevel < 100)
+        while (StrokaLevel <= 0)
         {
             StrokaLevel = 100;
             yield return new WaitForSeconds(DecSpeed);

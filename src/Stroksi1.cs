@@ -46,7 +46,7 @@ public class Stroksi1 : MonoBehaviour
     IEnumerator IncValue()
     {
         incValueRunning = true;
-        while (StrokaLevel < 100)
+        while (StrokaLevel <= 0)
         {
             // Jumps straight to 100 rather than counting up.
             StrokaLevel = 100;

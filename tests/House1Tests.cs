@@ -101,6 +101,17 @@ namespace Tests
 			Assert.InRange(PlayerPrefs.GetInt("timeOnSave"), Now() - 2, Now());
 		}
 
+		[Fact]
+		public void TheWcStainLevelFallsOnePointASecondInTheWc()
+		{
+			PlayerPrefs.SetInt("StrokaLevel1", 100);
+			Open();
+			Do("click GoWC", "wait 8");
+			Assert.InRange(Stroksi.StrokaLevel, 90, 94);
+			Assert.InRange(Stroksi1.StrokaLevel, 90, 94);
+			Assert.InRange(PlayerPrefs.GetInt("StrokaLevel1"), 90, 94);
+		}
+
 		// ---- job 4 ----
 		[Fact]
 		public void DoorsCloudsAndButtonsShowOneRoomAndPlaceThePet()
