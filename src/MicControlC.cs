@@ -35,7 +35,8 @@ public class MicControlC : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Mutes 1 s after the call. GasiInterstitial restores the level 1 s after its call.
+	/// Mutes 1 s after the call. GasiInterstitial restores the level 1 s after its call, unless the
+	/// player muted the sound.
 	/// </summary>
 	public void paliInterstitial()
 	{
@@ -50,7 +51,7 @@ public class MicControlC : MonoBehaviour {
 	IEnumerator brm()
 	{
 		yield return new WaitForSeconds (1f);
-		mixer.SetFloat ("MasterVolume", -3.9f);
+		if (IsSound) mixer.SetFloat ("MasterVolume", -3.9f);
 	}
 
 	public void ToogleSound()
@@ -111,6 +112,8 @@ public class MicControlC : MonoBehaviour {
 		aud.clip = Microphone.Start ("Built-in Microphone", true, 10, 44100);
 		yield return new WaitForSeconds (4f);
 		Microphone.End ("Built-in Microphone");
+		// The pet listens while it records and idles until the playback.
+		Managers.Player.anim.Play ("1_idle");
 		yield return new WaitForSeconds (time);
 		aud.Play ();
 		// Sleep above 20 picks the awake talking animation; otherwise the sleepy one plays.
@@ -131,9 +134,6 @@ public class MicControlC : MonoBehaviour {
 		{
 			Managers.Player.anim.Play ("25_slusa");
 			StartCoroutine (save (0f));
-			// StartCoroutine returns at the first yield, so 1_idle starts in the same frame as
-			// 25_slusa.
-			Managers.Player.anim.Play ("1_idle");
 		}
 	}
 }

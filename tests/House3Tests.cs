@@ -21,6 +21,7 @@ namespace Tests
 			if (!PlayerPrefs.HasKey("timeOnSave")) PlayerPrefs.SetInt("timeOnSave", Now());
 			AndroidJavaObject.Calls.Clear();
 			adsUnity.No_ads = 0;
+			MicControlC.SoundSave = 0; MicControlC.IsSound = true;   // as a new run starts, whatever the last test muted
 			Host.Load(1);
 			Start.Host.Do("wait 1");
 		}
@@ -239,6 +240,15 @@ namespace Tests
 			Assert.Equal("click", Get<AudioSource>("Icons").played.Last());
 			Assert.Equal("confirm", Get<AudioSource>("UISound").played.Last());
 			Assert.Equal("miniClick", Get<AudioSource>("MiniGamesSoba").played.Last());
+		}
+
+		[Fact]
+		public void MutedSoundStaysMutedWhenAnInterstitialCloses()
+		{
+			PlayerPrefs.SetFloat("Sound1", 2f);
+			House();
+			Do("send Volume paliInterstitial", "wait 1.1", "send Volume GasiInterstitial", "wait 1.1");
+			Assert.Equal(-80f, Volume());
 		}
 
 		[Fact]
