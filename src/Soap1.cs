@@ -40,6 +40,9 @@ public class Soap1 : MonoBehaviour
 	
 	void OnMouseDown( )
 	{
+		// A grab stops the soap's way back, and the spheres the shower washed away no longer count.
+		if (_retrunToStart != null) StopCoroutine(_retrunToStart);
+		_sopeSpheres.RemoveAll(s => s == null);
 		// The sound plays only when the pet is awake and not in the numberTwo state, the same
 		// conditions that allow dragging.
 		if (Managers.Player.wc.numberTwo == false && Managers.Player.isAwake == true) {
@@ -85,11 +88,12 @@ public class Soap1 : MonoBehaviour
 						if(tmpInt > 3)
 						{
 							// The sphere is placed 0.4 in front of the soap on z, placed under
-							// EmptySapun and shrunk to 0.3. It is never added to _sopeSpheres, so
-							// the fewer-than-10 limit does not count it.
+							// EmptySapun and shrunk to 0.3. _sopeSpheres counts it for the
+							// fewer-than-10 limit.
 							_tmpObj = Instantiate(soapSphere, new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y,this.gameObject.transform.position.z-0.4f), this.gameObject.transform.rotation)as GameObject;
 							_tmpObj.transform.parent = EmptySapun.transform;
 							_tmpObj.transform.localScale = new Vector3(0.3f,0.3f,0.3f);
+							_sopeSpheres.Add(_tmpObj);
 							_isSoap = true;
 						}
 					}

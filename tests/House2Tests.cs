@@ -57,6 +57,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ShampooMakesAtMostTenBubblesUntilTheShowerWashesThemAway()
+		{
+			Home();
+			Do("send GameManagers goToWC", "drag Sapun Character", "press Sampon", "move Character", "frames 120", "release", "wait 2");
+			Assert.Equal(6 + 10, GameObject.FindGameObjectsWithTag("sope-sphere").Length);   // the six on the pet and ten new
+			Do("press Tus", "move Character", "frames 40", "release", "wait 2");
+			Assert.Empty(GameObject.FindGameObjectsWithTag("sope-sphere"));
+			Do("press Sampon", "move Character", "frames 30", "release");
+			Assert.NotEmpty(GameObject.FindGameObjectsWithTag("sope-sphere"));
+		}
+
+		[Fact]
 		public void StainsFollowTheWcMeterAndTheFlushEndsNumberTwo()
 		{
 			Home(wc: 90);
