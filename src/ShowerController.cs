@@ -52,6 +52,8 @@ public class ShowerController : MonoBehaviour
 		// Stops a pending Brojac check so a new drag does not get KOlkoBalonceta reset by the
 		// countdown from the previous release.
 		StopCoroutine ("Brojac");
+		// ...and the shower's way back from that release, which would pull against the drag.
+		if (_retrunToStart != null) StopCoroutine (_retrunToStart);
 		// The Animator is switched off while dragging, since it could otherwise overwrite the
 		// position set in OnMouseDrag; it is not re-enabled on release.
 		gameObject.GetComponent<Animator>().enabled = false;

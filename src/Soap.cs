@@ -46,6 +46,8 @@ public class Soap : MonoBehaviour
 	
 	void OnMouseDown( )
 	{
+		// A grab stops the soap's way back from the last release.
+		if (_retrunToStart != null) StopCoroutine(_retrunToStart);
 		MikControl.udarac = true;
 		// Turns on the collider for the sound-trigger zone; its enter and exit events start and
 		// stop the scrubbing sound.
