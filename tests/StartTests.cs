@@ -36,5 +36,15 @@ namespace Tests
 			Assert.False(Managers.Room.livingRoom.activeSelf);
 			Assert.Empty(Engine.Errors);
 		}
+
+		[Fact]
+		public void Layer1PutsAParticleSystemOnTheFireLayer()
+		{
+			Host.Register(99, "Fire", () => Build.Obj("Fire").With<ParticleSystem>().gameObject.With<ParticleSystemRenderer>().gameObject.AddComponent<Layer1>());
+			Host.Load(99);
+			var fire = Get<Renderer>("Fire");
+			Assert.Equal("fire", fire.sortingLayerName);
+			Assert.Equal(50000, fire.sortingOrder);
+		}
 	}
 }

@@ -20,6 +20,7 @@ namespace UnityEngine
 		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 	}
 	public class MeshRenderer : Renderer { }
+	public class ParticleSystemRenderer : Renderer { }
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
