@@ -19,6 +19,8 @@ public class Gift12 : MonoBehaviour
     }
     public void Otvori()
     {
+        // The chest is not tapped again while its popup is open; NoPress and ShowVideo1 turn it back on.
+        Kocka.enabled = false;
         Gift1.SetActive(true);
         // The character is parked at the pause position while the popup is open.
         Managers.Room.Character.transform.position = Managers.Room.PausePosition;

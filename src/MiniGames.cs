@@ -19,7 +19,7 @@ public class MiniGames : MonoBehaviour {
 			// Parks the character at the pause position while the mini-game menu is open.
 			Managers.Room.Character.transform.position = Managers.Room.PausePosition;
 		}
-		else if (Managers.Player.sleep.value < 10) {
+		else if (Managers.Player.sleep.value <= 10) {
 			StartCoroutine (DestroySleep (2));
 		}
 	}
@@ -31,7 +31,7 @@ public class MiniGames : MonoBehaviour {
 			Managers.Room.gotoMiniGames();
 			Managers.Room.Character.transform.position = Managers.Room.PausePosition;
 		}
-		else if (Managers.Player.sleep.value < 10) {
+		else if (Managers.Player.sleep.value <= 10) {
 			StartCoroutine (DestroySleep (2));
 		}
 		

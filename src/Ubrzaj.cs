@@ -94,8 +94,10 @@ public class Ubrzaj : MonoBehaviour {
         _audioSrc.Play();
         ubrzaj1 = true;
         ubrzaj2 = false;
-        // Clearing called lets a repeated trigger restart stage one.
+        // Clearing called lets a repeated trigger restart stage one, and its stage two comes four
+        // seconds after this trigger.
         called = false;
+        StopCoroutine("Ubrzaj2");
         StartCoroutine("Ubrzaj2");
     }
 

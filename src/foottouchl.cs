@@ -51,9 +51,9 @@ public class foottouchl : MonoBehaviour {
 										Managers.Player.anim.Play("UdaracNogaDesna");
 										Managers.Player.anim.SetInteger("Udarci", Brojac);
 										MikControl.udarac = true;
-										// Each tap starts another Stop coroutine, so an earlier
-										// one can clear udarac before the latest 5 seconds are
-										// over.
+										// Each tap restarts the Stop coroutine, so udarac is
+										// cleared 5 seconds after the latest tap.
+										StopCoroutine("Stop");
 										StartCoroutine("Stop");
 
 									}
