@@ -52,6 +52,11 @@ public class DragFood : MonoBehaviour
     private void OnMouseDown()
     {
         StopCoroutine("ZatvarajUsta");
+        // A food grabbed while it still glides back stops gliding, so the glide no longer pulls it.
+        if (_retrunToStart != null)
+        {
+            StopCoroutine(_retrunToStart);
+        }
         HranaKoja = this.name;
         tmp = GameObject.Find(HranaKoja);
         KliknutMis = false;

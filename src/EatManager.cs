@@ -28,9 +28,10 @@ public class EatManager : MonoBehaviour
     public IEnumerator IncValue()
     {
         incValueCoroutineIsRunning = true;
-        // The loop is inclusive, so incValue n allows up to n+1 steps, and it stops early at 100;
-        // each step grants 1 XP.
-        for (int i = 0; i <= incValue; i++)
+        // incValue n allows up to n+1 steps, and it stops early at 100; each step grants 1 XP.
+        // incValue counts down the steps still to come, so a feeding that restarts the run adds
+        // to what is left rather than granting the done steps again.
+        for (; incValue >= 0; incValue--)
         {
             if (value >= 100.0f)
             {

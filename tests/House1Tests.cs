@@ -291,6 +291,17 @@ namespace Tests
 			Assert.Equal("food-fruits-1-Apple*1*", PlayerPrefs.GetString("_items"));
 		}
 
+		[Fact]
+		public void FoodGrabbedAgainWhileGlidingBackAndFoodFedMidwayCountOnce()
+		{
+			PlayerPrefs.SetString("_items", "food-desserts-1-Cake*3*");
+			Open();
+			Do("click GoKitchen", "press Plate1", "move 1700,900", "release", "wait 0.5");
+			Do("press Plate1", "move Mouth", "release Mouth", "wait 0.5", "drag Plate1 Mouth 0.1", "wait 3");
+			Assert.InRange(Managers.Player.eat.value, 70f, 72f);  // two cakes: 2 x 11 steps from 50
+			Assert.Equal("food-desserts-1-Cake*1*", PlayerPrefs.GetString("_items"));
+		}
+
 		// ---- job 8 ----
 		[Fact]
 		public void ShelvesFillByCategoryAndBuyingMovesFoodToCartAndPlates()
