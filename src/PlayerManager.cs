@@ -114,6 +114,13 @@ public class PlayerManager : MonoBehaviour, IGameManager
             // remove one point per decSpeed seconds; for example, 600 s with decSpeed 6 removes
             // 100 points.
             _timePassed = _timeOnAwake - _timeOnSave;
+            // A day below the saved one means a new month began meanwhile; its count restarted at
+            // the first day, so the past month's length is added back.
+            if (_timeOnAwake / 86400 < _timeOnSave / 86400)
+            {
+                System.DateTime lastMonth = System.DateTime.Now.AddMonths(-1);
+                _timePassed += System.DateTime.DaysInMonth(lastMonth.Year, lastMonth.Month) * 86400;
+            }
 
             play.value -= _timePassed / play.decSpeed;
 
@@ -164,7 +171,8 @@ public class PlayerManager : MonoBehaviour, IGameManager
 
     /// <summary>
     /// Counts seconds from the start of the month using only day, hour, minute and second, so
-    /// differences are correct only when both readings fall in the same month.
+    /// differences are correct only when both readings fall in the same month or in two months
+    /// that follow each other (Init adds the past month's length).
     /// </summary>
     private int DateTimeNowInSec()
     {

@@ -101,6 +101,16 @@ namespace Tests
 			Assert.InRange(PlayerPrefs.GetInt("timeOnSave"), Now() - 2, Now());
 		}
 
+		[Fact]
+		public void MetersCountTheTimeAwayAcrossTheMonthsEnd()
+		{
+			var last = DateTime.Now.AddMonths(-1);
+			PlayerPrefs.SetInt("timeOnSave", DateTime.DaysInMonth(last.Year, last.Month) * 86400 + 23 * 3600);  // the last evening of last month
+			Open();
+			Assert.Equal(0f, Managers.Player.eat.value);
+			Assert.Equal(0f, Managers.Player.sleep.value);
+		}
+
 		// ---- job 4 ----
 		[Fact]
 		public void DoorsCloudsAndButtonsShowOneRoomAndPlaceThePet()
