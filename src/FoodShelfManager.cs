@@ -241,9 +241,9 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
             ShelfRestor3_1.SetActive(false);
             ShelfRestor3_2.SetActive(false);
             ShelfRestor3_3.SetActive(false);
-            // Bumps the shelf 2 counter past one slot before the hiding loops run. Example: with 3
-            // slots and one shelf-2 item, the counter becomes 2, the loop below stops at 2, and
-            // only slot index 1 is hidden here.
+            // Bumps the shelf 2 counter past one slot before the hiding loops run; that slot is
+            // hidden by fixed index below. Example: with 3 slots and one shelf-2 item, the counter
+            // becomes 2 and the loop below hides slot index 2.
             _shelf2Cnt++;
             EnergyPotion.transform.localPosition = new Vector3(-0.624003f, -0.3556004f, -0.691556f);
 
@@ -289,9 +289,6 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
             ShelfRestor3_1.SetActive(true);
             ShelfRestor3_2.SetActive(true);
             ShelfRestor3_3.SetActive(true);
-            // The same extra step as in the potion branch, so both branches leave the shelf 2
-            // counter one ahead before the hiding loops.
-            _shelf2Cnt++;
             foodShelf2[1].GetComponent<MeshRenderer>().enabled = true;
             foodShelf2[2].GetComponent<MeshRenderer>().enabled = true;
             foodShelf3[2].GetComponent<MeshRenderer>().enabled = true;
@@ -303,16 +300,14 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
             _shelf1Cnt++;
             foodShelf1[_shelf1Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
         }
-        // The loop stops one short of the array end, so the last slot on shelf 2 is never hidden
-        // here; the extra _shelf2Cnt++ above already skipped one slot before this loop runs.
-        while (_shelf2Cnt < foodShelf2.Length - 1)
+        // Each shelf's slots past its last item are hidden, so no slot keeps an earlier
+        // category's food.
+        while (_shelf2Cnt < foodShelf2.Length)
         {
             _shelf2Cnt++;
             foodShelf2[_shelf2Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
         }
-        // Like shelf 2, the last slot on shelf 3 is left as it was, so its renderer keeps whatever
-        // state an earlier category gave it unless the potion branch above changed it.
-        while (_shelf3Cnt < foodShelf3.Length - 1)
+        while (_shelf3Cnt < foodShelf3.Length)
         {
             _shelf3Cnt++;
             foodShelf3[_shelf3Cnt - 1].GetComponent<MeshRenderer>().enabled = false;
