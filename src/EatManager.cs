@@ -49,13 +49,10 @@ public class EatManager : MonoBehaviour
         incValueCoroutineIsRunning = false;
     }
 
-    /// <summary>
-    /// ShowPercent is called without StartCoroutine, so its body never runs; only the wait happens.
-    /// </summary>
     public IEnumerator WaithforHapp(float time)
     {
         
-        ShowPercent();
+        StartCoroutine(ShowPercent());
         yield return new WaitForSeconds(time);  
     }
 
@@ -67,8 +64,9 @@ public class EatManager : MonoBehaviour
 
    void Update()
     {
-        // At 20 or below, and only while awake, the animator's Hungry parameter is set.
-        if(value<=20&&Managers.Player.isAwake)
+        // At 20 or below, and only while awake, the animator's Hungry parameter is set, unless
+        // sleep is low too, which SleepManager shows as the combined state.
+        if(value<=20&&Managers.Player.sleep.value>20f&&Managers.Player.isAwake)
         {
             Managers.Player.anim.SetInteger("Hungry",1);
         }

@@ -197,6 +197,7 @@ public class InventoryManager : MonoBehaviour, IGameManager {
 	public void MoveFoodRight()
     {
 		HideFoodContainers();
+		DeleteItems();
 		if (_items.Count >= 3)
         {
 			if (_moveIndex >= _items.Count - foodContainers.Count)

@@ -46,7 +46,7 @@ public class Rotatelevo : MonoBehaviour
                     float x = Mathf.Clamp(LookingMouse.x / 20, -0.14f, 0.00411f);
                     float y = LookingMouse.y / 20;
                     float k = Mathf.Clamp(x + 0.09218267f, -0.14f, 0.06f);
-                    float l = Mathf.Clamp(-1 * (y + 0.0065f), -0.12111f, 0.1f);
+                    float l = Mathf.Clamp(y + 0.0065f, -0.12111f, 0.1f);
                     materijal.SetTextureOffset("_MainTex", new Vector2(-1 * k, l));
                 }
             }

@@ -49,7 +49,7 @@ public class SleepManager : MonoBehaviour
         if (Application.loadedLevel == 1)
         {
             // The combined sleepy-and-hungry state clears the separate "Sleep" and "Hungry"
-            // states, but the next block sets "Sleep" again in the same frame.
+            // states, which then stay clear while both meters are low.
             if (value <= 20f && Managers.Player.eat.value <= 20f && Managers.Player.isAwake == true)
             {
                 Managers.Player.anim.SetInteger("PospanEat", 1);
@@ -62,7 +62,7 @@ public class SleepManager : MonoBehaviour
                 Managers.Player.anim.SetInteger("PospanEat", 0);
             }
 
-            if (value <= 20f && Managers.Player.isAwake == true)
+            if (value <= 20f && Managers.Player.eat.value > 20f && Managers.Player.isAwake == true)
             {
                 Managers.Player.anim.SetInteger("Sleep", 1);
             }
