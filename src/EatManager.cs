@@ -28,9 +28,10 @@ public class EatManager : MonoBehaviour
     public IEnumerator IncValue()
     {
         incValueCoroutineIsRunning = true;
-        // The loop is inclusive, so incValue n allows up to n+1 steps, and it stops early at 100;
-        // each step grants 1 XP.
-        for (int i = 0; i <= incValue; i++)
+        // incValue n allows up to n+1 steps, and it stops early at 100; each step grants 1 XP.
+        // incValue counts down the steps still to come, so a feeding that restarts the run adds
+        // to what is left rather than granting the done steps again.
+        for (; incValue >= 0; incValue--)
         {
             if (value >= 100.0f)
             {
@@ -48,13 +49,10 @@ public class EatManager : MonoBehaviour
         incValueCoroutineIsRunning = false;
     }
 
-    /// <summary>
-    /// ShowPercent is called without StartCoroutine, so its body never runs; only the wait happens.
-    /// </summary>
     public IEnumerator WaithforHapp(float time)
     {
         
-        ShowPercent();
+        StartCoroutine(ShowPercent());
         yield return new WaitForSeconds(time);  
     }
 
@@ -66,8 +64,9 @@ public class EatManager : MonoBehaviour
 
    void Update()
     {
-        // At 20 or below, and only while awake, the animator's Hungry parameter is set.
-        if(value<=20&&Managers.Player.isAwake)
+        // At 20 or below, and only while awake, the animator's Hungry parameter is set, unless
+        // sleep is low too, which SleepManager shows as the combined state.
+        if(value<=20&&Managers.Player.sleep.value>20f&&Managers.Player.isAwake)
         {
             Managers.Player.anim.SetInteger("Hungry",1);
         }

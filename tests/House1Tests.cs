@@ -112,6 +112,16 @@ namespace Tests
 			Assert.InRange(PlayerPrefs.GetInt("StrokaLevel1"), 90, 94);
 		}
 
+		[Fact]
+		public void MetersCountTheTimeAwayAcrossTheMonthsEnd()
+		{
+			var last = DateTime.Now.AddMonths(-1);
+			PlayerPrefs.SetInt("timeOnSave", DateTime.DaysInMonth(last.Year, last.Month) * 86400 + 23 * 3600);  // the last evening of last month
+			Open();
+			Assert.Equal(0f, Managers.Player.eat.value);
+			Assert.Equal(0f, Managers.Player.sleep.value);
+		}
+
 		// ---- job 4 ----
 		[Fact]
 		public void DoorsCloudsAndButtonsShowOneRoomAndPlaceThePet()
@@ -300,6 +310,17 @@ namespace Tests
 			Assert.True(Get("Plate1").GetComponent<MeshRenderer>().enabled);
 			Assert.Equal(new Vector3(-3, 0.5f, -2), Get("Plate1").transform.position);
 			Assert.Equal("food-fruits-1-Apple*1*", PlayerPrefs.GetString("_items"));
+		}
+
+		[Fact]
+		public void FoodGrabbedAgainWhileGlidingBackAndFoodFedMidwayCountOnce()
+		{
+			PlayerPrefs.SetString("_items", "food-desserts-1-Cake*3*");
+			Open();
+			Do("click GoKitchen", "press Plate1", "move 1700,900", "release", "wait 0.5");
+			Do("press Plate1", "move Mouth", "release Mouth", "wait 0.5", "drag Plate1 Mouth 0.1", "wait 3");
+			Assert.InRange(Managers.Player.eat.value, 70f, 72f);  // two cakes: 2 x 11 steps from 50
+			Assert.Equal("food-desserts-1-Cake*1*", PlayerPrefs.GetString("_items"));
 		}
 
 		// ---- job 8 ----
