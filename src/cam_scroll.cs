@@ -44,7 +44,7 @@ public class cam_scroll : MonoBehaviour {
 			tmp_X = (transform.position.x - (transform.position.x - cameraTarget_X) * 0.03f);
 			transform.position = new Vector3(tmp_X, transform.position.y, transform.position.z);
 		}
-		if (CanMove == true)
+		if (CanMove == true || Input.GetMouseButtonDown(0))
 		{
 			Swipe();
 		}
@@ -101,7 +101,7 @@ public class cam_scroll : MonoBehaviour {
 			// 30 world units.
 			tmp = (fingerStart_X - Input.mousePosition.x) / Screen.width;
 
-			cameraTarget_X = transform.position.x - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * tmp ;
+			cameraTarget_X = cameraTarget_Last_X - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * tmp ;
 			// Blocks clicks on objects while dragging so a swipe does not also trigger a tap.
 			CanClick = false;
 			Debug.Log (phaseDrag);

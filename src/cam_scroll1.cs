@@ -40,8 +40,8 @@ public class cam_scroll1 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Easing and swiping run only while CanMove is true; otherwise the camera moves toward
-        // target at 20 units per second.
+        // Easing and swiping run only while CanMove is true (a press starts a swipe at once);
+        // otherwise the camera moves toward target at 20 units per second.
         if (CanMove == true)
         {
             tmp_X = transform.position.x - (transform.position.x - cameraTarget_X) * 0.03f;
@@ -49,7 +49,7 @@ public class cam_scroll1 : MonoBehaviour
 
         }
 
-        if (CanMove == true)
+        if (CanMove == true || Input.GetMouseButtonDown(0))
         {
             Swipe();
             
@@ -105,11 +105,11 @@ public class cam_scroll1 : MonoBehaviour
 
         if (phaseDrag == true)
         {
-            // Offset is measured from the press point, relative to the current position. Dragging
-            // left by a full screen width puts the target 30 units lower in x.
+            // Offset is measured from the press point, relative to the position at the press.
+            // Dragging left by a full screen width puts the target 30 units lower in x.
             Razlika = transform.position.x - cameraTarget_X;
             tmp = (fingerStart_X - Input.mousePosition.x) / Screen.width;
-            cameraTarget_X = transform.position.x - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * tmp;
+            cameraTarget_X = cameraTarget_Last_X - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * tmp;
             CanClick = false;
             Debug.Log(phaseDrag);
         }

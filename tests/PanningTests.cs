@@ -21,5 +21,27 @@ namespace Tests
 			Do("wait 8");
 			Assert.Equal(0f, Camera.main.transform.position.x, 2);
 		}
+
+		/// <summary>A returning player's house with an awake pet.</summary>
+		static void House()
+		{
+			PlayerPrefs.SetInt("firstLaunch", 1); PlayerPrefs.SetInt("isAwake", 1); PlayerPrefs.SetInt("timeOnSave", Now());
+			Host.Load(1); Do("wait 1");
+		}
+
+		[Fact]
+		public void AFirstPressDragsTheRoomAndAFingerHeldStillHoldsItAtTheDraggedOffset()
+		{
+			House();
+			foreach (var (button, view) in new[] { ("GoWC", "WCView"), ("GoBedRoom", "BedRoomView") })
+			{
+				// 300 px of a 1920 px screen is 0.156 of it: 4.69 of the scene's 30 units.
+				Do("click " + button, "press 1500,540", "move 1200,540", "wait 3");
+				Assert.InRange(Get(view).transform.position.x, -4.7f, -4.3f);
+				Do("wait 1.5");
+				Assert.InRange(Get(view).transform.position.x, -4.7f, -4.55f);
+				Do("release", "wait 8");
+			}
+		}
 	}
 }
