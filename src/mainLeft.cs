@@ -40,7 +40,7 @@ public class mainLeft : MonoBehaviour
 			_mainLeft.transform.position = startPosition + MoveVector * MoveRange * Mathf.Sin ((Time.timeSinceLevelLoad - time) * MoveSpeed);
 		}
 			
-		if (Mathf.Sin (Time.timeSinceLevelLoad - time) * MoveSpeed > 0.97f) {
+		if (Mathf.Sin ((Time.timeSinceLevelLoad - time) * MoveSpeed) > 0.97f) {
 			Expand = false;
 			work = false;
 		}

@@ -43,5 +43,18 @@ namespace Tests
 				Do("release", "wait 8");
 			}
 		}
+
+		[Fact]
+		public void TheSidePanelsSlideOutOnceAndStop()
+		{
+			House();
+			Do("wait 4");
+			float left = Get("MainLeft").transform.position.y, right = Get("MainRight").transform.position.y;
+			Assert.InRange(left, 541.9f, 542f);
+			Assert.InRange(right, 538f, 538.1f);
+			Do("wait 3");
+			Assert.Equal(left, Get("MainLeft").transform.position.y);
+			Assert.Equal(right, Get("MainRight").transform.position.y);
+		}
 	}
 }
