@@ -55,9 +55,9 @@ public class Swipe4 : MonoBehaviour
             BackToCentar();
         }
 
-        // GetMouseButtonDown is true only on the frame of a press, so holding a finger down does
-        // not reset the timer.
-        if (Input.GetMouseButtonDown(0) == false)
+        // A finger held down keeps resetting the timer, so the glide back starts only after 5
+        // seconds without one.
+        if (Input.GetMouseButton(0) == false)
         {
             Timer += Time.deltaTime;
 

@@ -51,9 +51,9 @@ public class cam_scroll : MonoBehaviour {
 		else{
 			BackToCentar();
 		}
-		// A press resets the idle timer; after 5 seconds without a press CanMove turns off and the
+		// A held press resets the idle timer; after 5 seconds without one CanMove turns off and the
 		// camera glides back to target.
-		if(Input.GetMouseButtonDown(0)){
+		if(Input.GetMouseButton(0)){
 			Timer = 0f;
 			CanMove = true;
 		}

@@ -62,7 +62,7 @@ public class cam_scroll1 : MonoBehaviour
 
         }
 
-        if (Input.GetMouseButtonDown(0) == false)
+        if (Input.GetMouseButton(0) == false)
         {
             Timer += Time.deltaTime;
 
