@@ -58,7 +58,7 @@ public class Swipe12 : MonoBehaviour
         else { Timer = 0; }
 
 
-        if (!stop)
+        if (!stop || Input.GetMouseButtonDown(0))
         { SwipeMouseUp(); }
         else { BackTOCentar(); }
 

@@ -55,7 +55,7 @@ public class Swipe2 : MonoBehaviour
         else{ Timer = 0;}
 
         
-        if (!stop)
+        if (!stop || Input.GetMouseButtonDown(0))
         { SwipeMouseUp(); }
         else { BackTOCentar();}
         
