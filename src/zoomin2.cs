@@ -42,7 +42,7 @@ public class zoomin2 : MonoBehaviour
     void CameraMove()
     {
         Vector2 MousePos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-        float Left = Screen.width / 0.2f;
+        float Left = Screen.width * 0.2f;
         float Right = Screen.width - Screen.width * 0.2f;
         if (MousePos.x < Left)
         {
