@@ -16,6 +16,7 @@ public class zoomin2 : MonoBehaviour
     public static bool canClick = false;
     private float VelocityMove;
     private float CameraTarget;
+    private float CameraTargetLast;
     private float Razlika;
 
     void Awake()
@@ -60,6 +61,7 @@ public class zoomin2 : MonoBehaviour
             if (Input.GetMouseButtonDown(0))
             {
                 dragOrigin = Input.mousePosition;
+                CameraTargetLast = transform.position.x;
                 return;
             }
 
@@ -71,9 +73,9 @@ public class zoomin2 : MonoBehaviour
             {
                 if (transform.position.x <outerRight)
                 {
-                    // The target lies move.x ahead of the current x. It is only updated for
+                    // The target lies move.x ahead of the x at the press. It is only updated for
                     // rightward drags while x is below outerRight.
-                    CameraTarget = transform.position.x + move.x;
+                    CameraTarget = CameraTargetLast + move.x;
                     Debug.Log(pos.x);
                 }
             }

@@ -42,6 +42,9 @@ namespace Tests
 				Assert.InRange(Get(view).transform.position.x, -4.7f, -4.55f);
 				Do("release", "wait 8");
 			}
+			// The supermarket's shelf view: twice the fraction of the screen, rightwards only.
+			Do("click GoSupermarket", "press 800,540", "move 1100,540", "wait 4");
+			Assert.InRange(Get("SupermarketView2").transform.position.x, 0.28f, 0.32f);
 		}
 
 		[Fact]
