@@ -44,16 +44,16 @@ public class cam_scroll : MonoBehaviour {
 			tmp_X = (transform.position.x - (transform.position.x - cameraTarget_X) * 0.03f);
 			transform.position = new Vector3(tmp_X, transform.position.y, transform.position.z);
 		}
-		if (CanMove == true)
+		if (CanMove == true || Input.GetMouseButtonDown(0))
 		{
 			Swipe();
 		}
 		else{
 			BackToCentar();
 		}
-		// A press resets the idle timer; after 5 seconds without a press CanMove turns off and the
+		// A held press resets the idle timer; after 5 seconds without one CanMove turns off and the
 		// camera glides back to target.
-		if(Input.GetMouseButtonDown(0)){
+		if(Input.GetMouseButton(0)){
 			Timer = 0f;
 			CanMove = true;
 		}
@@ -101,7 +101,7 @@ public class cam_scroll : MonoBehaviour {
 			// 30 world units.
 			tmp = (fingerStart_X - Input.mousePosition.x) / Screen.width;
 
-			cameraTarget_X = transform.position.x - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * tmp ;
+			cameraTarget_X = cameraTarget_Last_X - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * tmp ;
 			// Blocks clicks on objects while dragging so a swipe does not also trigger a tap.
 			CanClick = false;
 			Debug.Log (phaseDrag);
