@@ -1,0 +1,6 @@
+public enum GoDuplicatePropertyRuleType
+{
+	None,
+	RemoveRunningProperty,
+	DontAddCurrentProperty
+}
