@@ -70,8 +70,7 @@ public class Loading1 : MonoBehaviour {
 	/// </summary>
 	IEnumerator Waith (float time) {
         yield return new WaitForSeconds(1.5f);
-        AsyncOperation async = Application.LoadLevelAsync(1);
-		yield return async;
+        yield return Application.LoadLevelAsync(1);
 		}
 
 }

@@ -41,8 +41,7 @@ public class Loading2 : MonoBehaviour {
 	/// </summary>
 	IEnumerator Waith (float time) {
         yield return new WaitForSeconds(2.5f);
-        AsyncOperation async = Application.LoadLevelAsync(12);
-		yield return async;
+        yield return Application.LoadLevelAsync(12);
 		}
 
 }

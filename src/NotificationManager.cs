@@ -55,10 +55,9 @@ public class NotificationManager: MonoBehaviour, IGameManager
                 continue;
             }
 
-            var delay = d;
             var notifications = Managers.Database.GetStringValue("notification",_notifications[d]);
             var message = notifications[Random.Range(0, notifications.Count)];
-            SandNotification(delay, message);
+            SandNotification(d, message);
             // Only one notification is sent per call; the whole queue is cleared after it, so the
             // other entries are discarded.
             _notifications.Clear();
