@@ -43,10 +43,10 @@ public class NotificationManager: MonoBehaviour, IGameManager
 
     public void SendQueuedNotification()
     {
-        var databaseDelay = _notifications.Keys.ToList();
-        databaseDelay.Sort();
+        var delays = _notifications.Keys.ToList();
+        delays.Sort();
         
-        foreach (var d in databaseDelay)
+        foreach (var d in delays)
         {
             // Delays at or below timeThreshold (15 by default) are skipped; since keys are sorted,
             // the first one above it is sent.
