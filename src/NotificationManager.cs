@@ -43,10 +43,10 @@ public class NotificationManager: MonoBehaviour, IGameManager
 
     public void SendQueuedNotification()
     {
-        var databaseDelay = _notifications.Keys.ToList();
-        databaseDelay.Sort();
+        var delays = _notifications.Keys.ToList();
+        delays.Sort();
         
-        foreach (var d in databaseDelay)
+        foreach (var d in delays)
         {
             // Delays at or below timeThreshold (15 by default) are skipped; since keys are sorted,
             // the first one above it is sent.
@@ -55,10 +55,9 @@ public class NotificationManager: MonoBehaviour, IGameManager
                 continue;
             }
 
-            var delay = d;
             var notifications = Managers.Database.GetStringValue("notification",_notifications[d]);
             var message = notifications[Random.Range(0, notifications.Count)];
-            SandNotification(delay, message);
+            SandNotification(d, message);
             // Only one notification is sent per call; the whole queue is cleared after it, so the
             // other entries are discarded.
             _notifications.Clear();
