@@ -8,8 +8,8 @@ namespace Start
 	/// <summary>
 	/// Scene 1, the pet's house: the GameManagers object with Managers and every manager, the
 	/// rooms, the pet with its touch colliders, the Ads object and the canvases. The rooms lie on
-	/// top of each other in front of one orthographic camera; one is shown at a time. The parts for
-	/// each group of jobs (House.*.cs) add their objects after the core.
+	/// top of each other in front of one orthographic camera; one is shown at a time. The other
+	/// House.*.cs files add their objects after the core.
 	/// </summary>
 	public static partial class House
 	{
@@ -20,9 +20,9 @@ namespace Start
 		public static RoomManager Room;
 		public static GameObject LivingRoom, Kitchen, WC, BathRoom, BedRoom, Presvlacenje, Supermarket, SettingsRoom, MiniGamesRoom;
 
-		static partial void Part1();
-		static partial void Part2();
-		static partial void Part3();
+		static partial void RoomsPetAndFood();
+		static partial void BathBedAndItems();
+		static partial void ShopToysAndMenus();
 
 		static void Scene()
 		{
@@ -117,9 +117,9 @@ namespace Start
 			shelf.Background = Obj("Background", Supermarket);
 			shelf.Background.AddComponent<MeshRenderer>();
 
-			Part1();
-			Part2();
-			Part3();
+			RoomsPetAndFood();
+			BathBedAndItems();
+			ShopToysAndMenus();
 		}
 
 		static GameObject[] ShelfRow(int row)

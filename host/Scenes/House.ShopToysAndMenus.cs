@@ -7,14 +7,14 @@ using static Start.Build;
 namespace Start
 {
 	/// <summary>
-	/// Part 3 of the house (jobs 15-22): the coin shop with its store buttons and prices, the gift
+	/// Shop, toys and menus: the coin shop with its store buttons and prices, the gift
 	/// chests and the ad panels, the sound toggle and mixer, the talk-back, the click sounds, the
 	/// settings room and its links, the toys (guitar, xylophone, TV, chair, panda, pug, gym,
 	/// spinner, clock, clouds), the texts and the mini-games menu.
 	/// </summary>
 	public static partial class House
 	{
-		static partial void Part3()
+		static partial void ShopToysAndMenus()
 		{
 			var ui = Managers.GetComponent<Ui>();
 
@@ -45,7 +45,7 @@ namespace Start
 			MiniGamesPart(mixer);
 		}
 
-		/// <summary>Job 15: the shop button, the shop panel with its two price screens and buy buttons, the purchase notice.</summary>
+		/// <summary>The shop button, the shop panel with its two price screens and buy buttons, the purchase notice.</summary>
 		static void ShopPart(Ui ui, RSoundPlay click, UISoundPlayer uiSound)
 		{
 			Button("ShopButton", ui.Icons, () => { click.SoundClick(); ui.OpenShop(); });
@@ -80,7 +80,7 @@ namespace Start
 			Button(method, parent, () => { uiSound.PlayConfirmationSound(); m.Invoke(adsUnity.Instance, null); });
 		}
 
-		/// <summary>Job 16: the gift chests (living room, bedroom) shown when a video is ready, their popups, the video offer for food, the interstitial panel's icons, and the close buttons of the interstitial and of the panels after a watched video.</summary>
+		/// <summary>The gift chests (living room, bedroom) shown when a video is ready, their popups, the video offer for food, the interstitial panel's icons, and the close buttons of the interstitial and of the panels after a watched video.</summary>
 		static void GiftsPart(GameObject icons)
 		{
 			Object.DestroyImmediate(Room.Gift);
@@ -97,7 +97,7 @@ namespace Start
 			Room.InterStitial.With<zainter>(z => { z.Zvuk = z.gameObject.AddComponent<AudioSource>(); z.Pesma = Clip("interstitialSong"); });
 		}
 
-		/// <summary>Job 17: the sound toggle with the talk-back on it, the pet's voice, the star sound and the dressing room music.</summary>
+		/// <summary>The sound toggle with the talk-back on it, the pet's voice, the star sound and the dressing room music.</summary>
 		static void SoundPart(GameObject icons, RSoundPlay click, AudioMixer mixer)
 		{
 			var volume = UI("Volume", icons);
@@ -120,7 +120,7 @@ namespace Start
 			Presvlacenje.With<SobazaPresvlacenjeZvul>(s => s.Muzika = s.gameObject.AddComponent<AudioSource>());
 		}
 
-		/// <summary>Job 18: the settings button, and in the settings room the way back and a button for each link.</summary>
+		/// <summary>The settings button, and in the settings room the way back and a button for each link.</summary>
 		static void SettingsPart(Ui ui)
 		{
 			var settings = SettingsRoom.With<Settings>();
@@ -138,7 +138,7 @@ namespace Start
 			}
 		}
 
-		/// <summary>Job 19: the toys of the living room and their icons.</summary>
+		/// <summary>The toys of the living room and their icons.</summary>
 		static void ToysPart(GameObject icons, RSoundPlay click)
 		{
 			// The guitar show behind the curtain; the icons hide while it runs.
@@ -225,7 +225,7 @@ namespace Start
 			cloud.AddComponent<Moving>();
 		}
 
-		/// <summary>Job 21: the labels TextManager1 fills from a language asset (three of each array the code fills three times, else two).</summary>
+		/// <summary>The labels TextManager1 fills from a language asset (three of each array the code fills three times, else two).</summary>
 		static void TextsPart()
 		{
 			var texts = UI("Texts", Canvas).With<TextManager1>();
@@ -241,7 +241,7 @@ namespace Start
 			}
 		}
 
-		/// <summary>Job 22: the mini-games room's buttons, each with its click sound, and the two short lists that load scenes.</summary>
+		/// <summary>The mini-games room's buttons, each with its click sound, and the two short lists that load scenes.</summary>
 		static void MiniGamesPart(AudioMixer mixer)
 		{
 			var menu = MiniGamesRoom.With<GameMiniMAnager>(g => g.mixer = mixer);

@@ -6,13 +6,13 @@ using static Start.Build;
 namespace Start
 {
 	/// <summary>
-	/// Part 1 of the house: the age panel, the meters' faces and stains, the doors, clouds and room
-	/// buttons, the pan objects, the touch scripts on the pet, the kitchen plates and mouth, the
-	/// supermarket's labels and buttons, the level-up popup and the level-sized pet.
+	/// The rooms, the pet and its food: the age panel, the meters' faces and stains, the doors,
+	/// clouds and room buttons, the pan objects, the touch scripts on the pet, the kitchen plates and
+	/// mouth, the supermarket's labels and buttons, the level-up popup and the level-sized pet.
 	/// </summary>
 	public static partial class House
 	{
-		static partial void Part1()
+		static partial void RoomsPetAndFood()
 		{
 			var mgr = Managers;
 			var cam = Camera.main.gameObject;
@@ -23,7 +23,7 @@ namespace Start
 			var ui = mgr.GetComponent<Ui>();
 
 
-			// ---- 2 age gate (RoomManager shows it until an age is saved): years, arrows, OK, a vertical drag ----
+			// ---- age gate (RoomManager shows it until an age is saved): years, arrows, OK, a vertical drag ----
 			var age = mgr.GetComponent<AgeGenerator>();
 			if (Room.mixer == null) Room.mixer = new AudioMixer { name = "Mixer" };
 			age.mixer = Room.mixer;
@@ -36,7 +36,7 @@ namespace Start
 			Button("AgeNo", Room.Age, age.NoPress);
 			Box("AgeScroll", Room.Age, -960 + 7.5f, -540, 2, 4, -5).AddComponent<TestAge>();
 
-			// ---- 3 meters: the face that follows play, the stains that follow the WC meter ----
+			// ---- meters: the face that follows play, the stains that follow the WC meter ----
 			var face = UI("Smajli", Canvas).AddComponent<Image>();
 			face.gameObject.With<MenjaSmajli>(m => m.Smajli = face);
 			var stroka = new Material((Shader)null) { name = "Stroka" };
@@ -47,7 +47,7 @@ namespace Start
 			wcStains.With<Stroksi>(s => s.DecSpeed = 1);
 			wcStains.With<Stroksi1>(s => s.DecSpeed = 1);
 
-			// ---- 4 rooms: doors, clouds, buttons, the mini-games entry ----
+			// ---- rooms: doors, clouds, buttons, the mini-games entry ----
 			Box("vrata-wc", LivingRoom, -6, 0, 1.5f, 4, 1).With<gotowc>(g => g.CameraMrda = cam);
 			Box("vrata1", LivingRoom, 6, 0, 1.5f, 4, 1).With<gotobedroom>(g => g.CameraMrda = cam);
 			Box("vrata-kuhinja", LivingRoom, -3.5f, 2.5f, 1, 1.5f, 1).With<gotoKitchen>(g => g.CameraMrda = cam);
@@ -75,7 +75,7 @@ namespace Start
 			shadow.With<ShadowScript>(s => s.refLeg = Room.footCollider.transform);
 			Pet.With<Senka>(s => s.Senka1 = shadow);
 
-			// ---- 5 panning: the living room and mini-games cameras, the rooms' panels ----
+			// ---- panning: the living room and mini-games cameras, the rooms' panels ----
 			Obj("LivingScroller", LivingRoom, -0.05f, 22.2f, -5.4f).AddComponent<cam_scroll3>();
 			Obj("MiniScroller", MiniGamesRoom, -0.05f, 22.2f, -5.4f).AddComponent<cam_scroll2>();
 			Box("kuca_2", MiniGamesRoom, -4, -3, 1.5f, 1.5f, -1);
@@ -96,7 +96,7 @@ namespace Start
 			UI("MainRight", Canvas, 880, 0).With<mainRight>(m => m.Expand = true);
 			UI("MainUp", Canvas, 0, 460).With<mainUp>(m => m.Expand = true);
 
-			// ---- 6 touching: head, hand, feet, belly, cheek, and the pet's own message targets ----
+			// ---- touching: head, hand, feet, belly, cheek, and the pet's own message targets ----
 			Room.headCollider.AddComponent<HeadTouch>();
 			Room.playCollider.With<Play>(p => { p.Igrac = Pet.GetComponent<AudioSource>(); p.None1 = Clip("None1"); });
 			Room.footCollider.AddComponent<touchFoot>();
@@ -110,7 +110,7 @@ namespace Start
 				Pet.AddComponent(tool);
 			ui.LoaderPanel = Hidden("LoaderPanel", Canvas);
 
-			// ---- 7 feeding: plates above the table line, the pet higher in the kitchen, the eyes ----
+			// ---- feeding: plates above the table line, the pet higher in the kitchen, the eyes ----
 			Room.CharacterKitchenPostion = new Vector3(3, 1, 0);
 			var plateTexture = new Texture2D(4, 4) { name = "tanjir" };
 			for (int i = 0; i < inventory.foodContainers.Count; i++)
@@ -145,7 +145,7 @@ namespace Start
 				m.Food1KadJeMala = new Vector3(-2.6f, 0.2f, -2); m.Food2KadJeMala = new Vector3(-1.5f, 0.2f, -2); m.Food3KadJeMala = new Vector3(-0.4f, 0.2f, -2);
 			});
 
-			// ---- 8 supermarket: categories, price and restore tags, the cart, the video offer ----
+			// ---- supermarket: categories, price and restore tags, the cart, the video offer ----
 			var f = typeof(FoodShelfManager);
 			for (int r = 1; r <= 3; r++)
 				for (int c = 1; c <= 3; c++)
@@ -180,7 +180,7 @@ namespace Start
 			watch.GetComponent<Button>().onClick.AddListener(watch.WatchVideo);
 			Button("CloseHranaWatch", Room.PanelHranaWatch, () => Room.PanelHranaWatch.SetActive(false));
 
-			// ---- 13 levels: the popup, the level and XP on screen, the pet's size, the panda ----
+			// ---- levels: the popup, the level and XP on screen, the pet's size, the panda ----
 			level.levelUpCanvas = Hidden("LevelUpCanvas", Canvas);
 			Button("LevelUpClose", level.levelUpCanvas, level.ZatvoriLevelUp);
 			level.levelDisplay = Label("Level", Canvas);

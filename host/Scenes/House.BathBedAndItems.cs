@@ -6,7 +6,7 @@ using static Start.Build;
 namespace Start
 {
 	/// <summary>
-	/// The house, part 2: the bathroom (soap, bubbles, dirt spots, shower, curtain, stains), the
+	/// Bath, bed and items: the bathroom (soap, bubbles, dirt spots, shower, curtain, stains), the
 	/// bedroom (lamp, switch, candle, black screen, ambient light, sleep potion), the wardrobe on the
 	/// pet with its carousels, and the kitchen and bedroom arrangement with the "new items" notices.
 	/// The WC room is laid out around the pet's WC place (-2, -1): the shower hangs at the fixed
@@ -14,7 +14,7 @@ namespace Start
 	/// </summary>
 	public static partial class House
 	{
-		static partial void Part2()
+		static partial void BathBedAndItems()
 		{
 			var arrangement = Managers.GetComponent<ArrangementManager>();
 			var wardrobe = Managers.GetComponent<WardrobeMenager>();
@@ -28,7 +28,7 @@ namespace Start
 			Arrangement(arrangement, level);
 		}
 
-		// ---- job 9: bathroom and WC ----
+		// ---- bathroom and WC ----
 		static void Bathroom(ArrangementManager arrangement)
 		{
 			var pet = Obj("NaPsu", WC, -2, -1, 0);   // what lies on the pet while it stands in the WC
@@ -130,7 +130,7 @@ namespace Start
 			return s;
 		}
 
-		// ---- job 10: bedroom and sleep ----
+		// ---- bedroom and sleep ----
 		static void Bedroom(ArrangementManager arrangement, LevelManager level)
 		{
 			var sveca = Obj("Sveca", BedRoom, -3, -1, 0);
@@ -212,7 +212,7 @@ namespace Start
 
 		static T Blank<T>(string name) where T : UnityEngine.Object { return (T)Engine.Blank(typeof(T), name); }
 
-		// ---- job 11: wardrobe ----
+		// ---- wardrobe ----
 		static void Wardrobe(ArrangementManager a, WardrobeMenager w, LevelManager level, GameObject panel)
 		{
 			// What the pet wears: one container a category, tagged as the wardrobe finds them.
@@ -253,14 +253,14 @@ namespace Start
 			level.WarderobeIcon = Hidden("NoveStvariGarderoba", enter);
 		}
 
-		// ---- job 12: room arrangement ----
+		// ---- room arrangement ----
 		static void Arrangement(ArrangementManager a, LevelManager level)
 		{
 			var gasi = Managers.GetComponent<gasiChild>();
 			var closer = Managers.GetComponent<closewarderobeandarangmant>();
 			Func<GameObject, string, string, string, bool, InstantiateItems> item = (room, name, level0, level1, texture) =>
 			{
-				// the kitchen table is the one the plates stand on (Part1), if it is there
+				// the kitchen table is the one the plates stand on (RoomsPetAndFood), if it is there
 				var found = room.transform.Find(name);
 				var go = found != null ? found.gameObject : Obj(name, room, 0, 0, 2);
 				go.tag = "item-container";
