@@ -16,7 +16,6 @@ namespace Start
 	{
 		/// <summary>The splash scene the program starts in; it loads "MainMenu", the loading scene 0.</summary>
 		public const int SplashScene = 20;
-		static readonly List<Action> registrations = new List<Action>();
 
 		/// <summary>Scene files add their builders here (in a static Register method listed in Scenes).</summary>
 		public static void Register(int index, string name, Action builder) { Engine.RegisterScene(index, name, builder); }
@@ -121,7 +120,7 @@ namespace Start
 					Input.SetTouches(); Engine.Frame(); break;
 				case "click": Click(Get(w[1])); Engine.Frame(); break;
 				case "send":
-					Get(w[1]).SendMessage(w[2], w.Length > 3 ? (object)string.Join(" ", w.Skip(3)) : null, SendMessageOptions.RequireReceiver);
+					Get(w[1]).SendMessage(w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, SendMessageOptions.RequireReceiver);
 					Engine.Frame(); break;
 				case "key":
 					var key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1]);

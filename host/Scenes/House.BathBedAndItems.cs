@@ -133,8 +133,7 @@ namespace Start
 		// ---- bedroom and sleep ----
 		static void Bedroom(ArrangementManager arrangement, LevelManager level)
 		{
-			var sveca = Obj("Sveca", BedRoom, -3, -1, 0);
-			Room.Sveca = sveca;
+			Room.Sveca = Obj("Sveca", BedRoom, -3, -1, 0);
 			var black = UI("BlackScreen", BedRoom, 960, 540, 1920, 1080);
 			black.SetActive(false);
 			var prozor = Obj("Prozor", BedRoom, -1, 3, 1);

@@ -14,17 +14,16 @@ namespace Start
 	{
 		static partial void RoomsPetAndFood()
 		{
-			var mgr = Managers;
 			var cam = Camera.main.gameObject;
-			var player = mgr.GetComponent<PlayerManager>();
-			var inventory = mgr.GetComponent<InventoryManager>();
-			var shelf = mgr.GetComponent<FoodShelfManager>();
-			var level = mgr.GetComponent<LevelManager>();
-			var ui = mgr.GetComponent<Ui>();
+			var player = Managers.GetComponent<PlayerManager>();
+			var inventory = Managers.GetComponent<InventoryManager>();
+			var shelf = Managers.GetComponent<FoodShelfManager>();
+			var level = Managers.GetComponent<LevelManager>();
+			var ui = Managers.GetComponent<Ui>();
 
 
 			// ---- age gate (RoomManager shows it until an age is saved): years, arrows, OK, a vertical drag ----
-			var age = mgr.GetComponent<AgeGenerator>();
+			var age = Managers.GetComponent<AgeGenerator>();
 			if (Room.mixer == null) Room.mixer = new AudioMixer { name = "Mixer" };
 			age.mixer = Room.mixer;
 			age.Text1 = Label("Year1", Room.Age); age.Text2 = Label("Year2", Room.Age); age.Text3 = Label("Year3", Room.Age);
@@ -162,8 +161,8 @@ namespace Start
 			shelf.FoodTypeDisplay = Obj("FoodType", Supermarket, 0, 4, -1).AddComponent<TextMesh>();
 			shelf.foodPrefab = Obj("FoodPrefab", Supermarket, 0, -30, 0);
 			shelf.foodPrefab.AddComponent<MeshRenderer>();
-			mgr.GetComponent<CoinManager>().coinDisplaySupermarket = Obj("SupermarketCoins", Supermarket, 6, 4, -1).AddComponent<TextMesh>();
-			mgr.GetComponent<DiamantManager>().coinDisplaySupermarket = Obj("SupermarketDiamonds", Supermarket, 7.5f, 4, -1).AddComponent<TextMesh>();
+			Managers.GetComponent<CoinManager>().coinDisplaySupermarket = Obj("SupermarketCoins", Supermarket, 6, 4, -1).AddComponent<TextMesh>();
+			Managers.GetComponent<DiamantManager>().coinDisplaySupermarket = Obj("SupermarketDiamonds", Supermarket, 7.5f, 4, -1).AddComponent<TextMesh>();
 			Obj("CoinAnim", Supermarket, 6, 3.5f, -1).AddComponent<Animator>().gameObject.With<Novcici>(n => n._anim = n.GetComponent<Animator>());
 			Button("Kategorije", Supermarket, () => Room.KujnaBiraj.SetActive(true));
 			Button("Kategorija1", Room.KujnaBiraj, shelf.goToShleft1);
