@@ -107,10 +107,10 @@ namespace Start
 			Console.WriteLine("> " + line.Trim());
 			switch (w[0])
 			{
-				case "wait": Engine.RunSeconds(F(w[1])); break;
+				case "wait": Engine.RunSeconds(ParseFloat(w[1])); break;
 				case "frames": Engine.Run(int.Parse(w[1])); break;
 				case "tap": Tap(Point(w[1])); break;
-				case "drag": Drag(Point(w[1]), Point(w[2]), w.Length > 3 ? F(w[3]) : 0.5f); break;
+				case "drag": Drag(Point(w[1]), Point(w[2]), w.Length > 3 ? ParseFloat(w[3]) : 0.5f); break;
 				case "press": Input.SetPointer(Point(w[1]), true); Engine.Frame(); break;
 				case "move": Input.SetPointer(Point(w[1]), true); Engine.Frame(); break;
 				case "release": Input.SetPointer(w.Length > 1 ? Point(w[1]) : (Vector2)Input.mousePosition, false); Engine.Frame(); break;
@@ -137,7 +137,7 @@ namespace Start
 			}
 			return !Application.quitRequested;
 		}
-		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+		static float ParseFloat(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 		/// <summary>An object's state as a player could read it off the screen.</summary>
 		public static string Describe(GameObject go)

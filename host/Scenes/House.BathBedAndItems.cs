@@ -31,8 +31,8 @@ namespace Start
 		// ---- bathroom and WC ----
 		static void Bathroom(ArrangementManager arrangement)
 		{
-			var pet = Obj("NaPsu", WC, -2, -1, 0);   // what lies on the pet while it stands in the WC
-			var pena = Obj("Pena", pet);
+			var onPet = Obj("NaPsu", WC, -2, -1, 0);   // what lies on the pet while it stands in the WC
+			var pena = Obj("Pena", onPet);
 			for (int i = 0; i < 6; i++)
 			{
 				var s = Obj("Balonce" + (i + 1), pena, -0.4f + 0.4f * (i % 3), i < 3 ? -0.15f : 0.15f, -0.2f);
@@ -44,19 +44,19 @@ namespace Start
 				s.AddComponent<Animator>();
 				s.AddComponent<fade>();
 			}
-			var soapCollider = Box("soap-collider", pet, 0, 0.2f, 1.4f, 2.4f, -0.2f);
+			var soapCollider = Box("soap-collider", onPet, 0, 0.2f, 1.4f, 2.4f, -0.2f);
 			soapCollider.SetActive(false);
-			var zvuk = Box("ZvukKolajder", pet, 0, 0.2f, 1.6f, 2.6f, 0);
+			var zvuk = Box("ZvukKolajder", onPet, 0, 0.2f, 1.6f, 2.6f, 0);
 			zvuk.tag = "Zvuk";
 			zvuk.GetComponent<BoxCollider>().isTrigger = true;
 			zvuk.SetActive(false);
 			var balonciki = Obj("Balonciki", WC, 1, -0.4f, 0);
 
 			// The dirt spots: the first is tapped to shake the pet, the others show suds while dirty.
-			Spot("Fleka", pet, -0.3f, -0.35f).AddComponent<UnistyTrigger>();
-			Spot("Fleka1", pet, 0.3f, -0.35f).With<UnistyTrigger1>(u => u.Sapunica = Obj("Sapunica1", pet, 0.3f, -0.35f));
-			Spot("Fleka2", pet, -0.3f, 1.45f).With<UnistyTrigger2>(u => u.Sapunica = Obj("Sapunica2", pet, -0.3f, 1.45f));
-			Spot("Fleka3", pet, 0.3f, 1.45f).With<UnistyTrigger3>(u => u.Sapunica = Obj("Sapunica3", pet, 0.3f, 1.45f));
+			Spot("Fleka", onPet, -0.3f, -0.35f).AddComponent<UnistyTrigger>();
+			Spot("Fleka1", onPet, 0.3f, -0.35f).With<UnistyTrigger1>(u => u.Sapunica = Obj("Sapunica1", onPet, 0.3f, -0.35f));
+			Spot("Fleka2", onPet, -0.3f, 1.45f).With<UnistyTrigger2>(u => u.Sapunica = Obj("Sapunica2", onPet, -0.3f, 1.45f));
+			Spot("Fleka3", onPet, 0.3f, 1.45f).With<UnistyTrigger3>(u => u.Sapunica = Obj("Sapunica3", onPet, 0.3f, 1.45f));
 
 			var soap = Box("Sapun", WC, 1, -1, 0.8f, 0.5f, 0);
 			soap.tag = "sapun";

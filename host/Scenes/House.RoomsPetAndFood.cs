@@ -145,18 +145,18 @@ namespace Start
 			});
 
 			// ---- supermarket: categories, price and restore tags, the cart, the video offer ----
-			var f = typeof(FoodShelfManager);
+			var shelfType = typeof(FoodShelfManager);
 			for (int r = 1; r <= 3; r++)
 				for (int c = 1; c <= 3; c++)
 				{
 					float x = -2 + 2 * (c - 1), y = 3 - 2 * r - 0.7f;
 					var price = Obj("ShelfPrice" + r + "_" + c, Supermarket, x - 0.4f, y, -1);
 					var restor = Obj("ShelfRestor" + r + "_" + c, Supermarket, x + 0.4f, y, -1);
-					f.GetField("ShelfPrice" + r + "_" + c).SetValue(shelf, price);
-					f.GetField("ShelfRestor" + r + "_" + c).SetValue(shelf, restor);
-					f.GetField("shelf" + r + "Price" + c).SetValue(shelf, price.AddComponent<TextMesh>());
-					f.GetField("shelf" + r + "Restors" + c).SetValue(shelf, restor.AddComponent<TextMesh>());
-					f.GetField("P" + r + "Slika" + c).SetValue(shelf, Obj("P" + r + "Slika" + c, Supermarket, x, y + 0.7f, -0.5f));
+					shelfType.GetField("ShelfPrice" + r + "_" + c).SetValue(shelf, price);
+					shelfType.GetField("ShelfRestor" + r + "_" + c).SetValue(shelf, restor);
+					shelfType.GetField("shelf" + r + "Price" + c).SetValue(shelf, price.AddComponent<TextMesh>());
+					shelfType.GetField("shelf" + r + "Restors" + c).SetValue(shelf, restor.AddComponent<TextMesh>());
+					shelfType.GetField("P" + r + "Slika" + c).SetValue(shelf, Obj("P" + r + "Slika" + c, Supermarket, x, y + 0.7f, -0.5f));
 				}
 			shelf.FoodTypeDisplay = Obj("FoodType", Supermarket, 0, 4, -1).AddComponent<TextMesh>();
 			shelf.foodPrefab = Obj("FoodPrefab", Supermarket, 0, -30, 0);

@@ -145,15 +145,15 @@ namespace Start
 			var plava = tint("PlavaKocka", "PlavChild"); plava.AddComponent<PlavoPolje>();
 			var crvena = tint("CrvenaKocka", "CrvenChild"); crvena.AddComponent<CrvenoPolje>();
 			var zelena = tint("ZelenaKocka", "ZelenChild"); zelena.AddComponent<ZelenoPolje>();
-			const float B = 1f / 16.896f;
+			const float Cell = 1f / 16.896f;
 			for (int i = 0; i < 9; i++)
 			{
 				int row = i / 3, col = i % 3;
 				var g = Obj(Borders[i], prefabs);
-				if (col > 0) Trigger("Levo", g, -0.5f * B, 0, 0.1f * B, 0.6f * B);
-				if (row > 0) Trigger("Dole", g, 0, -0.5f * B, 0.6f * B, 0.1f * B);
-				if (row == 2) Trigger("GornjiDestroy", g, 0, 0.5f * B, B, 0.1f * B);
-				if (row == 0) Trigger("DodnjiDestroy", g, 0, -0.5f * B, B, 0.1f * B);
+				if (col > 0) Trigger("Levo", g, -0.5f * Cell, 0, 0.1f * Cell, 0.6f * Cell);
+				if (row > 0) Trigger("Dole", g, 0, -0.5f * Cell, 0.6f * Cell, 0.1f * Cell);
+				if (row == 2) Trigger("GornjiDestroy", g, 0, 0.5f * Cell, Cell, 0.1f * Cell);
+				if (row == 0) Trigger("DodnjiDestroy", g, 0, -0.5f * Cell, Cell, 0.1f * Cell);
 				Resources.Prefabs[g.name] = g;
 			}
 
