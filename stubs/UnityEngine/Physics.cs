@@ -156,7 +156,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		const int IgnoreRaycast = 2;
+		internal const int IgnoreRaycast = 2;
 		static HashSet<long> touching3 = new HashSet<long>(), touching2 = new HashSet<long>();
 
 		static IEnumerable<Collider> Colliders() { return Engine.SceneObjects().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.Live).ToArray(); }
@@ -259,7 +259,7 @@ namespace UnityEngine
 			Vector2 d = direction.sqrMagnitude > 0 ? direction.normalized : Vector2.zero;
 			foreach (var c in Engine.SceneObjects().SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.Live).ToArray())
 			{
-				if (c.gameObject.layer == 2) continue; // the default layer mask leaves out "Ignore Raycast"
+				if (c.gameObject.layer == Physics.IgnoreRaycast) continue; // the default layer mask leaves out "Ignore Raycast"
 				float? t;
 				if (d == Vector2.zero) t = c.OverlapPoint(origin) ? 0f : (float?)null;
 				else

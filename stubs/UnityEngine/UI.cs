@@ -26,6 +26,7 @@ namespace UnityEngine
 			return p.x >= x0 && p.x <= x0 + w && p.y >= y0 && p.y <= y0 + h;
 		}
 	}
+	public class Canvas : Behaviour { }
 }
 
 namespace UnityEngine.Events
@@ -123,7 +124,6 @@ namespace UnityEngine.UI
 		public Color effectColor = new Color(0, 0, 0, 0.5f);
 		public Vector2 effectDistance = new Vector2(1, -1);
 	}
-	public class Canvas : Behaviour { }
 }
 
 namespace UnityEngine.EventSystems
