@@ -16,7 +16,6 @@ namespace Start
 	{
 		/// <summary>The splash scene the program starts in; it loads "MainMenu", the loading scene 0.</summary>
 		public const int SplashScene = 20;
-		static readonly List<Action> registrations = new List<Action>();
 
 		/// <summary>Scene files add their builders here (in a static Register method listed in Scenes).</summary>
 		public static void Register(int index, string name, Action builder) { Engine.RegisterScene(index, name, builder); }
@@ -108,10 +107,10 @@ namespace Start
 			Console.WriteLine("> " + line.Trim());
 			switch (w[0])
 			{
-				case "wait": Engine.RunSeconds(F(w[1])); break;
+				case "wait": Engine.RunSeconds(ParseFloat(w[1])); break;
 				case "frames": Engine.Run(int.Parse(w[1])); break;
 				case "tap": Tap(Point(w[1])); break;
-				case "drag": Drag(Point(w[1]), Point(w[2]), w.Length > 3 ? F(w[3]) : 0.5f); break;
+				case "drag": Drag(Point(w[1]), Point(w[2]), w.Length > 3 ? ParseFloat(w[3]) : 0.5f); break;
 				case "press": Input.SetPointer(Point(w[1]), true); Engine.Frame(); break;
 				case "move": Input.SetPointer(Point(w[1]), true); Engine.Frame(); break;
 				case "release": Input.SetPointer(w.Length > 1 ? Point(w[1]) : (Vector2)Input.mousePosition, false); Engine.Frame(); break;
@@ -121,7 +120,7 @@ namespace Start
 					Input.SetTouches(); Engine.Frame(); break;
 				case "click": Click(Get(w[1])); Engine.Frame(); break;
 				case "send":
-					Get(w[1]).SendMessage(w[2], w.Length > 3 ? (object)string.Join(" ", w.Skip(3)) : null, SendMessageOptions.RequireReceiver);
+					Get(w[1]).SendMessage(w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null, SendMessageOptions.RequireReceiver);
 					Engine.Frame(); break;
 				case "key":
 					var key = (KeyCode)Enum.Parse(typeof(KeyCode), w[1]);
@@ -138,7 +137,7 @@ namespace Start
 			}
 			return !Application.quitRequested;
 		}
-		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+		static float ParseFloat(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
 		/// <summary>An object's state as a player could read it off the screen.</summary>
 		public static string Describe(GameObject go)

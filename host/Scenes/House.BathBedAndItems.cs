@@ -6,7 +6,7 @@ using static Start.Build;
 namespace Start
 {
 	/// <summary>
-	/// The house, part 2: the bathroom (soap, bubbles, dirt spots, shower, curtain, stains), the
+	/// Bath, bed and items: the bathroom (soap, bubbles, dirt spots, shower, curtain, stains), the
 	/// bedroom (lamp, switch, candle, black screen, ambient light, sleep potion), the wardrobe on the
 	/// pet with its carousels, and the kitchen and bedroom arrangement with the "new items" notices.
 	/// The WC room is laid out around the pet's WC place (-2, -1): the shower hangs at the fixed
@@ -14,7 +14,7 @@ namespace Start
 	/// </summary>
 	public static partial class House
 	{
-		static partial void Part2()
+		static partial void BathBedAndItems()
 		{
 			var arrangement = Managers.GetComponent<ArrangementManager>();
 			var wardrobe = Managers.GetComponent<WardrobeMenager>();
@@ -28,11 +28,11 @@ namespace Start
 			Arrangement(arrangement, level);
 		}
 
-		// ---- job 9: bathroom and WC ----
+		// ---- bathroom and WC ----
 		static void Bathroom(ArrangementManager arrangement)
 		{
-			var pet = Obj("NaPsu", WC, -2, -1, 0);   // what lies on the pet while it stands in the WC
-			var pena = Obj("Pena", pet);
+			var onPet = Obj("NaPsu", WC, -2, -1, 0);   // what lies on the pet while it stands in the WC
+			var pena = Obj("Pena", onPet);
 			for (int i = 0; i < 6; i++)
 			{
 				var s = Obj("Balonce" + (i + 1), pena, -0.4f + 0.4f * (i % 3), i < 3 ? -0.15f : 0.15f, -0.2f);
@@ -44,19 +44,19 @@ namespace Start
 				s.AddComponent<Animator>();
 				s.AddComponent<fade>();
 			}
-			var soapCollider = Box("soap-collider", pet, 0, 0.2f, 1.4f, 2.4f, -0.2f);
+			var soapCollider = Box("soap-collider", onPet, 0, 0.2f, 1.4f, 2.4f, -0.2f);
 			soapCollider.SetActive(false);
-			var zvuk = Box("ZvukKolajder", pet, 0, 0.2f, 1.6f, 2.6f, 0);
+			var zvuk = Box("ZvukKolajder", onPet, 0, 0.2f, 1.6f, 2.6f, 0);
 			zvuk.tag = "Zvuk";
 			zvuk.GetComponent<BoxCollider>().isTrigger = true;
 			zvuk.SetActive(false);
 			var balonciki = Obj("Balonciki", WC, 1, -0.4f, 0);
 
 			// The dirt spots: the first is tapped to shake the pet, the others show suds while dirty.
-			Spot("Fleka", pet, -0.3f, -0.35f).AddComponent<UnistyTrigger>();
-			Spot("Fleka1", pet, 0.3f, -0.35f).With<UnistyTrigger1>(u => u.Sapunica = Obj("Sapunica1", pet, 0.3f, -0.35f));
-			Spot("Fleka2", pet, -0.3f, 1.45f).With<UnistyTrigger2>(u => u.Sapunica = Obj("Sapunica2", pet, -0.3f, 1.45f));
-			Spot("Fleka3", pet, 0.3f, 1.45f).With<UnistyTrigger3>(u => u.Sapunica = Obj("Sapunica3", pet, 0.3f, 1.45f));
+			Spot("Fleka", onPet, -0.3f, -0.35f).AddComponent<UnistyTrigger>();
+			Spot("Fleka1", onPet, 0.3f, -0.35f).With<UnistyTrigger1>(u => u.Sapunica = Obj("Sapunica1", onPet, 0.3f, -0.35f));
+			Spot("Fleka2", onPet, -0.3f, 1.45f).With<UnistyTrigger2>(u => u.Sapunica = Obj("Sapunica2", onPet, -0.3f, 1.45f));
+			Spot("Fleka3", onPet, 0.3f, 1.45f).With<UnistyTrigger3>(u => u.Sapunica = Obj("Sapunica3", onPet, 0.3f, 1.45f));
 
 			var soap = Box("Sapun", WC, 1, -1, 0.8f, 0.5f, 0);
 			soap.tag = "sapun";
@@ -130,11 +130,10 @@ namespace Start
 			return s;
 		}
 
-		// ---- job 10: bedroom and sleep ----
+		// ---- bedroom and sleep ----
 		static void Bedroom(ArrangementManager arrangement, LevelManager level)
 		{
-			var sveca = Obj("Sveca", BedRoom, -3, -1, 0);
-			Room.Sveca = sveca;
+			Room.Sveca = Obj("Sveca", BedRoom, -3, -1, 0);
 			var black = UI("BlackScreen", BedRoom, 960, 540, 1920, 1080);
 			black.SetActive(false);
 			var prozor = Obj("Prozor", BedRoom, -1, 3, 1);
@@ -212,7 +211,7 @@ namespace Start
 
 		static T Blank<T>(string name) where T : UnityEngine.Object { return (T)Engine.Blank(typeof(T), name); }
 
-		// ---- job 11: wardrobe ----
+		// ---- wardrobe ----
 		static void Wardrobe(ArrangementManager a, WardrobeMenager w, LevelManager level, GameObject panel)
 		{
 			// What the pet wears: one container a category, tagged as the wardrobe finds them.
@@ -253,14 +252,14 @@ namespace Start
 			level.WarderobeIcon = Hidden("NoveStvariGarderoba", enter);
 		}
 
-		// ---- job 12: room arrangement ----
+		// ---- room arrangement ----
 		static void Arrangement(ArrangementManager a, LevelManager level)
 		{
 			var gasi = Managers.GetComponent<gasiChild>();
 			var closer = Managers.GetComponent<closewarderobeandarangmant>();
 			Func<GameObject, string, string, string, bool, InstantiateItems> item = (room, name, level0, level1, texture) =>
 			{
-				// the kitchen table is the one the plates stand on (Part1), if it is there
+				// the kitchen table is the one the plates stand on (RoomsPetAndFood), if it is there
 				var found = room.transform.Find(name);
 				var go = found != null ? found.gameObject : Obj(name, room, 0, 0, 2);
 				go.tag = "item-container";
