@@ -63,7 +63,7 @@ public class BuyFood : MonoBehaviour {
 						_foodPrefab.GetComponent<Renderer>().material = _newFoodMaterial;
 						/***** Clone i Material *****/
 						//Pravimo klon tog prefaba
-						_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation) as GameObject;
+						_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation);
 						//Play sound
 						GlobalSource.clip = MoneyIma;
 						GlobalSource.Play ();
@@ -108,7 +108,7 @@ public class BuyFood : MonoBehaviour {
 							_foodPrefab.GetComponent<Renderer>().material = _newFoodMaterial;
 							/***** Clone i Material *****/
 							//Pravimo klon tog prefaba
-							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation) as GameObject;
+							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation);
 							//Play sound
 							GlobalSource.clip = MoneyIma;
 							GlobalSource.Play ();
@@ -150,7 +150,7 @@ public class BuyFood : MonoBehaviour {
 							_foodPrefab.GetComponent<Renderer>().material = _newFoodMaterial;
 							/***** Clone i Material *****/
 							//Pravimo klon tog prefaba
-							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation) as GameObject;
+							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation);
 							//Play sound
 							GlobalSource.clip = MoneyIma;
 							GlobalSource.Play ();
@@ -190,7 +190,7 @@ public class BuyFood : MonoBehaviour {
 							_foodPrefab.GetComponent<Renderer>().material = _newFoodMaterial;
 							/***** Clone i Material *****/
 							//Pravimo klon tog prefaba
-							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation) as GameObject;
+							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation);
 							//Play sound
 							GlobalSource.clip = MoneyIma;
 							GlobalSource.Play ();
@@ -228,7 +228,7 @@ public class BuyFood : MonoBehaviour {
 							_foodPrefab.GetComponent<Renderer>().material = _newFoodMaterial;
 							/***** Clone i Material *****/
 							//Pravimo klon tog prefaba
-							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation) as GameObject;
+							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation);
 							//Play sound
 							GlobalSource.clip = MoneyIma;
 							GlobalSource.Play ();
@@ -263,7 +263,7 @@ public class BuyFood : MonoBehaviour {
 							_foodPrefab.GetComponent<Renderer>().material = _newFoodMaterial;
 							/***** Clone i Material *****/
 							//Pravimo klon tog prefaba
-							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation) as GameObject;
+							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation);
 							//Play sound
 							GlobalSource.clip = MoneyIma;
 							GlobalSource.Play ();
@@ -306,7 +306,7 @@ public class BuyFood : MonoBehaviour {
 							_foodPrefab.GetComponent<Renderer>().material = _newFoodMaterial;
 							/***** Clone i Material *****/
 							//Pravimo klon tog prefaba
-							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation) as GameObject;
+							_foodCopy = Instantiate (_foodPrefab, _instantiatePosition, _instantiateRotation);
 							//Play sound
 							GlobalSource.clip = MoneyIma;
 							GlobalSource.Play ();

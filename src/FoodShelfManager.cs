@@ -141,7 +141,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
 
     public void AddFood(int foodTypeIndex)
     {
-        string foodTypeTitle = foodTypes[foodTypeIndex].ToString();
+        string foodTypeTitle = foodTypes[foodTypeIndex];
         // A hyphenated title is turned into two capitalised words before the lookup, e.g.
         // "ice-cream" becomes "Ice Cream" and is looked up as "ICE CREAM". Only the first two
         // parts are used, and each part needs at least one character or Substring throws.
