@@ -121,8 +121,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
         ShelfRestor3_3.SetActive(true);
 
 
-        Material codiMaterial = Resources.Load("BackStandard", typeof(Material)) as Material;
-           Background.GetComponent<Renderer>().material = codiMaterial;
+        Background.GetComponent<Renderer>().material = Resources.Load("BackStandard", typeof(Material)) as Material;
 
         _foodTypeIndex = 0;
         // This is the total number of slots and decides how many database items can be placed. The
@@ -259,8 +258,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
             foodShelf2[2].GetComponent<MeshRenderer>().enabled = false;
             foodShelf3[2].GetComponent<MeshRenderer>().enabled = false;
 
-            Material glavniMaterial = Resources.Load("Potions", typeof(Material)) as Material;
-            Background.GetComponent<Renderer>().material = glavniMaterial;
+            Background.GetComponent<Renderer>().material = Resources.Load("Potions", typeof(Material)) as Material;
         }
         else
         {
@@ -292,8 +290,7 @@ public class FoodShelfManager : MonoBehaviour, IGameManager {
             foodShelf2[1].GetComponent<MeshRenderer>().enabled = true;
             foodShelf2[2].GetComponent<MeshRenderer>().enabled = true;
             foodShelf3[2].GetComponent<MeshRenderer>().enabled = true;
-            Material glavniMaterial = Resources.Load("BackStandard", typeof(Material)) as Material;
-            Background.GetComponent<Renderer>().material = glavniMaterial;
+            Background.GetComponent<Renderer>().material = Resources.Load("BackStandard", typeof(Material)) as Material;
         }
         while (_shelf1Cnt < foodShelf1.Length)
         {

@@ -128,8 +128,7 @@ public class InventoryManager : MonoBehaviour, IGameManager {
 	}
 
 	public List<string> GetItemList() {
-		List<string> keys = new List<string>(_items.Keys);
-		return keys;
+		return new List<string>(_items.Keys);
 	}
 
 	public int GetItemCount(string name) {
