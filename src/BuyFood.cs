@@ -33,7 +33,7 @@ public class BuyFood : MonoBehaviour {
 
 	/*-------------------------------------------------------------------------------*/
 	public void OnMouseDown(){
-		String nesto = this.GetComponent<Renderer> ().material.mainTexture.name;
+		String foodName = this.GetComponent<Renderer> ().material.mainTexture.name;
 
 		// Without firstLaunch this is the tutorial path. Once EatFood.TutorijalKupio is set, later
 		// clicks here do nothing. The one coin purchase also sends the pet to the kitchen.
@@ -83,9 +83,9 @@ public class BuyFood : MonoBehaviour {
 			}
 		} else {
 			if (!Managers.Room.KujnaBiraj.activeInHierarchy) {
-				Debug.Log ("ovdeKupuje21"+nesto);
+				Debug.Log ("ovdeKupuje21"+foodName);
 				//Speacijalne hrane
-				if(nesto == "food-potions-3-Max-Potion") {
+				if(foodName == "food-potions-3-Max-Potion") {
 					Debug.Log ("ovdeKupuje21");
 					// No diamond purchase goes through while the watch panel is already open.
 					if(!Managers.Room.PanelHranaWatch.activeInHierarchy) {
@@ -119,7 +119,7 @@ public class BuyFood : MonoBehaviour {
 							if(adsUnity.IMA_rewardVideo) {
 								Debug.Log ("ovdeee4");
 								// KojaHrana records which item the video reward applies to.
-								KojaHrana = nesto;
+								KojaHrana = foodName;
 								Managers.Room.PanelHranaWatch.SetActive (true);
 							} else {
 								Debug.Log ("ovdeee5");
@@ -129,7 +129,7 @@ public class BuyFood : MonoBehaviour {
 						}
 					}
 				//Speacijalne hrane
-				} else if (nesto == "food-fruits-6-Strawberry3") {
+				} else if (foodName == "food-fruits-6-Strawberry3") {
 					Debug.Log ("ovdeKupuje21");
 					print("ovdeLubence: " + food.Price);
 					if (!Managers.Room.PanelHranaWatch.activeInHierarchy) {
@@ -161,7 +161,7 @@ public class BuyFood : MonoBehaviour {
 					    	if(adsUnity.IMA_rewardVideo) {
 					    		Debug.Log ("ovdeLubence3");
 								Debug.Log ("ovdeeee1");
-								KojaHrana = nesto;
+								KojaHrana = foodName;
 								Managers.Room.PanelHranaWatch.SetActive (true);
 					    	} else {
 					    		Debug.Log ("ovdeLubence4");
@@ -171,7 +171,7 @@ public class BuyFood : MonoBehaviour {
 					    	}
 						}
 					}
-				} else if (nesto == "food-desserts-1-Cake21") {
+				} else if (foodName == "food-desserts-1-Cake21") {
 					Debug.Log ("ovdeKupuje21");
 					if (!Managers.Room.PanelHranaWatch.activeInHierarchy) {
 						if(this.gameObject.GetComponent<Renderer>().enabled && food.Price <= Managers.DiamantCoins.value) {
@@ -198,7 +198,7 @@ public class BuyFood : MonoBehaviour {
 						//Ako nije disable( tj da nije kupljeno)
 						} else if(this.gameObject.GetComponent<Renderer>().enabled && food.Price > Managers.DiamantCoins.value) {
 					    	if(adsUnity.IMA_rewardVideo) {
-								KojaHrana = nesto;
+								KojaHrana = foodName;
 								Managers.Room.PanelHranaWatch.SetActive (true);
 					    	} else {
 								Managers.Room.goToLivingRoom();
@@ -207,7 +207,7 @@ public class BuyFood : MonoBehaviour {
 						}
 					}
 
-				} else if (nesto == "food-meals-2-Fish2") {
+				} else if (foodName == "food-meals-2-Fish2") {
 					Debug.Log ("ovdeKupuje21");
 					Debug.Log ("spolja");
 					if (!Managers.Room.PanelHranaWatch.activeInHierarchy) {
@@ -236,7 +236,7 @@ public class BuyFood : MonoBehaviour {
 						//Ako nije disable( tj da nije kupljeno)
 						} else if(this.gameObject.GetComponent<Renderer>().enabled && food.Price > Managers.DiamantCoins.value) {
 					    	if(adsUnity.IMA_rewardVideo) {
-								KojaHrana = nesto;
+								KojaHrana = foodName;
 								Managers.Room.PanelHranaWatch.SetActive (true);
 					    	} else {
 								Managers.Room.goToLivingRoom();
@@ -244,7 +244,7 @@ public class BuyFood : MonoBehaviour {
 					    	}
 						}
 					}
-				} else if(nesto == "food-drinks-2-Ice-Tea2") {
+				} else if(foodName == "food-drinks-2-Ice-Tea2") {
 					Debug.Log ("ovdeKupuje21");
 					if(!Managers.Room.PanelHranaWatch.activeInHierarchy) {
 						if(this.gameObject.GetComponent<Renderer>().enabled && food.Price <= Managers.DiamantCoins.value) {
@@ -271,7 +271,7 @@ public class BuyFood : MonoBehaviour {
 							//Ako nije disable( tj da nije kupljeno)
 						} else if(this.gameObject.GetComponent<Renderer>().enabled && food.Price > Managers.DiamantCoins.value) {
 							if(adsUnity.IMA_rewardVideo) {
-								KojaHrana = nesto;
+								KojaHrana = foodName;
 								Managers.Room.PanelHranaWatch.SetActive (true);
 								// Only the ice tea branch also starts the reward video right here.
 								adsUnity.ShowRewardVide0 ("HranaDiamanti");

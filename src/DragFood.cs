@@ -15,7 +15,7 @@ public class DragFood : MonoBehaviour
     private Animator _anim;
     public GameObject Food;
     public float collisionDole;
-    private GameObject tmp;
+    private GameObject _draggedFood;
     public static string HranaKoja;
     public float retrunSpeed = 1.3f;
     public bool Animacija1;
@@ -58,7 +58,7 @@ public class DragFood : MonoBehaviour
             StopCoroutine(_retrunToStart);
         }
         HranaKoja = this.name;
-        tmp = GameObject.Find(HranaKoja);
+        _draggedFood = GameObject.Find(HranaKoja);
         KliknutMis = false;
         // The texture name serves as the food ID. It must match Food.ID in the database for
         // EatFood to accept it.
@@ -206,24 +206,24 @@ public class DragFood : MonoBehaviour
     void Update()
     {
 
-        if (vucemHranu && tmp != null)
+        if (vucemHranu && _draggedFood != null)
         {
             if (Smanjuj)
             {
                 Debug.Log("2");
-                tmp.transform.localScale =
-                    new Vector3(tmp.transform.localScale.x - Time.deltaTime * 2,
-                        tmp.transform.localScale.y - Time.deltaTime * 2,
-                        tmp.transform.localScale.z - Time.deltaTime * 2);
+                _draggedFood.transform.localScale =
+                    new Vector3(_draggedFood.transform.localScale.x - Time.deltaTime * 2,
+                        _draggedFood.transform.localScale.y - Time.deltaTime * 2,
+                        _draggedFood.transform.localScale.z - Time.deltaTime * 2);
                 Debug.Log("3");
 
 
-                if (tmp.transform.localScale.x < 0.02f)
+                if (_draggedFood.transform.localScale.x < 0.02f)
                 {
                     Smanjuj = false;
                 }
             }else
-            tmp.transform.localScale =
+            _draggedFood.transform.localScale =
                     new Vector3(0.22f, 0.22f, 0.22f);
         }
         else

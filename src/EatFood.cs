@@ -24,7 +24,7 @@ public class EatFood : MonoBehaviour
     Coroutine _canBeHitCorutine;
     private Animator _anim;
     public static bool dalnestaje = false;
-    GameObject tmp;
+    GameObject _draggedFood;
     public static int daljepojeo = 0;
     public static bool TutorijalKupio;
     
@@ -49,10 +49,10 @@ public class EatFood : MonoBehaviour
     /// </summary>
     private IEnumerator HranaMars()
     {
-        tmp = GameObject.Find(DragFood.HranaKoja);
+        _draggedFood = GameObject.Find(DragFood.HranaKoja);
      
         yield return new WaitForSeconds(.04f);
-        tmp.GetComponent<MeshRenderer>().enabled = false;
+        _draggedFood.GetComponent<MeshRenderer>().enabled = false;
         DragFood.Smanjuj = false;
     }
     public void OnTriggerStay(Collider other)

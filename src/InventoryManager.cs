@@ -151,13 +151,13 @@ public class InventoryManager : MonoBehaviour, IGameManager {
             {
 				// Takes the first digit of the first number in the key and splits on it; keys with
 				// no digit throw here.
-				char lastChar = Regex.Match(keys[i + _moveIndex],@"\d+").Value.ToCharArray()[0];
+				char firstDigit = Regex.Match(keys[i + _moveIndex],@"\d+").Value.ToCharArray()[0];
 				// Example: for "a-bread-3", split on '3' gives "a-bread-", trim gives "a-bread",
 				// and the text after the first '-' gives the folder "bread".
-				string wasteTexture = keys[i + _moveIndex].Split(lastChar)[0].TrimEnd('-');
-				wasteTexture = wasteTexture.Substring(wasteTexture.IndexOf('-') + 1);
+				string foodType = keys[i + _moveIndex].Split(firstDigit)[0].TrimEnd('-');
+				foodType = foodType.Substring(foodType.IndexOf('-') + 1);
 				foodContainers[i].container.GetComponent<Renderer>().material.mainTexture =
-					(Texture)Resources.Load("Textures/food/" + wasteTexture + "/" + keys[i + _moveIndex], typeof(Texture));
+					(Texture)Resources.Load("Textures/food/" + foodType + "/" + keys[i + _moveIndex], typeof(Texture));
 				if (_items[keys[i + _moveIndex]] > 0) {
 					foodContainers[i].container.GetComponent<MeshRenderer>().enabled = true;
                     foodContainers[i].count.text = "0";
@@ -233,12 +233,12 @@ public class InventoryManager : MonoBehaviour, IGameManager {
 	public void Save()
     {
 		string listForSave = "";
-		foreach (KeyValuePair<string, int> name in _items)
+		foreach (KeyValuePair<string, int> item in _items)
         {
-			int count = name.Value;
+			int count = item.Value;
 			foreach (FoodContainer plate in foodContainers)
-				if (plate.container.GetComponent<MeshRenderer>().enabled && plate.container.GetComponent<Renderer>().material.mainTexture.name == name.Key) count++;
-			listForSave += name.Key + "*" + count + "*";
+				if (plate.container.GetComponent<MeshRenderer>().enabled && plate.container.GetComponent<Renderer>().material.mainTexture.name == item.Key) count++;
+			listForSave += item.Key + "*" + count + "*";
 		}
 		PlayerPrefs.SetString("_items", listForSave);
 		PlayerPrefs.Save();

@@ -8,7 +8,7 @@ using UnityEngine;
 /// </summary>
 public class Play : MonoBehaviour {
     private Animator _anim;
-    private float _cnt;
+    private float _dragTime;
     public AudioSource Igrac;
     public AudioClip None1;
     public int Brojac;
@@ -18,7 +18,7 @@ public class Play : MonoBehaviour {
         // Starting at -1 makes taps alternate. -1→0 plays "udarac stomak 2", 0→1 plays "udarac
         // stomak", then 1→2 wraps to 0 and plays "udarac stomak 2" again.
         Brojac = -1;
-        _cnt = 0f;
+        _dragTime = 0f;
         // This holds the Animator as it is at Start. Code below mixes this cached reference with
         // the live Managers.Player.anim.
         _anim = Managers.Player.anim;
@@ -26,9 +26,9 @@ public class Play : MonoBehaviour {
 
     public void OnMouseDown() {
         if (!Managers.Room.canHit) {
-            // _cnt is the drag time of the current press. OnMouseUp treats less than 0.5 s as a
-            // tap.
-            _cnt = 0f;
+            // _dragTime is the drag time of the current press. OnMouseUp treats less than 0.5 s
+            // as a tap.
+            _dragTime = 0f;
             if (Soap.KOlkoBalonceta == 0 && !Managers.Room.PanelHranaWatch.activeInHierarchy && !Ui.OpenPanel && !Managers.Room.OdgledaoVideoPanel.activeInHierarchy && !Managers.Room.Presvlacenje1.activeInHierarchy &&
                 !Managers.Room.InterStitial.activeInHierarchy && !Managers.Room.odgledaoNapitakSpavanje.activeInHierarchy && !Managers.Level.PoceoLevel) {
                 if (!Managers.Room.Age.activeInHierarchy && Managers.Room.Age1 == 0 && !Managers.Room.BedRoom.activeInHierarchy && !Managers.Room.Kitchen.activeInHierarchy  && !Managers.Wardrobe.isActiveWarderobe) {
@@ -55,11 +55,11 @@ public class Play : MonoBehaviour {
             }
 
             // Without the "firstLaunch" key, drag time only accumulates at tutorial step 6. At
-            // other steps _cnt stays 0, and release takes the tap path, which does nothing before
-            // the key exists.
+            // other steps _dragTime stays 0, and release takes the tap path, which does nothing
+            // before the key exists.
             if (!PlayerPrefs.HasKey("firstLaunch")) {
                 if (Managers.Room.TutorijalKorak == 6) {
-                    _cnt += Time.deltaTime;
+                    _dragTime += Time.deltaTime;
                 }
                 // Play rises once per drag frame. The frame that starts a stroke adds two more:
                 // one below and one from MazenjeAdd's first step.
@@ -80,7 +80,7 @@ public class Play : MonoBehaviour {
                 }
             }
             else {
-                _cnt += Time.deltaTime;
+                _dragTime += Time.deltaTime;
                 Managers.Player.play.IncPlayValue();
                 if (!_anim.GetCurrentAnimatorStateInfo(0).IsName("mazenje")) {
                     _anim.Play("glavno");
@@ -107,7 +107,7 @@ public class Play : MonoBehaviour {
                     Debug.Log("OVDEUDARAC");
                     // Under 0.5 s of drag with Age1 at 0 counts as a belly tap. A longer drag, or
                     // a nonzero Age1, ends a stroke with Mazenje 4 and the sound.
-                    if (Managers.Room.Age1 == 0 && _cnt < 0.5f) {
+                    if (Managers.Room.Age1 == 0 && _dragTime < 0.5f) {
                         if (!PlayerPrefs.HasKey("firstLaunch")) {
                         }
                         else {
@@ -146,7 +146,7 @@ public class Play : MonoBehaviour {
 
                     // Resetting here means the next press times from zero even if OnMouseDown
                     // skips its reset.
-                    _cnt = 0f;
+                    _dragTime = 0f;
                 }
             }
 
