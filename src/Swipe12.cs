@@ -44,10 +44,10 @@ public class Swipe12 : MonoBehaviour
         // Razlika is shared static state other code can read. Each frame the gap shrinks by 4%,
         // inside the ±22 limits.
         Razlika = transform.position.x - CameraTarget;
-        float target = transform.position.x - Razlika * 0.04f;
+        float easedX = transform.position.x - Razlika * 0.04f;
 
         if (!stop)
-        transform.position = new Vector3(Mathf.Clamp(target, -22f, 22f), transform.position.y, transform.position.z);
+        transform.position = new Vector3(Mathf.Clamp(easedX, -22f, 22f), transform.position.y, transform.position.z);
 
         if (!Input.GetMouseButton(0))
         {

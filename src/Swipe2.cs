@@ -41,10 +41,10 @@ public class Swipe2 : MonoBehaviour
     {
        Razlika = transform.position.x - CameraTarget;
        // Eases 4% per frame toward CameraTarget, clamped to -38..34.7.
-       float target = transform.position.x - Razlika * 0.04f;
+       float easedX = transform.position.x - Razlika * 0.04f;
 
         if (!stop)
-            transform.position = new Vector3(Mathf.Clamp(target, -38f, 34.7f), transform.position.y, transform.position.z);
+            transform.position = new Vector3(Mathf.Clamp(easedX, -38f, 34.7f), transform.position.y, transform.position.z);
 
         if (!Input.GetMouseButton(0))
         { 

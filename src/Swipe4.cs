@@ -20,7 +20,7 @@ public class Swipe4 : MonoBehaviour
     private float cameraTarget_Last_X;
     private float fingerStart_X;
     private float tmp_X;
-    private float tmp;
+    private float dragFraction;
     private float kolikoEkranaJeScenaSiroka = 1.2f;
     private float kolikoWPJeScenaSiroka = 22f;
     public static float Razlika;
@@ -85,8 +85,8 @@ public class Swipe4 : MonoBehaviour
         fingerStart_X = 0f;
         phaseDrag = false;
 
-        float DeltaTIme = 20.0f;
-        float Dist = Time.deltaTime * DeltaTIme;
+        float speed = 20.0f;
+        float Dist = Time.deltaTime * speed;
         transform.position = Vector3.MoveTowards(transform.position, target.position, Dist);
     }
 
@@ -120,16 +120,16 @@ public class Swipe4 : MonoBehaviour
 
                 if (CurrentSwipe < 0)
                 {
-                    // Both branches use the same formula, and the sign of tmp sets the direction.
-                    // Each screen width of drag moves the target 22 × 1.2 = 26.4 units, so
-                    // dragging left by half the screen puts the target 13.2 units lower in x.
-                    tmp = (fingerStart_X - fingerEnd) / Screen.width;
-                    cameraTarget_X = transform.position.x - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * tmp;
+                    // Both branches use the same formula, and the sign of dragFraction sets the
+                    // direction. Each screen width of drag moves the target 22 × 1.2 = 26.4 units,
+                    // so dragging left by half the screen puts the target 13.2 units lower in x.
+                    dragFraction = (fingerStart_X - fingerEnd) / Screen.width;
+                    cameraTarget_X = transform.position.x - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * dragFraction;
                 }
                 else if (CurrentSwipe > 0)
                 {
-                    tmp = (fingerStart_X - fingerEnd) / Screen.width;
-                    cameraTarget_X = transform.position.x - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * tmp;
+                    dragFraction = (fingerStart_X - fingerEnd) / Screen.width;
+                    cameraTarget_X = transform.position.x - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * dragFraction;
                 }
             }
 

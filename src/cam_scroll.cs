@@ -8,7 +8,7 @@ public class cam_scroll : MonoBehaviour {
 	float cameraTarget_Last_X;
 	float fingerStart_X;
 	float tmp_X;
-	float tmp;
+	float dragFraction;
 	public static float Razlika;
 
 	bool phaseDrag;
@@ -99,9 +99,9 @@ public class cam_scroll : MonoBehaviour {
 
 			// Finger travel as a fraction of screen width; a full-width drag moves the target by
 			// 30 world units.
-			tmp = (fingerStart_X - Input.mousePosition.x) / Screen.width;
+			dragFraction = (fingerStart_X - Input.mousePosition.x) / Screen.width;
 
-			cameraTarget_X = cameraTarget_Last_X - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * tmp ;
+			cameraTarget_X = cameraTarget_Last_X - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * dragFraction ;
 			// Blocks clicks on objects while dragging so a swipe does not also trigger a tap.
 			CanClick = false;
 			Debug.Log (phaseDrag);

@@ -16,7 +16,7 @@ public class cam_scroll1 : MonoBehaviour
     private float cameraTarget_Last_X;
     private float fingerStart_X;
     private float tmp_X;
-    private float tmp;
+    private float dragFraction;
 
 
     private float kolikoEkranaJeScenaSiroka = 1f;
@@ -89,8 +89,8 @@ public class cam_scroll1 : MonoBehaviour
         fingerStart_X = 0f;
         phaseDrag = false;
 
-        float DeltaTIme = 20.0f;
-        float Dist = Time.deltaTime * DeltaTIme;
+        float speed = 20.0f;
+        float Dist = Time.deltaTime * speed;
         transform.position = Vector3.MoveTowards(transform.position, target.position, Dist);
     }
     void Swipe()
@@ -108,8 +108,8 @@ public class cam_scroll1 : MonoBehaviour
             // Offset is measured from the press point, relative to the position at the press.
             // Dragging left by a full screen width puts the target 30 units lower in x.
             Razlika = transform.position.x - cameraTarget_X;
-            tmp = (fingerStart_X - Input.mousePosition.x) / Screen.width;
-            cameraTarget_X = cameraTarget_Last_X - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * tmp;
+            dragFraction = (fingerStart_X - Input.mousePosition.x) / Screen.width;
+            cameraTarget_X = cameraTarget_Last_X - kolikoWPJeScenaSiroka * kolikoEkranaJeScenaSiroka * dragFraction;
             CanClick = false;
             Debug.Log(phaseDrag);
         }

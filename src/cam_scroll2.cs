@@ -105,10 +105,10 @@ public class cam_scroll2 : MonoBehaviour
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
                 if (Physics.Raycast(ray, out hit))
                 {
-                    string pp = hit.transform.name;
+                    string hitName = hit.transform.name;
                     // Each tap target acts only when no settings, level-up, quit, sleep-drink or
                     // money panel is open.
-                    if (pp.Equals("kuca_2") &&
+                    if (hitName.Equals("kuca_2") &&
                         Managers.Room.SettingsSoba.activeInHierarchy == false && Ui.OpenPanel == false && Managers.Level.levelUpCanvas.activeInHierarchy == false
                             && Managers.Room.QuitPanel.activeInHierarchy == false && Managers.Room.NapitakSpavanje.activeInHierarchy == false && Managers.Room.NapitakSpavanjePanel.activeInHierarchy == false &&
                             Managers.Room.Pare1Panel.activeInHierarchy == false && Managers.Room.Pare2Panel.activeInHierarchy == false &&
@@ -117,7 +117,7 @@ public class cam_scroll2 : MonoBehaviour
                         Managers.Room.goToKitchen();
                     }
 
-                    if (pp.Equals("Chest2") &&
+                    if (hitName.Equals("Chest2") &&
                         Managers.Room.SettingsSoba.activeInHierarchy == false && Ui.OpenPanel == false && Managers.Level.levelUpCanvas.activeInHierarchy == false &&
                              Managers.Room.QuitPanel.activeInHierarchy == false && Managers.Room.NapitakSpavanje.activeInHierarchy == false && Managers.Room.NapitakSpavanjePanel.activeInHierarchy == false &&
                             Managers.Room.Pare1Panel.activeInHierarchy == false && Managers.Room.Pare2Panel.activeInHierarchy == false &&
@@ -130,7 +130,7 @@ public class cam_scroll2 : MonoBehaviour
                     }
 
 
-                    if (pp.Equals("fotelja1") && 
+                    if (hitName.Equals("fotelja1") && 
                         Managers.Room.SettingsSoba.activeInHierarchy == false && Ui.OpenPanel == false && Managers.Room.InterStitial.activeInHierarchy == false && Managers.Level.levelUpCanvas.activeInHierarchy == false
                              && Managers.Room.QuitPanel.activeInHierarchy == false && Managers.Room.NapitakSpavanje.activeInHierarchy == false && Managers.Room.NapitakSpavanjePanel.activeInHierarchy == false &&
                             Managers.Room.Pare1Panel.activeInHierarchy == false && Managers.Room.Pare2Panel.activeInHierarchy == false &&

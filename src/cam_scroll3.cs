@@ -60,17 +60,17 @@ public class cam_scroll3 : MonoBehaviour
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
                 if (Physics.Raycast(ray, out hit))
                 {
-                    string pp = hit.transform.name;
+                    string hitName = hit.transform.name;
                     // Door names route to rooms. LivingChest opens itself with an empty argument.
-                    if (pp.Equals("vrata-wc"))
+                    if (hitName.Equals("vrata-wc"))
                     {
                         Managers.Room.goToWC();
                     }
-                    if (pp.Equals("vrata1"))
+                    if (hitName.Equals("vrata1"))
                     {
                         Managers.Room.goToBedRoom();
                     }
-                    if (pp.Equals("LivingChest"))
+                    if (hitName.Equals("LivingChest"))
                     {
                         GameObject.Find("LivingChest").SendMessage("Otvori", string.Empty);
                     }

@@ -43,8 +43,8 @@ public class zoomin1 : MonoBehaviour
     {
         // Scaling by Time.deltaTime keeps the speed independent of frame rate: at 60 fps each
         // frame moves about 0.33 units.
-        float Speed = 20 * Time.deltaTime;
-        transform.position = Vector3.MoveTowards(transform.position, target.position, Speed);
+        float step = 20 * Time.deltaTime;
+        transform.position = Vector3.MoveTowards(transform.position, target.position, step);
     }
     void CameraMove()
     {

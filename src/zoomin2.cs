@@ -37,8 +37,8 @@ public class zoomin2 : MonoBehaviour
     }
     void BackTOCentar()
     {
-        float Speed = 20 * Time.deltaTime;
-        transform.position = Vector3.MoveTowards(transform.position, target.position, Speed);
+        float step = 20 * Time.deltaTime;
+        transform.position = Vector3.MoveTowards(transform.position, target.position, step);
     }
     void CameraMove()
     {
