@@ -6,7 +6,7 @@ public class ParticleCollider : MonoBehaviour
     /// <summary>
     /// A static flag, so every instance shares one soap-contact state.
     /// </summary>
-    public static bool _ParticleCollider;
+    public static bool soapInWater;
 
     // Use this for initialization
     void Start()
@@ -22,7 +22,7 @@ public class ParticleCollider : MonoBehaviour
 
         if (other.tag == "sope-sphere")
         {
-            _ParticleCollider = true;
+            soapInWater = true;
         }
 
 
@@ -33,7 +33,7 @@ public class ParticleCollider : MonoBehaviour
 
         if (other.tag == "sope-sphere")
         {
-            _ParticleCollider = false;
+            soapInWater = false;
         }
 
 

@@ -22,7 +22,7 @@ public class ShowerController : MonoBehaviour
 	
 	private AudioSource		_showerSound;
 	public	GameObject		Unistivac;
-	private	GameObject[]	respown;
+	private	GameObject[]	spheres;
 
 	public float retrunSpeed = 1.3f;
 
@@ -88,11 +88,11 @@ public class ShowerController : MonoBehaviour
 			
 			this.transform.position = posWorld;
 			
-			int		tmpInt = 0;
+			int		roll = 0;
 			// Random.Range(0, 10) gives 0 to 9, so values 0, 1 and 2 spawn a Unistivac on roughly
 			// 30% of drag frames.
-			tmpInt = Random.Range(0, 10);
-			if(tmpInt<3)
+			roll = Random.Range(0, 10);
+			if(roll<3)
 			{
 				Instantiate(Unistivac, new Vector3(posWorld.x, posWorld.y, -4.6f), Quaternion.identity);
 				
@@ -122,11 +122,11 @@ public class ShowerController : MonoBehaviour
 
 		}
 		MikControl.udarac = true;
-		respown = GameObject.FindGameObjectsWithTag ("sope-sphere");
+		spheres = GameObject.FindGameObjectsWithTag ("sope-sphere");
 		BrojacSapun =0;
 		// Enabled spheres count up and disabled ones count down, but the count is reset before it
 		// is used, so this loop only matters for replaying "SapunjaSe" per visible bubble.
-		foreach (GameObject sfera in respown) {
+		foreach (GameObject sfera in spheres) {
 			if(sfera.GetComponent<MeshRenderer>().enabled ==true){
 				BrojacSapun ++;
 				Managers.Player.anim.Play ("SapunjaSe");
@@ -143,13 +143,13 @@ public class ShowerController : MonoBehaviour
 		// zero on the next soaping.
 		soap.RestSphereList();
 		
-		ParticleCollider._ParticleCollider = false;
+		ParticleCollider.soapInWater = false;
 		MrdaTus = false;
 		// The bubbles are recounted after rinsing has stopped, and Brojac reads this count after
 		// its 2 second wait.
 		BrojacSapun =0;
-		respown = GameObject.FindGameObjectsWithTag ("sope-sphere");
-		foreach (GameObject sfera in respown) {
+		spheres = GameObject.FindGameObjectsWithTag ("sope-sphere");
+		foreach (GameObject sfera in spheres) {
 			if(sfera.GetComponent<MeshRenderer>().enabled ==true){
 				BrojacSapun ++;
 			}
@@ -166,8 +166,8 @@ public class ShowerController : MonoBehaviour
 	{
 		yield return new WaitForSeconds (1.2f);
 		BrojacSapun =0;
-		respown = GameObject.FindGameObjectsWithTag ("sope-sphere");
-		foreach (GameObject sfera in respown) {
+		spheres = GameObject.FindGameObjectsWithTag ("sope-sphere");
+		foreach (GameObject sfera in spheres) {
 			if(sfera.GetComponent<MeshRenderer>().enabled ==true){
 				BrojacSapun ++;
 			}

@@ -27,10 +27,10 @@ public class Soap : MonoBehaviour
 	private Coroutine			_retrunToStart;
 	private List<GameObject>	_sopeSpheres;
 	private float				_instantiateCNT;
-	private GameObject			_tmpObj;
+	private GameObject			_sphere;
 	private AudioSource			_soapSound;
 	public float				retrunSpeed = 1.3f;
-	private	GameObject[]		respown;
+	private	GameObject[]		spheres;
 	
 	
 	public void Awake ()
@@ -53,8 +53,8 @@ public class Soap : MonoBehaviour
 		// stop the scrubbing sound.
 		ZvukKolajder.SetActive (true);
 		Balonciki.SetActive (false);
-		respown = GameObject.FindGameObjectsWithTag ("sope-sphere");
-		foreach (GameObject sfere in respown) {
+		spheres = GameObject.FindGameObjectsWithTag ("sope-sphere");
+		foreach (GameObject sfere in spheres) {
 			// The bubble spheres are given colliders only while soaping, so OnTriggerEnter can
 			// reveal them as the soap passes over.
 			sfere.GetComponent<SphereCollider>().enabled = true;

@@ -22,7 +22,7 @@ public class Soap1 : MonoBehaviour
 	private Coroutine			_retrunToStart;
 	private List<GameObject>	_sopeSpheres;
 	private float				_instantiateCNT;
-	private GameObject			_tmpObj;
+	private GameObject			_sphere;
 	private AudioSource			_soapSound;
 	public float				retrunSpeed = 1.3f;
 	
@@ -81,19 +81,19 @@ public class Soap1 : MonoBehaviour
 						Debug.Log("DrugiSapun");
 						Managers.Player.anim.Play("SapunjaSe");
 						
-						int tmpInt = 0;
-						tmpInt = Random.Range(0, 10);
+						int roll = 0;
+						roll = Random.Range(0, 10);
 						// Random.Range(0, 10) above 3 means 4 to 9, so about 60% of qualifying
 						// frames spawn a sphere.
-						if(tmpInt > 3)
+						if(roll > 3)
 						{
 							// The sphere is placed 0.4 in front of the soap on z, placed under
 							// EmptySapun and shrunk to 0.3. _sopeSpheres counts it for the
 							// fewer-than-10 limit.
-							_tmpObj = Instantiate(soapSphere, new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y,this.gameObject.transform.position.z-0.4f), this.gameObject.transform.rotation)as GameObject;
-							_tmpObj.transform.parent = EmptySapun.transform;
-							_tmpObj.transform.localScale = new Vector3(0.3f,0.3f,0.3f);
-							_sopeSpheres.Add(_tmpObj);
+							_sphere = Instantiate(soapSphere, new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y,this.gameObject.transform.position.z-0.4f), this.gameObject.transform.rotation)as GameObject;
+							_sphere.transform.parent = EmptySapun.transform;
+							_sphere.transform.localScale = new Vector3(0.3f,0.3f,0.3f);
+							_sopeSpheres.Add(_sphere);
 							_isSoap = true;
 						}
 					}

@@ -9,7 +9,7 @@ public class UnistyTrigger : MonoBehaviour {
 
     bool OnObject;
     public static bool Udarac = false;
-    int TEmp;
+    int sphereCount;
 	void Start () {
 	 
 	}
@@ -22,7 +22,7 @@ public class UnistyTrigger : MonoBehaviour {
         GameObject[] objects = GameObject.FindGameObjectsWithTag("sope-sphere");
         foreach (GameObject obj in objects)   
         {
-           TEmp++;
+           sphereCount++;
         }       
     }
 	void OnTriggerEnter (Collider col)
@@ -98,14 +98,14 @@ public class UnistyTrigger : MonoBehaviour {
 
             // More than 5 bubbles counted sets Udarac; in either case the count starts again from
             // 0.
-            if (TEmp > 5)
+            if (sphereCount > 5)
             {
                 Udarac = true;
-                TEmp = 0;
+                sphereCount = 0;
             }
             else
             {
-                TEmp = 0;
+                sphereCount = 0;
                 Udarac = false;
             }
     }

@@ -27,13 +27,13 @@ public class fade : MonoBehaviour
     {
         yield return new WaitForSeconds(2);
         Destroy(GameObject.FindWithTag("sope-sphere"));
-        ParticleCollider._ParticleCollider = false;
+        ParticleCollider.soapInWater = false;
     }
 
 
     public void ShowerWork()
     {
-        if (ParticleCollider._ParticleCollider == true)
+        if (ParticleCollider.soapInWater == true)
         {
             // Shrinks 15 units per second while soap is touching, and is destroyed below scale 2.
             transform.localScale -= new Vector3(1, 1, 1) * Time.deltaTime * 15;
