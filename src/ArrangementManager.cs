@@ -497,11 +497,11 @@ public class ArrangementManager : MonoBehaviour, IGameManager
 
         // Only objects with the "item-container" tag that carry an InstantiateItems component are
         // touched. Others are skipped.
-        var _array = GameObject.FindGameObjectsWithTag("item-container");
+        var containers = GameObject.FindGameObjectsWithTag("item-container");
 
-        foreach (GameObject _GameObject in _array)
+        foreach (GameObject container in containers)
         {
-            var _instantiateItems = _GameObject.GetComponent<InstantiateItems>();
+            var _instantiateItems = container.GetComponent<InstantiateItems>();
 
             if (_instantiateItems != null)
             {
@@ -665,11 +665,11 @@ public class ArrangementManager : MonoBehaviour, IGameManager
         if (!isActive)
         {
             // check all the gameobjects that contains InstantiateItems class
-            var _array = GameObject.FindGameObjectsWithTag("item-container");
+            var containers = GameObject.FindGameObjectsWithTag("item-container");
 
-            foreach (GameObject _GameObject in _array)
+            foreach (GameObject container in containers)
             {
-                var _instantiateItems = _GameObject.GetComponent<InstantiateItems>();
+                var _instantiateItems = container.GetComponent<InstantiateItems>();
 
                 if (_instantiateItems != null)
                 {

@@ -110,11 +110,11 @@ public class WCManager : MonoBehaviour
         percentageText.text = Mathf.Clamp(value, 0, 100).ToString("F0") + string.Empty;
     }
 
-    public void IncWCValue(float val)
+    public void IncWCValue(float amount)
     {
         // A call made while a refill is running changes its remaining length, because the loop
         // re-reads incValue on every pass.
-        incValue = val;
+        incValue = amount;
 
         if (!incValueCoroutineIsRunning)
         {

@@ -67,14 +67,14 @@ public class WardrobeMenager : MonoBehaviour, IGameManager
     public void VracajNormalno()
     {
         Managers.Arrangement.watchToUnlock.SetActive(false);
-        GameObject[] NewWardrobe = GameObject.FindGameObjectsWithTag("wardrobe-container");
-        for (int i = 0; i < NewWardrobe.Length; i++)
+        GameObject[] containers = GameObject.FindGameObjectsWithTag("wardrobe-container");
+        for (int i = 0; i < containers.Length; i++)
         {
-            InstantiateItems newLevelItems = NewWardrobe[i].GetComponent<InstantiateItems>();
-            if (newLevelItems != null)
+            InstantiateItems instantiateItems = containers[i].GetComponent<InstantiateItems>();
+            if (instantiateItems != null)
             {
-                newLevelItems.InstantiateSelectedItem();
-                newLevelItems.SaveItemsUsed();
+                instantiateItems.InstantiateSelectedItem();
+                instantiateItems.SaveItemsUsed();
             }
         }
     }
@@ -96,7 +96,7 @@ public class WardrobeMenager : MonoBehaviour, IGameManager
             if (Managers.Room.BedRoom.activeInHierarchy)
                 return;
 
-            GameObject[] NewWardrobe = GameObject.FindGameObjectsWithTag("wardrobe-container");
+            GameObject[] containers = GameObject.FindGameObjectsWithTag("wardrobe-container");
 
            
         }
@@ -107,18 +107,18 @@ public class WardrobeMenager : MonoBehaviour, IGameManager
             ArrangementPanel.SetActive(false);
 
 
-            GameObject[] NewWardrobe1 = GameObject.FindGameObjectsWithTag("wardrobe-container");
-            for (int i = 0; i < NewWardrobe1.Length; i++)
+            GameObject[] containers = GameObject.FindGameObjectsWithTag("wardrobe-container");
+            for (int i = 0; i < containers.Length; i++)
             {
 
-                InstantiateItems newLevelItems = NewWardrobe1[i].GetComponent<InstantiateItems>();
+                InstantiateItems instantiateItems = containers[i].GetComponent<InstantiateItems>();
 
-                if (newLevelItems != null)
+                if (instantiateItems != null)
                 {
                     // Each container instantiates and then saves its selected item; objects
                     // without InstantiateItems are skipped.
-                    newLevelItems.InstantiateSelectedItem();
-                    newLevelItems.SaveItemsUsed();
+                    instantiateItems.InstantiateSelectedItem();
+                    instantiateItems.SaveItemsUsed();
                 }
 
             }
