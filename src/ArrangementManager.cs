@@ -703,12 +703,12 @@ public class ArrangementManager : MonoBehaviour, IGameManager
     /// <summary>
     /// The icon animation and sound start at once. The mode switches after the given delay.
     /// </summary>
-    IEnumerator IconClick(float Time)
+    IEnumerator IconClick(float delay)
     {
         ArangmentIcon.Play("klikCetka");
         Managers.Room.GlobalAudioSource.clip = Managers.Room.Boing;
         Managers.Room.GlobalAudioSource.Play();
-        yield return new WaitForSeconds(Time);
+        yield return new WaitForSeconds(delay);
         ArrangementMode(true);
     }
 

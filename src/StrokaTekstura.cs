@@ -22,9 +22,9 @@ public class StrokaTekstura : MonoBehaviour
         StartCoroutine(StrokaTest(0.5f));
     }
 
-    IEnumerator StrokaTest(float Time)
+    IEnumerator StrokaTest(float delay)
     {
-        yield return new WaitForSeconds(Time);
+        yield return new WaitForSeconds(delay);
 
         if (Managers.Player.wc.value < 10)
         {

@@ -171,10 +171,10 @@ public class WardrobeMenager : MonoBehaviour, IGameManager
         StartCoroutine(Waith1(1));
     }
     /// <summary>
-    /// Waits a fixed 1 s whatever Time is passed, so klikGarderoba plays before wardrobe mode
+    /// Waits a fixed 1 s whatever delay is passed, so klikGarderoba plays before wardrobe mode
     /// opens.
     /// </summary>
-    public IEnumerator Waith1(float Time)
+    public IEnumerator Waith1(float delay)
     {
         WarderobeAnim.Play("klikGarderoba");
         yield return new WaitForSeconds(1);
