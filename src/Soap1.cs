@@ -90,7 +90,7 @@ public class Soap1 : MonoBehaviour
 							// The sphere is placed 0.4 in front of the soap on z, placed under
 							// EmptySapun and shrunk to 0.3. _sopeSpheres counts it for the
 							// fewer-than-10 limit.
-							_sphere = Instantiate(soapSphere, new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y,this.gameObject.transform.position.z-0.4f), this.gameObject.transform.rotation)as GameObject;
+							_sphere = Instantiate(soapSphere, new Vector3(this.gameObject.transform.position.x, this.gameObject.transform.position.y,this.gameObject.transform.position.z-0.4f), this.gameObject.transform.rotation);
 							_sphere.transform.parent = EmptySapun.transform;
 							_sphere.transform.localScale = new Vector3(0.3f,0.3f,0.3f);
 							_sopeSpheres.Add(_sphere);
