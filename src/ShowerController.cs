@@ -88,10 +88,9 @@ public class ShowerController : MonoBehaviour
 			
 			this.transform.position = posWorld;
 			
-			int		roll = 0;
 			// Random.Range(0, 10) gives 0 to 9, so values 0, 1 and 2 spawn a Unistivac on roughly
 			// 30% of drag frames.
-			roll = Random.Range(0, 10);
+			int		roll = Random.Range(0, 10);
 			if(roll<3)
 			{
 				Instantiate(Unistivac, new Vector3(posWorld.x, posWorld.y, -4.6f), Quaternion.identity);

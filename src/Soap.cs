@@ -95,8 +95,6 @@ public class Soap : MonoBehaviour
 					}
 				}
 				Vector3 posWorld = Camera.main.ScreenToWorldPoint(mousePos)+ _offset;
-				float testX = posWorld.x;
-				float testY = posWorld.y;
 				// The position is recomputed without the grab offset, so the soap's centre jumps
 				// to the cursor rather than keeping the offset found in OnMouseDown.
 				mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screenPoint.z);

@@ -81,8 +81,7 @@ public class Soap1 : MonoBehaviour
 						Debug.Log("DrugiSapun");
 						Managers.Player.anim.Play("SapunjaSe");
 						
-						int roll = 0;
-						roll = Random.Range(0, 10);
+						int roll = Random.Range(0, 10);
 						// Random.Range(0, 10) above 3 means 4 to 9, so about 60% of qualifying
 						// frames spawn a sphere.
 						if(roll > 3)
@@ -104,8 +103,6 @@ public class Soap1 : MonoBehaviour
 				}
 				
 				Vector3 posWorld = Camera.main.ScreenToWorldPoint(mousePos)+ _offset;
-				float testX = posWorld.x;
-				float testY = posWorld.y;
 				mousePos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, _screenPoint.z);
 				posWorld = Camera.main.ScreenToWorldPoint(mousePos);
 				this.transform.position = posWorld;

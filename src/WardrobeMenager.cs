@@ -96,7 +96,6 @@ public class WardrobeMenager : MonoBehaviour, IGameManager
             if (Managers.Room.BedRoom.activeInHierarchy)
                 return;
 
-            GameObject[] containers = GameObject.FindGameObjectsWithTag("wardrobe-container");
 
            
         }
