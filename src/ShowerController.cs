@@ -32,8 +32,8 @@ public class ShowerController : MonoBehaviour
 	public void Awake ()
 	{
 		BrojacSapun = 0;
-		// The rest position is fixed here rather than read from the transform, and it must match
-		// the target hard-coded in MoveFromTo and ReturnToStartPostion.
+		// The rest position is fixed here rather than read from the transform; MoveFromTo and
+		// ReturnToStartPostion put the shower back to it.
 		_startPosition		= new Vector3(-3.76f,1.604f,-8.01f);
 		_removeCNT			= 0;
 		_showerSound		= GetComponent<AudioSource>();
@@ -189,7 +189,7 @@ public class ShowerController : MonoBehaviour
 
 	public IEnumerator ReturnToStartPostion()
 	{
-		this.gameObject.transform.localPosition = new Vector3(-3.76f,1.604f,-8.01f);
+		this.gameObject.transform.localPosition = _startPosition;
 		
 		yield return new WaitForSeconds(0.1f);
 	}
@@ -197,7 +197,7 @@ public class ShowerController : MonoBehaviour
 	
 	IEnumerator MoveFromTo(Transform objectToMove,Vector3 a,Vector3 b, float speed)
 	{
-		b = new Vector3 (-3.76f, 1.604f, -8.01f);
+		b = _startPosition;
 		// The target is overridden to the fixed rest position. The step scales with distance, so
 		// travel takes about distance / (speed × fixedDeltaTime × 2.5) fixed steps; at 1.3 speed,
 		// a 1 unit distance and a 0.02 s fixed step that gives t += 0.065, about 16 steps.
