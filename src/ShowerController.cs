@@ -22,7 +22,7 @@ public class ShowerController : MonoBehaviour
 	
 	private AudioSource		_showerSound;
 	public	GameObject		Unistivac;
-	private	GameObject[]	respown;
+	private	GameObject[]	spheres;
 
 	public float retrunSpeed = 1.3f;
 
@@ -32,8 +32,8 @@ public class ShowerController : MonoBehaviour
 	public void Awake ()
 	{
 		BrojacSapun = 0;
-		// The rest position is fixed here rather than read from the transform, and it must match
-		// the target hard-coded in MoveFromTo and ReturnToStartPostion.
+		// The rest position is fixed here rather than read from the transform; MoveFromTo and
+		// ReturnToStartPostion put the shower back to it.
 		_startPosition		= new Vector3(-3.76f,1.604f,-8.01f);
 		_removeCNT			= 0;
 		_showerSound		= GetComponent<AudioSource>();
@@ -88,11 +88,10 @@ public class ShowerController : MonoBehaviour
 			
 			this.transform.position = posWorld;
 			
-			int		tmpInt = 0;
 			// Random.Range(0, 10) gives 0 to 9, so values 0, 1 and 2 spawn a Unistivac on roughly
 			// 30% of drag frames.
-			tmpInt = Random.Range(0, 10);
-			if(tmpInt<3)
+			int		roll = Random.Range(0, 10);
+			if(roll<3)
 			{
 				Instantiate(Unistivac, new Vector3(posWorld.x, posWorld.y, -4.6f), Quaternion.identity);
 				
@@ -122,11 +121,11 @@ public class ShowerController : MonoBehaviour
 
 		}
 		MikControl.udarac = true;
-		respown = GameObject.FindGameObjectsWithTag ("sope-sphere");
+		spheres = GameObject.FindGameObjectsWithTag ("sope-sphere");
 		BrojacSapun =0;
 		// Enabled spheres count up and disabled ones count down, but the count is reset before it
 		// is used, so this loop only matters for replaying "SapunjaSe" per visible bubble.
-		foreach (GameObject sfera in respown) {
+		foreach (GameObject sfera in spheres) {
 			if(sfera.GetComponent<MeshRenderer>().enabled ==true){
 				BrojacSapun ++;
 				Managers.Player.anim.Play ("SapunjaSe");
@@ -143,13 +142,13 @@ public class ShowerController : MonoBehaviour
 		// zero on the next soaping.
 		soap.RestSphereList();
 		
-		ParticleCollider._ParticleCollider = false;
+		ParticleCollider.soapInWater = false;
 		MrdaTus = false;
 		// The bubbles are recounted after rinsing has stopped, and Brojac reads this count after
 		// its 2 second wait.
 		BrojacSapun =0;
-		respown = GameObject.FindGameObjectsWithTag ("sope-sphere");
-		foreach (GameObject sfera in respown) {
+		spheres = GameObject.FindGameObjectsWithTag ("sope-sphere");
+		foreach (GameObject sfera in spheres) {
 			if(sfera.GetComponent<MeshRenderer>().enabled ==true){
 				BrojacSapun ++;
 			}
@@ -166,8 +165,8 @@ public class ShowerController : MonoBehaviour
 	{
 		yield return new WaitForSeconds (1.2f);
 		BrojacSapun =0;
-		respown = GameObject.FindGameObjectsWithTag ("sope-sphere");
-		foreach (GameObject sfera in respown) {
+		spheres = GameObject.FindGameObjectsWithTag ("sope-sphere");
+		foreach (GameObject sfera in spheres) {
 			if(sfera.GetComponent<MeshRenderer>().enabled ==true){
 				BrojacSapun ++;
 			}
@@ -190,7 +189,7 @@ public class ShowerController : MonoBehaviour
 
 	public IEnumerator ReturnToStartPostion()
 	{
-		this.gameObject.transform.localPosition = new Vector3(-3.76f,1.604f,-8.01f);
+		this.gameObject.transform.localPosition = _startPosition;
 		
 		yield return new WaitForSeconds(0.1f);
 	}
@@ -198,7 +197,7 @@ public class ShowerController : MonoBehaviour
 	
 	IEnumerator MoveFromTo(Transform objectToMove,Vector3 a,Vector3 b, float speed)
 	{
-		b = new Vector3 (-3.76f, 1.604f, -8.01f);
+		b = _startPosition;
 		// The target is overridden to the fixed rest position. The step scales with distance, so
 		// travel takes about distance / (speed × fixedDeltaTime × 2.5) fixed steps; at 1.3 speed,
 		// a 1 unit distance and a 0.02 s fixed step that gives t += 0.065, about 16 steps.
