@@ -24,25 +24,25 @@ public class GameMiniMAnager : MonoBehaviour {
 		// Clears per-session counters the circle game reads, so every launch starts from zero.
 		PlayerPrefs.DeleteKey ("CircleCoins");
 		Zvuk ();
-		StartCoroutine (Waith1 (0.3f));
+		StartCoroutine (WaithCircle (0.3f));
 	}
 
 	public void OpenJump()
 	{
 		PlayerPrefs.DeleteKey ("brojacZaReklameTapAndJump");
 		Zvuk ();
-		StartCoroutine (Waith2 (0.3f));
+		StartCoroutine (WaithJump (0.3f));
 	}
 	public void CatFly()
 	{
 		Zvuk ();
-		StartCoroutine (Waith3 (0.3f));
+		StartCoroutine (WaithCatFly (0.3f));
 	}
 	public void OpenSatici()
 	{
 		PlayerPrefs.DeleteKey ("ukupnoCoinsClocks");
 		Zvuk ();
-		StartCoroutine (Waith4 (0.3f));
+		StartCoroutine (WaithSatici (0.3f));
 	}
 	public void OpenKrofnica()
 	{
@@ -71,13 +71,13 @@ public class GameMiniMAnager : MonoBehaviour {
 		PlayerPrefs.DeleteKey ("dodajNovac");
 		PlayerPrefs.DeleteKey ("DiamantMini");
 		Zvuk ();
-		StartCoroutine (Waith6 (0.3f));
+		StartCoroutine (WaithKola (0.3f));
 	}
 	public void OpenStrela()
 	{
 		adsUnity.ShowInterstitial ("MiniLoad4Lok"); 
 		Zvuk ();
-		StartCoroutine (Waith5 (0.3f));
+		StartCoroutine (WaithStrela (0.3f));
 	}
 	public void Open2048()
 	{
@@ -95,13 +95,13 @@ public class GameMiniMAnager : MonoBehaviour {
 		PlayerPrefs.DeleteKey ("brojacZaReklameXOX");
 		adsUnity.ShowInterstitial ("MiniLoad4Lok"); 
 		Zvuk ();
-		StartCoroutine (Waith7 (0.3f));
+		StartCoroutine (WaithX_Ox (0.3f));
 	}
 	public void Bubbles()
 	{
 		PlayerPrefs.DeleteKey ("PareBubbles");
 		Zvuk ();
-		StartCoroutine (Waith8 (0.3f));
+		StartCoroutine (WaithBubbles (0.3f));
 	}
 
 
@@ -110,7 +110,7 @@ public class GameMiniMAnager : MonoBehaviour {
 	/// current room, flush PlayerPrefs, wait, load the scene, then report the game name. Saving
 	/// before loading matters because the room scene and its managers go away with the load.
 	/// </summary>
-	IEnumerator Waith1(float time)
+	IEnumerator WaithCircle(float time)
 	{
 		// Only written once; later launches leave the existing value unchanged.
 		if (!PlayerPrefs.HasKey ("firstLaunch")) {
@@ -139,7 +139,7 @@ public class GameMiniMAnager : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator Waith2(float time)
+	IEnumerator WaithJump(float time)
 	{
 		if (!PlayerPrefs.HasKey ("firstLaunch")) {
 			PlayerPrefs.SetInt ("firstLaunch", 1);
@@ -166,7 +166,7 @@ public class GameMiniMAnager : MonoBehaviour {
 		}
 
 	}
-	IEnumerator Waith3(float time)
+	IEnumerator WaithCatFly(float time)
 	{
 		if (!PlayerPrefs.HasKey ("firstLaunch")) {
 			PlayerPrefs.SetInt ("firstLaunch", 1);
@@ -191,7 +191,7 @@ public class GameMiniMAnager : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator Waith4(float time)
+	IEnumerator WaithSatici(float time)
 	{
 		if (!PlayerPrefs.HasKey ("firstLaunch")) {
 			PlayerPrefs.SetInt ("firstLaunch", 1);
@@ -212,7 +212,7 @@ public class GameMiniMAnager : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator Waith5( float time)
+	IEnumerator WaithStrela( float time)
 	{
 		if (!PlayerPrefs.HasKey ("firstLaunch")) {
 			PlayerPrefs.SetInt ("firstLaunch", 1);
@@ -233,7 +233,7 @@ public class GameMiniMAnager : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator Waith6(float time)
+	IEnumerator WaithKola(float time)
 	{
 		if (!PlayerPrefs.HasKey ("firstLaunch")) {
 			PlayerPrefs.SetInt ("firstLaunch", 1);
@@ -254,7 +254,7 @@ public class GameMiniMAnager : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator Waith7( float time)
+	IEnumerator WaithX_Ox( float time)
 	{
 		if (!PlayerPrefs.HasKey ("firstLaunch")) {
 			PlayerPrefs.SetInt ("firstLaunch", 1);
@@ -275,7 +275,7 @@ public class GameMiniMAnager : MonoBehaviour {
 			}
 		}
 	}
-	IEnumerator Waith8( float time)
+	IEnumerator WaithBubbles( float time)
 	{
 		if (!PlayerPrefs.HasKey ("firstLaunch")) {
 			PlayerPrefs.SetInt ("firstLaunch", 1);
