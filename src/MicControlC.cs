@@ -45,10 +45,10 @@ public class MicControlC : MonoBehaviour {
 
 	public void GasiInterstitial()
 	{
-		StartCoroutine ("brm");
+		StartCoroutine ("VratiZvuk");
 	}
 
-	IEnumerator brm()
+	IEnumerator VratiZvuk()
 	{
 		yield return new WaitForSeconds (1f);
 		if (IsSound) mixer.SetFloat ("MasterVolume", -3.9f);
@@ -104,7 +104,7 @@ public class MicControlC : MonoBehaviour {
 		yield return new WaitForSeconds (0.1f);
 	}
 
-	IEnumerator save(float time)
+	IEnumerator SnimiIPusti(float time)
 	{
 		AudioSource aud = GetComponent<AudioSource> ();
 		// Records into a looping 10 s buffer at 44100 Hz, stops after 4 s, then plays the clip
@@ -133,7 +133,7 @@ public class MicControlC : MonoBehaviour {
 		if (Managers.Player.isAwake)
 		{
 			Managers.Player.anim.Play ("25_slusa");
-			StartCoroutine (save (0f));
+			StartCoroutine (SnimiIPusti (0f));
 		}
 	}
 }
