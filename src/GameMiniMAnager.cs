@@ -349,8 +349,7 @@ public class GameMiniMAnager : MonoBehaviour {
 			PlayerPrefs.SetInt ("firstLaunch", 1);
 		}
 		// The brick game's stored coins start at 0 each launch.
-		float laze=0;
-		PlayerPrefs.SetFloat ("pareBreak", laze);
+		PlayerPrefs.SetFloat ("pareBreak", 0f);
 
 		Managers.Player.AutoSavePlayerPrefs();
 		Managers.Room.SaveLastRoom ();

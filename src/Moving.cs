@@ -24,7 +24,6 @@ public class Moving : MonoBehaviour
     {
         GetComponent<Rigidbody>().AddForce(0, -1f, 0);
         yield return new WaitForSeconds(Time);
-        Rigidbody tmp = gameObject.GetComponent<Rigidbody>();
         GetComponent<Rigidbody>().AddForce(0, 1, 0);
     }
 }

@@ -40,10 +40,9 @@ public class Ubrzaj : MonoBehaviour {
         StartCoroutine(_SpeedUp(value));
     }
     IEnumerator _SpeedUp(float value) {
-        var val = value;
         // Rises by at most 3 per second: from 1 to 3.5 takes about 0.83 s, and from 3.5 to 7 about
         // 1.17 s.
-        while (mnozilac < val) {
+        while (mnozilac < value) {
             mnozilac = Mathf.MoveTowards(mnozilac, value, 3f * Time.deltaTime);
             // Pitch follows the multiplier scaled by the time scale, nudged at most 1 per second
             // toward the target.
@@ -58,8 +57,7 @@ public class Ubrzaj : MonoBehaviour {
         StartCoroutine(_SpeedDown(value));
     }
     IEnumerator _SpeedDown(float value) {
-        var val = value;
-        while (mnozilac > val) {
+        while (mnozilac > value) {
             mnozilac = Mathf.MoveTowards(mnozilac, value, 1f * Time.deltaTime);
             _audioSrc.pitch = Mathf.MoveTowards(mnozilac*Time.timeScale, value, 1f * Time.deltaTime);
             timeScale = Time.timeScale;
