@@ -167,7 +167,7 @@ public class CarControl : MonoBehaviour {
         Eksplodiren.SetActive(true);
         yield return new WaitForSeconds(1f);
         Ekslplozijabroj = Random.Range(0, 4);
-        GameObject bum = Instantiate(Eskplozija[Ekslplozijabroj], MainCar.transform.position, Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
+        GameObject bum = Instantiate(Eskplozija[Ekslplozijabroj], MainCar.transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
         bum.transform.parent = MainCar.transform;
         yield return new WaitForSeconds(2f);
         GameOverPanel.SetActive(true);

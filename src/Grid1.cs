@@ -86,13 +86,13 @@ public class Grid1 : MonoBehaviour
 
                 // Each cell is cloned from the template, which is destroyed once the loop ends.
                 cO = Instantiate(cell, cellPos,
-                    Quaternion.identity) as GameObject;
+                    Quaternion.identity);
 
                 // Every cell carries all three tinted children. DrawLinesManager finds these by
                 // tag to show or hide them.
-                GameObject plav = Instantiate(PlavaKocka, cellPos, Quaternion.identity) as GameObject;
-                GameObject crven = Instantiate(CrvenaKocka, cellPos, Quaternion.identity) as GameObject;
-                GameObject zelen = Instantiate(ZelenaKocka, cellPos, Quaternion.identity) as GameObject;
+                GameObject plav = Instantiate(PlavaKocka, cellPos, Quaternion.identity);
+                GameObject crven = Instantiate(CrvenaKocka, cellPos, Quaternion.identity);
+                GameObject zelen = Instantiate(ZelenaKocka, cellPos, Quaternion.identity);
 
                 plav.transform.parent = cO.transform;
                 crven.transform.parent = cO.transform;
@@ -178,39 +178,39 @@ public class Grid1 : MonoBehaviour
         // numbers, with x as the column and y as the row.
         if(row == pozicijaPlave2.y && col == pozicijaPlave2.x)
         {
-            Lop = Instantiate(LopticaPlavaZ, pos1, Quaternion.identity) as GameObject;
+            Lop = Instantiate(LopticaPlavaZ, pos1, Quaternion.identity);
             Lop.transform.parent = cO.transform;
             Lop.transform.localScale = new Vector3(0.7679999f, 0.7679999f, 0.7679999f);
         }
         if (row == pozicijaPlave.y && col == pozicijaPlave.x)
         {
-            Lop = Instantiate(LopticaPlava, pos1, Quaternion.identity) as GameObject;
+            Lop = Instantiate(LopticaPlava, pos1, Quaternion.identity);
             Lop.transform.parent = cO.transform;
             Lop.transform.localScale = new Vector3(0.7679999f, 0.7679999f, 0.7679999f);
         }
 
         if (row == pozicijaCrvene.y && col == pozicijaCrvene.x)
         {
-            Lop = Instantiate(LopticaCrvena, pos1, Quaternion.identity) as GameObject;
+            Lop = Instantiate(LopticaCrvena, pos1, Quaternion.identity);
             Lop.transform.parent = cO.transform;
             Lop.transform.localScale = new Vector3(0.7679999f, 0.7679999f, 0.7679999f);
         }
         if (row == pozicijaCrvene2.y && col == pozicijaCrvene2.x)
         {
-            Lop = Instantiate(LopticaCrvenaZ, pos1, Quaternion.identity) as GameObject;
+            Lop = Instantiate(LopticaCrvenaZ, pos1, Quaternion.identity);
             Lop.transform.parent = cO.transform;
             Lop.transform.localScale = new Vector3(0.7679999f, 0.7679999f, 0.7679999f);
         }
 
         if (row == pozicijaZelene.y && col == pozicijaZelene.x)
         {
-            Lop = Instantiate(LopticaZelena, pos1, Quaternion.identity) as GameObject;
+            Lop = Instantiate(LopticaZelena, pos1, Quaternion.identity);
             Lop.transform.parent = cO.transform;
             Lop.transform.localScale = new Vector3(0.7679999f, 0.7679999f, 0.7679999f);
         }
         if (row == pozicijaZelene2.y && col == pozicijaZelene2.x)
         {
-            Lop = Instantiate(LopticaZelenaZ, pos1, Quaternion.identity) as GameObject;
+            Lop = Instantiate(LopticaZelenaZ, pos1, Quaternion.identity);
             Lop.transform.parent = cO.transform;
             Lop.transform.localScale = new Vector3(0.7679999f, 0.7679999f, 0.7679999f);
         }

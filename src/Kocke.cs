@@ -191,14 +191,14 @@ public class KockaEnter : MonoBehaviour
                         // The arrow goes 0.155 units left of the trigger centre. Every arrow is
                         // parented under "Strelice", whose child count KockaSkripta uses to decide
                         // the level is over.
-                        GameObject Strelice1 = Instantiate(StrelicaPlava, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 180))) as GameObject;
+                        GameObject Strelice1 = Instantiate(StrelicaPlava, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 180)));
                         Strelice1.transform.parent = GameObject.Find("Strelice").transform;
                         Strelica.Play();
                     }
                     else
                     {
                         Debug.Log("PlavoRadi");
-                        GameObject Strelice1 = Instantiate(StrelicaPlava, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
+                        GameObject Strelice1 = Instantiate(StrelicaPlava, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 0)));
                         Strelice1.transform.parent = GameObject.Find("Strelice").transform;
                         Strelica.Play();
                     }
@@ -220,7 +220,7 @@ public class KockaEnter : MonoBehaviour
                         NaGore = other.gameObject.transform.position.y - 0.13f;
                     }
                     Debug.Log("PlavoRadiDole1");
-                    GameObject Strelice1 = Instantiate(StrelicaPlava, new Vector3(other.gameObject.transform.position.x, NaGore, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, Rotacija))) as GameObject;
+                    GameObject Strelice1 = Instantiate(StrelicaPlava, new Vector3(other.gameObject.transform.position.x, NaGore, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, Rotacija)));
                     Strelice1.transform.parent = GameObject.Find("Strelice").transform; 
                     Strelica.Play();
                 }
@@ -231,13 +231,13 @@ public class KockaEnter : MonoBehaviour
                 {
                     if (LevoDesno > 0)
                     {
-                        GameObject Strelice = Instantiate(StrelicaCrvena, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 180))) as GameObject;
+                        GameObject Strelice = Instantiate(StrelicaCrvena, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 180)));
                         Strelice.transform.parent = GameObject.Find("Strelice").transform;
                         Strelica.Play();
                     }
                     else
                     {
-                        GameObject Strelice = Instantiate(StrelicaCrvena, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
+                        GameObject Strelice = Instantiate(StrelicaCrvena, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 0)));
                         Strelice.transform.parent = GameObject.Find("Strelice").transform;
                         Strelica.Play();
                     }
@@ -256,7 +256,7 @@ public class KockaEnter : MonoBehaviour
                         NaGore = other.gameObject.transform.position.y - 0.13f;
                     }
                     Strelica.Play();
-                    GameObject Strelice = Instantiate(StrelicaCrvena, new Vector3(other.gameObject.transform.position.x, NaGore, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, Rotacija))) as GameObject;
+                    GameObject Strelice = Instantiate(StrelicaCrvena, new Vector3(other.gameObject.transform.position.x, NaGore, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, Rotacija)));
                     Strelice.transform.parent = GameObject.Find("Strelice").transform;
                 }
 
@@ -267,13 +267,13 @@ public class KockaEnter : MonoBehaviour
                 {
                      if (LevoDesno > 0)
                     {
-                        GameObject Strelice2 = Instantiate(StrelicaZelena, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 180))) as GameObject;
+                        GameObject Strelice2 = Instantiate(StrelicaZelena, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 180)));
                         Strelice2.transform.parent = GameObject.Find("Strelice").transform;
                         Strelica.Play();
                     }
                     else
                     {
-                        GameObject Strelice2 = Instantiate(StrelicaZelena, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
+                        GameObject Strelice2 = Instantiate(StrelicaZelena, new Vector3(other.gameObject.transform.position.x - 0.155f, other.gameObject.transform.position.y, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, 0)));
                         Strelice2.transform.parent = GameObject.Find("Strelice").transform;
                         Strelica.Play();
                     }
@@ -291,7 +291,7 @@ public class KockaEnter : MonoBehaviour
                         Rotacija = 90;
                         NaGore = other.gameObject.transform.position.y - 0.13f;
                     }
-                    GameObject Strelice2 = Instantiate(StrelicaZelena, new Vector3(other.gameObject.transform.position.x, NaGore, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, Rotacija))) as GameObject;
+                    GameObject Strelice2 = Instantiate(StrelicaZelena, new Vector3(other.gameObject.transform.position.x, NaGore, other.gameObject.transform.position.z), Quaternion.Euler(new Vector3(0, 0, Rotacija)));
                     Strelice2.transform.parent = GameObject.Find("Strelice").transform;
                     Strelica.Play();
                 }

@@ -141,7 +141,7 @@ public class LevelControl : MonoBehaviour
     {
         for (int i = 0; i < countObject; i++)
         {
-            GameObject _clock = (GameObject)Instantiate(clock, transform.position, transform.rotation);
+            GameObject _clock = Instantiate(clock, transform.position, transform.rotation);
             _clock.transform.SetParent(transform);
         }
     }
