@@ -60,7 +60,7 @@ public class CarControl : MonoBehaviour {
         PozMain = Random.Range(0, 3);
         PozProtivnik = Random.Range(0, 3);
         Protivnik = Random.Range(0, 4);
-        GameObject prijatelj = Instantiate(Protivnici[Protivnik], (Vector3)ProtivniciPozicija[PozProtivnik], Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
+        Instantiate(Protivnici[Protivnik], (Vector3)ProtivniciPozicija[PozProtivnik], Quaternion.Euler(new Vector3(0, 0, 0)));
         MainCar.transform.position = Pozicija[PozMain];
     }
     public void OnTriggerEnter2D(Collider2D other)
@@ -143,7 +143,7 @@ public class CarControl : MonoBehaviour {
             }
 
         }
-		GameObject prijatelj = Instantiate(Protivnici[Protivnik], (Vector3)ProtivniciPozicija[PozProtivnik], Quaternion.Euler (new Vector3(0,0,0))) as GameObject;
+		Instantiate(Protivnici[Protivnik], (Vector3)ProtivniciPozicija[PozProtivnik], Quaternion.Euler (new Vector3(0,0,0)));
 	}
 
     /// <summary>

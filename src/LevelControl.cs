@@ -21,8 +21,7 @@ public class LevelData
     private int SetFloatToInt(float val)
     {
         // Truncates toward zero, so -1.25 becomes -1 and -25.
-        int num = (int)((val - (int)val) * 100);
-        return num;
+        return (int)((val - (int)val) * 100);
     }
 
     private int[] SetVectorToIn2(Vector3 vector)
@@ -87,8 +86,7 @@ public class LevelControl : MonoBehaviour
         for (int i = 0; i < _CountClock; i++)
         {
             _clock = gameObject.transform.GetChild(i).gameObject;
-            LevelData d = new LevelData(_clock.transform);
-            data[i] = d;
+            data[i] = new LevelData(_clock.transform);
         }
         JsonData dataJSON = JsonMapper.ToJson(data);
         System.IO.File.WriteAllText(Application.dataPath + "/Resources/" + Level.ToString() + ".json", dataJSON.ToString());

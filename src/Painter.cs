@@ -1143,8 +1143,7 @@ public class Painter : MonoBehaviour
     {
         // A new Color array is all (0,0,0,0), so this makes the whole picture transparent black,
         // not white.
-        Color[] tmpPix = new Color[baseTex.width * baseTex.height];
-        baseTex.SetPixels(tmpPix);
+        baseTex.SetPixels(new Color[baseTex.width * baseTex.height]);
         baseTex.Apply();
     }
     /// <summary>
