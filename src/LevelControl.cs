@@ -14,19 +14,19 @@ public class LevelData
 
     public LevelData (Transform _transform)
     {
-        p = SetVectorToIn2(_transform.position);
-        s = SetVectorToIn2(_transform.localScale);
+        p = WholeAndHundredths(_transform.position);
+        s = WholeAndHundredths(_transform.localScale);
 
     }
-    private int SetFloatToInt(float val)
+    private int Hundredths(float value)
     {
         // Truncates toward zero, so -1.25 becomes -1 and -25.
-        return (int)((val - (int)val) * 100);
+        return (int)((value - (int)value) * 100);
     }
 
-    private int[] SetVectorToIn2(Vector3 vector)
+    private int[] WholeAndHundredths(Vector3 vector)
     {
-        return new int[4] { (int)vector.x, SetFloatToInt(vector.x), (int)vector.y, SetFloatToInt(vector.y) };
+        return new int[4] { (int)vector.x, Hundredths(vector.x), (int)vector.y, Hundredths(vector.y) };
     }
 
 }
