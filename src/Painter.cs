@@ -329,9 +329,9 @@ public class Painter : MonoBehaviour
                         V = 0f;
                     }
 
-                    Color retVal = Color.HSVToRGB(H, S, V);
-                    originalPixelsForFlood[i] = retVal;
-                    grayscales[i] = GetGrayscale(retVal);
+                    Color quantized = Color.HSVToRGB(H, S, V);
+                    originalPixelsForFlood[i] = quantized;
+                    grayscales[i] = GetGrayscale(quantized);
 
                 }
 
@@ -478,9 +478,9 @@ public class Painter : MonoBehaviour
                         V = 0f;
                     }
 
-                    Color retVal = Color.HSVToRGB(H, S, V);
-                    originalPixelsForFlood[i] = retVal;
-                    grayscales[i] = GetGrayscale(retVal);
+                    Color quantized = Color.HSVToRGB(H, S, V);
+                    originalPixelsForFlood[i] = quantized;
+                    grayscales[i] = GetGrayscale(quantized);
 
                 }
 
@@ -681,9 +681,9 @@ public class Painter : MonoBehaviour
                     V = 0f;
                 }
 
-                Color retVal = Color.HSVToRGB(H, S, V);
-                originalPixelsForFlood[i] = retVal;
-                grayscales[i] = GetGrayscale(retVal);
+                Color quantized = Color.HSVToRGB(H, S, V);
+                originalPixelsForFlood[i] = quantized;
+                grayscales[i] = GetGrayscale(quantized);
             }
 
             baseTex.SetPixels(originalPixelsForFlood);
@@ -1511,8 +1511,8 @@ public class Painter : MonoBehaviour
         colorEffect.transform.rotation =   Quaternion.Euler(new Vector3(0f,0,0f));
         // The shape module is a struct that writes through to the particle system, so setting
         // radius on the copy does take effect.
-        var pes = colorEffect.shape;
-        pes.radius = 0.3f;
+        var shape = colorEffect.shape;
+        shape.radius = 0.3f;
         colorEffect.transform.localScale = Vector3.one * (colorEffectScaleFactor * Camera.main.orthographicSize);
         colorEffect.startColor = MainColoringScript.colorToUse;
         MainColoringScript.Instance.effectsAudioSource.PlayOneShot(bucketClick);
@@ -1527,39 +1527,39 @@ public class Painter : MonoBehaviour
         textureIcon.enabled = false;
         ereaserIcon.enabled = false;
         Vector2 newSpacing = new Vector2(0f, 0f);
-        Vector2 newConstraintCount = new Vector2(100f, 100f);
+        Vector2 newCellSize = new Vector2(100f, 100f);
         // Every tenth swatch is used to reach its parent grid, which assumes the 100 swatches sit
         // in ten groups of ten. The bucket layout is two columns of 100 by 100 cells.
         markers[0].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[0].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[0].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[0].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[10].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[10].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[10].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[10].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[20].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[20].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[20].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[20].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[30].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[30].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[30].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[30].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[40].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[40].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[40].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[40].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[50].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[50].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[50].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[50].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[60].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[60].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[60].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[60].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[70].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[70].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[70].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[70].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[80].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[80].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[80].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[80].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[90].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[90].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[90].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[90].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
 
         // sva izgleda
         Vector2 offMax = new Vector2(5f, -6.3f);
@@ -1576,8 +1576,8 @@ public class Painter : MonoBehaviour
     {
         colorEffect.transform.localPosition = new Vector3(5f, 40.8f, -750f);
         colorEffect.transform.rotation = Quaternion.Euler(new Vector3(0f, 45, 0f));
-        var pes = colorEffect.shape;
-        pes.radius = 0.05f;
+        var shape = colorEffect.shape;
+        shape.radius = 0.05f;
         colorEffect.transform.localScale = Vector3.one * (colorEffectScaleFactor * Camera.main.orthographicSize);
         colorEffect.startColor = MainColoringScript.colorToUse;
         tool = Tool.Spray;
@@ -1595,37 +1595,37 @@ public class Painter : MonoBehaviour
         textureIcon.enabled = false;
         ereaserIcon.enabled = false;
         Vector2 newSpacing = new Vector2(5f, 5f);
-        Vector2 newConstraintCount = new Vector2(100f, 100f);
+        Vector2 newCellSize = new Vector2(100f, 100f);
         markers[0].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[0].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[0].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[0].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[10].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[10].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[10].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[10].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[20].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[20].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[20].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[20].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[30].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[30].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[30].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[30].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[40].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[40].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[40].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[40].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[50].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[50].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[50].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[50].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[60].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[60].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[60].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[60].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[70].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[70].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[70].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[70].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[80].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[80].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[80].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[80].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[90].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[90].GetComponentInParent<GridLayoutGroup>().constraintCount = 2;
-        markers[90].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[90].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
 
         // sva izgleda
         Vector2 offMax = new Vector2(0f, -6f);
@@ -1645,8 +1645,8 @@ public class Painter : MonoBehaviour
         // it active.
         colorEffect.transform.localPosition = new Vector3(2000, 2000, -2000);
         colorEffect.transform.rotation = Quaternion.Euler(new Vector3(0f, 0, 0f));
-        var pes = colorEffect.shape;
-        pes.radius = 0.3f;
+        var shape = colorEffect.shape;
+        shape.radius = 0.3f;
         colorEffect.transform.localScale = Vector3.one * (colorEffectScaleFactor * Camera.main.orthographicSize);
         colorEffect.startColor = MainColoringScript.colorToUse;
         tool = Tool.Marker;
@@ -1666,37 +1666,37 @@ public class Painter : MonoBehaviour
         ereaserIcon.enabled = false;
         Vector2 newSpacing = new Vector2(0f, 0f);
         // Marker and brush use one column of tall 50 by 180 cells to fit their sprites.
-        Vector2 newConstraintCount = new Vector2(50f, 180f);
+        Vector2 newCellSize = new Vector2(50f, 180f);
         markers[0].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[0].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[0].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[0].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[10].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[10].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[10].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[10].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[20].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[20].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[20].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[20].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[30].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[30].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[30].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[30].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[40].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[40].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[40].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[40].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[50].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[50].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[50].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[50].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[60].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[60].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[60].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[60].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[70].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[70].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[70].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[70].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[80].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[80].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[80].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[80].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[90].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[90].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[90].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[90].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
 
         // sva izgleda
  
@@ -1714,8 +1714,8 @@ public class Painter : MonoBehaviour
     {
         colorEffect.transform.localPosition = new Vector3(2000, 2000, -2000);
         colorEffect.transform.rotation = Quaternion.Euler(new Vector3(0f, 0, 0f));
-        var pes = colorEffect.shape;
-        pes.radius = 0.3f;
+        var shape = colorEffect.shape;
+        shape.radius = 0.3f;
         colorEffect.transform.localScale = Vector3.one * (colorEffectScaleFactor * Camera.main.orthographicSize);
         colorEffect.startColor = MainColoringScript.colorToUse;
         MainColoringScript.Instance._ClickAudio();
@@ -1733,37 +1733,37 @@ public class Painter : MonoBehaviour
         ereaserIcon.enabled = false;
         tool = Tool.Brush;
         Vector2 newSpacing = new Vector2(0f, 0f);
-        Vector2 newConstraintCount = new Vector2(50f, 180f);
+        Vector2 newCellSize = new Vector2(50f, 180f);
         markers[0].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[0].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[0].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[0].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[10].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[10].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[10].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[10].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[20].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[20].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[20].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[20].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[30].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[30].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[30].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[30].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[40].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[40].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[40].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[40].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[50].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[50].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[50].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[50].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[60].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[60].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[60].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[60].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[70].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[70].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[70].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[70].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[80].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[80].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[80].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[80].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
         markers[90].transform.GetComponentInParent<GridLayoutGroup>().spacing = newSpacing;
         markers[90].GetComponentInParent<GridLayoutGroup>().constraintCount = 1;
-        markers[90].GetComponentInParent<GridLayoutGroup>().cellSize = newConstraintCount;
+        markers[90].GetComponentInParent<GridLayoutGroup>().cellSize = newCellSize;
 
         // sva izgleda
         Vector2 offMax = new Vector2(-5.5f, 3.549999f);
@@ -1833,8 +1833,8 @@ public class Painter : MonoBehaviour
             colorEffect.transform.SetParent(markers[id].transform);
             colorEffect.transform.localPosition = new Vector3(0, 40.8f, -750f);
             colorEffect.transform.rotation = Quaternion.Euler(new Vector3(0f, 0, 0f));
-            var pes = colorEffect.shape;
-            pes.radius = 0.3f;
+            var shape = colorEffect.shape;
+            shape.radius = 0.3f;
             colorEffect.transform.localScale = Vector3.one * (colorEffectScaleFactor * Camera.main.orthographicSize);
             colorEffect.startColor = MainColoringScript.colorToUse;
         }
@@ -1843,8 +1843,8 @@ public class Painter : MonoBehaviour
             colorEffect.transform.SetParent(markers[id].transform);
             colorEffect.transform.localPosition = new Vector3(5f, 40.8f, -750f);
             colorEffect.transform.rotation = Quaternion.Euler(new Vector3(0f, 45, 0f));
-            var pes = colorEffect.shape;
-            pes.radius = 0.05f;
+            var shape = colorEffect.shape;
+            shape.radius = 0.05f;
             colorEffect.transform.localScale = Vector3.one * (colorEffectScaleFactor * Camera.main.orthographicSize);
             colorEffect.startColor = MainColoringScript.colorToUse;
         }
