@@ -146,40 +146,40 @@ public class UiControl : MonoBehaviour
 		addStar.transform.GetComponentInChildren<Text>().text="+"+control.star.ToString();
 
     }
-    void ShowGamePlay(bool bol)
+    void ShowGamePlay(bool show)
     {
 
-		uiData.TimeGame.gameObject.SetActive(bol);
-		uiData.Score.gameObject.SetActive(bol);
-		control.gameObject.SetActive (bol);
+		uiData.TimeGame.gameObject.SetActive(show);
+		uiData.Score.gameObject.SetActive(show);
+		control.gameObject.SetActive (show);
         // Entering gameplay recomputes round coins from the current score, so the next level after
         // a win keeps the running score; a level picked from the menu starts at 0 (LevelUi).
         // A run from 0 starts on the saved total; a run that goes on (a win, a restart with stars
         // after game over saved its coins) keeps the total it began with, less the coins counted.
-        if (bol)
+        if (show)
         {
             uiData.Score.text = control.score.ToString();
             ukupanSkor = (control.score == 0 ? PlayerPrefs.GetInt("ukupnoCoinsClocks") : ukupanSkor - CoinsNumber) + control.score;
             CoinsNumber = control.score;
         }
     }
-    void ShowHome(bool bol)
+    void ShowHome(bool show)
     {
-		uiData.LevelMenu.gameObject.SetActive(bol);
-		if(bol)
+		uiData.LevelMenu.gameObject.SetActive(show);
+		if(show)
 		control.gameObject.SetActive(false); 
     }
-    void ShowWin(bool bol)
+    void ShowWin(bool show)
     {
-		uiData.TimeGame.gameObject.SetActive(bol); 
+		uiData.TimeGame.gameObject.SetActive(show); 
     }
 
-    void ShowGameOver(bool bol)
+    void ShowGameOver(bool show)
     {
 
         // With rewarded video available and coins earned, the double-coins offer shows instead of
-        // the game-over panel; hiding (bol false) only hides the panel.
-        if (adsUnity.IMA_rewardVideo && bol)
+        // the game-over panel; hiding (show false) only hides the panel.
+        if (adsUnity.IMA_rewardVideo && show)
         {
             if (CoinsNumber > 0)
             {
@@ -187,15 +187,15 @@ public class UiControl : MonoBehaviour
             }
             else
             {
-                uiData.Gameover.SetActive(bol);
+                uiData.Gameover.SetActive(show);
             }
         }
         else
         {
-            uiData.Gameover.SetActive(bol);
+            uiData.Gameover.SetActive(show);
         }
 
-        if (bol == true)
+        if (show == true)
         {
             // High score persists only when beaten; otherwise the restart icon is retinted to the
             // background.
@@ -232,12 +232,12 @@ public class UiControl : MonoBehaviour
     {
         adsUnity.ShowInterstitial("AdvClocks");
     }
-    void ShowSuvival(bool bol)
+    void ShowSuvival(bool show)
     {
-        uiData.TimeGame.gameObject.SetActive(bol);
-        uiData.Score.gameObject.SetActive(bol);
-        control.gameObject.SetActive(bol);
-        if (bol == true)
+        uiData.TimeGame.gameObject.SetActive(show);
+        uiData.Score.gameObject.SetActive(show);
+        control.gameObject.SetActive(show);
+        if (show == true)
             control.SuvivalGame();
     }
     public void ResetStarButton()
