@@ -19,7 +19,7 @@ public class ColorClockData
     public void DeActiveLock()
     {
         kim.sprite = spriteTarget[0];
-        SetCock(colorData.BackGround[(colorData.currenLevel - 1) % colorData.BackGround.Length], colorData.Clock);
+        SetColors(colorData.BackGround[(colorData.currenLevel - 1) % colorData.BackGround.Length], colorData.Clock);
         intClock.gameObject.SetActive(false);
     }
 
@@ -30,10 +30,10 @@ public class ColorClockData
     {
         kim.sprite = spriteTarget[1];
         intClock.gameObject.SetActive(true);
-        SetCock(colorData.Clock, colorData.ActiveClock);
+        SetColors(colorData.Clock, colorData.ActiveClock);
 
     }
-    public void SetCock(Color backGroundColor, Color clockColor)
+    public void SetColors(Color backGroundColor, Color clockColor)
     {
 
         clock.color = clockColor;
@@ -87,7 +87,7 @@ public class ClockControl : MonoBehaviour
     /// <summary>
     /// Both axes get the same offset, so the clock moves diagonally within ±deltaCenter.
     /// </summary>
-    public void RandomSuvival(float deltaCenter, SpriteRenderer backGroundColor)
+    public void RandomSuvival(float deltaCenter, SpriteRenderer backGround)
     {
         float delta = Random.Range(-deltaCenter, deltaCenter);
         transform.position = new Vector3(transform.position.x + delta, transform.position.y + delta, transform.position.z);
@@ -95,7 +95,7 @@ public class ClockControl : MonoBehaviour
         RandomAngle();
         clockData.DeActiveLock();
         // Runs after DeActiveLock so the screen background colour overrides the level colour.
-        clockData.SetCock(backGroundColor.color, clockData.colorData.Clock);
+        clockData.SetColors(backGround.color, clockData.colorData.Clock);
 
     }
 
