@@ -60,7 +60,7 @@ public class CarControl : MonoBehaviour {
         PozMain = Random.Range(0, 3);
         PozProtivnik = Random.Range(0, 3);
         Protivnik = Random.Range(0, 4);
-        GameObject prijatelj = Instantiate(Protivnici[Protivnik], (Vector3)ProtivniciPozicija[PozProtivnik], Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
+        Instantiate(Protivnici[Protivnik], (Vector3)ProtivniciPozicija[PozProtivnik], Quaternion.Euler(new Vector3(0, 0, 0)));
         MainCar.transform.position = Pozicija[PozMain];
     }
     public void OnTriggerEnter2D(Collider2D other)
@@ -143,7 +143,7 @@ public class CarControl : MonoBehaviour {
             }
 
         }
-		GameObject prijatelj = Instantiate(Protivnici[Protivnik], (Vector3)ProtivniciPozicija[PozProtivnik], Quaternion.Euler (new Vector3(0,0,0))) as GameObject;
+		Instantiate(Protivnici[Protivnik], (Vector3)ProtivniciPozicija[PozProtivnik], Quaternion.Euler (new Vector3(0,0,0)));
 	}
 
     /// <summary>
@@ -167,7 +167,7 @@ public class CarControl : MonoBehaviour {
         Eksplodiren.SetActive(true);
         yield return new WaitForSeconds(1f);
         Ekslplozijabroj = Random.Range(0, 4);
-        GameObject bum = Instantiate(Eskplozija[Ekslplozijabroj], MainCar.transform.position, Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
+        GameObject bum = Instantiate(Eskplozija[Ekslplozijabroj], MainCar.transform.position, Quaternion.Euler(new Vector3(0, 0, 0)));
         bum.transform.parent = MainCar.transform;
         yield return new WaitForSeconds(2f);
         GameOverPanel.SetActive(true);

@@ -14,20 +14,19 @@ public class LevelData
 
     public LevelData (Transform _transform)
     {
-        p = SetVectorToIn2(_transform.position);
-        s = SetVectorToIn2(_transform.localScale);
+        p = WholeAndHundredths(_transform.position);
+        s = WholeAndHundredths(_transform.localScale);
 
     }
-    private int SetFloatToInt(float val)
+    private int Hundredths(float value)
     {
         // Truncates toward zero, so -1.25 becomes -1 and -25.
-        int num = (int)((val - (int)val) * 100);
-        return num;
+        return (int)((value - (int)value) * 100);
     }
 
-    private int[] SetVectorToIn2(Vector3 vector)
+    private int[] WholeAndHundredths(Vector3 vector)
     {
-        return new int[4] { (int)vector.x, SetFloatToInt(vector.x), (int)vector.y, SetFloatToInt(vector.y) };
+        return new int[4] { (int)vector.x, Hundredths(vector.x), (int)vector.y, Hundredths(vector.y) };
     }
 
 }
@@ -87,8 +86,7 @@ public class LevelControl : MonoBehaviour
         for (int i = 0; i < _CountClock; i++)
         {
             _clock = gameObject.transform.GetChild(i).gameObject;
-            LevelData d = new LevelData(_clock.transform);
-            data[i] = d;
+            data[i] = new LevelData(_clock.transform);
         }
         JsonData dataJSON = JsonMapper.ToJson(data);
         System.IO.File.WriteAllText(Application.dataPath + "/Resources/" + Level.ToString() + ".json", dataJSON.ToString());
@@ -141,7 +139,7 @@ public class LevelControl : MonoBehaviour
     {
         for (int i = 0; i < countObject; i++)
         {
-            GameObject _clock = (GameObject)Instantiate(clock, transform.position, transform.rotation);
+            GameObject _clock = Instantiate(clock, transform.position, transform.rotation);
             _clock.transform.SetParent(transform);
         }
     }
