@@ -1,4 +1,3 @@
-// Scenes 18 and 8 wait, with DrawLinesManager and CarControl (src/Game.csproj), for adsUnity: drop this line when they compile.
 using System.Linq;
 using Start;
 using UnityEngine;
