@@ -26,7 +26,6 @@ namespace UnityEngine
 			return p.x >= x0 && p.x <= x0 + w && p.y >= y0 && p.y <= y0 + h;
 		}
 	}
-	public class Canvas : Behaviour { }
 }
 
 namespace UnityEngine.Events
